@@ -1,0 +1,5 @@
+public class P_FossilData
+{
+	public string grade;
+	public int level;
+}

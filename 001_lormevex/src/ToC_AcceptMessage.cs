@@ -1,0 +1,3 @@
+public class ToC_ACCEPTMESSAGE : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,3 @@
+public class ToC_ADDPETPERK : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,4 @@
+public class ToC_ADDPETSLOT : ToC_PACKETBASE
+{
+	public int totalPetSlot;
+}

@@ -1,0 +1,3 @@
+public class ToC_AGREE : ToC_PACKETBASE
+{
+}

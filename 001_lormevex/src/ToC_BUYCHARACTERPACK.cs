@@ -1,0 +1,4 @@
+public class ToC_BUYCHARACTERPACK : ToC_PACKETBASE
+{
+	public string[] characters;
+}

@@ -1,0 +1,3 @@
+public class ToC_BUYITEM : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,3 @@
+public class ToC_BUYLIFE : ToC_PACKETBASE 
+{
+}

@@ -1,0 +1,3 @@
+public class ToC_BUYLUCKYPOTION : ToC_PACKETBASE
+{
+}

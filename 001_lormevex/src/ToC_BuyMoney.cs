@@ -1,0 +1,3 @@
+public class ToC_BUYMONEY : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,5 @@
+public class ToC_BUYPET : ToC_PACKETBASE
+{
+	public string mode;
+	public string newPetId;
+}

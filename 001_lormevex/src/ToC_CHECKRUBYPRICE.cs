@@ -1,0 +1,4 @@
+public class ToC_CHECKRUBYPRICE : ToC_PACKETBASE
+{
+	public string status;
+}

@@ -1,0 +1,3 @@
+public class ToC_CHANGEPETPERK : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,3 @@
+public class ToC_COACC : ToC_PACKETBASE
+{
+}

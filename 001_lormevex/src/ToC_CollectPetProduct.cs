@@ -1,0 +1,4 @@
+public class ToC_COLLECTPETPRODUCT : ToC_PACKETBASE
+{
+	public string petId;
+}

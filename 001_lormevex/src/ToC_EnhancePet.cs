@@ -1,0 +1,3 @@
+public class ToC_ENHANCEPET : ToC_PACKETBASE
+{
+}

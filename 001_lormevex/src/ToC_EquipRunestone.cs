@@ -1,0 +1,5 @@
+public class ToC_EQUIPRUNESTONE : ToC_PACKETBASE
+{
+	public string characterType;
+	public string runeStoneId;
+}

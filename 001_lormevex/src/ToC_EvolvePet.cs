@@ -1,0 +1,4 @@
+public class ToC_EVOLVEPET : ToC_PACKETBASE
+{
+	public string newPetId;
+}

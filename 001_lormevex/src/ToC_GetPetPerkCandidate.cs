@@ -1,0 +1,4 @@
+public class ToC_GETPETPERKCANDIDATE : ToC_PACKETBASE
+{
+	public string[] candidatePerkCodeList;
+}

@@ -1,0 +1,5 @@
+public class ToC_INSTANTCOMPLETEZONE : ToC_PACKETBASE
+{
+	public string zoneCode;
+	public int useGold;
+}

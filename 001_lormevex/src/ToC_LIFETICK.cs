@@ -1,0 +1,3 @@
+public class ToC_LIFETICK : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,4 @@
+public class ToC_MSGBLOCKTOGGLE : ToC_PACKETBASE
+{
+	public string msgBlock;
+}

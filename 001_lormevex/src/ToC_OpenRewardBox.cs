@@ -1,0 +1,4 @@
+public class ToC_OPENREWARDBOX : ToC_PACKETBASE
+{
+	public string reward;
+}

@@ -1,0 +1,4 @@
+public class ToC_PETCATALOGUE : ToC_PACKETBASE
+{
+	public string[] petCodes;
+}

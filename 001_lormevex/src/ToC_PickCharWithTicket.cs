@@ -1,0 +1,4 @@
+public class ToC_PICKCHARWITHTICKET : ToC_PACKETBASE
+{
+	public string[] newCharIds;
+}

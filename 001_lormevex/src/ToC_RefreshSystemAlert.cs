@@ -1,0 +1,3 @@
+public class ToC_REFRESHSYSTEMALERT : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,3 @@
+public class ToC_REMOVEDATA : ToC_PACKETBASE
+{
+}

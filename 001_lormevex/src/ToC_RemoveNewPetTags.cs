@@ -1,0 +1,3 @@
+public class ToC_REMOVENEWPETTAGS : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,4 @@
+public class ToC_RIDEEVOLUTION : ToC_PACKETBASE
+{
+	public string rideCode;
+}

@@ -1,0 +1,4 @@
+public class ToC_RIDEUNLOCK : ToC_PACKETBASE
+{
+	public string rideCode;
+}

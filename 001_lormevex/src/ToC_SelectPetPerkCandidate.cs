@@ -1,0 +1,4 @@
+public class ToC_SELECTPETPERKCANDIDATE : ToC_PACKETBASE
+{
+	public string newPetPerkID;
+}

@@ -1,0 +1,4 @@
+public class ToC_STARTEXPLOREZONE : ToC_PACKETBASE
+{
+	public string zoneCode;
+}

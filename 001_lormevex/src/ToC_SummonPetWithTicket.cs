@@ -1,0 +1,4 @@
+public class ToC_SUMMONPETWITHTICKET : ToC_PACKETBASE
+{
+	public string[] newPetIds;
+}

@@ -1,0 +1,3 @@
+public class ToC_TICKETTICK : ToC_PACKETBASE
+{
+}

@@ -1,0 +1,4 @@
+public class ToC_UNLOCKSTONEZONE : ToC_PACKETBASE
+{
+	public string zoneCode;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace norviza
+{
+	/// <summary>
+	/// Holds no members of its own.
+	/// </summary>
+	public class UIConnector : MonoBehaviour
+	{
+	}
+}
