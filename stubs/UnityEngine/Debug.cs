@@ -1,0 +1,43 @@
+// Stand-in for UnityEngine.Debug: the engine's log, written to standard output.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void Log(object message, Object context)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogWarning(object message, Object context)
+		{
+			Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.WriteLine("Error: " + message);
+		}
+
+		public static void LogError(object message, Object context)
+		{
+			Console.WriteLine("Error: " + message);
+		}
+
+		public static void LogException(Exception exception)
+		{
+			Console.WriteLine("Exception: " + exception);
+		}
+	}
+}
