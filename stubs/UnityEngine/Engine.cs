@@ -756,11 +756,11 @@ namespace UnityEngine
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
 
-		/// <summary>The fields a scene would have set: public or [SerializeField] fields of the game's own
-		/// classes (the stand-ins' fields are their own business).</summary>
+		/// <summary>The fields a scene would have set: public or [SerializeField] fields of a component's
+		/// classes (the stand-ins keep their other state in properties and private fields).</summary>
 		internal static IEnumerable<FieldInfo> inspectorFields(Type type)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (serialized(f))
 						yield return f;
