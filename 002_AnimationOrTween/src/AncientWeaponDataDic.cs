@@ -1,4 +1,3 @@
-using DALTETEC.Core;
 using System;
 using System.Collections.Generic;
 

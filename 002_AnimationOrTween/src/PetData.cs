@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using JsonFx.Json;
 using lormevex;
 
-using SelsaZo.Model.WireData.Request.Element;
-using SelsaZo.Rest.WireData.Request;
-using SelsaZo.Model.WireData.Response;
-using SelsaZo.Rest.WireData.ResponseFactory;
-using SelsaZo.Rest.Call;
 
 #region Pet Data
 

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJSON;
 using System.Text;
 using System;
 using System.Linq;
-using AssemblyCSharp;
 using System.Diagnostics;
 using System.Xml.Schema;
 

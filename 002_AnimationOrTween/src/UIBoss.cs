@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using lormevex;
-using LormevexDataWrapper;
 
 public class UIBoss : MonoBehaviour
 {

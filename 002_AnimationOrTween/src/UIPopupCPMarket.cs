@@ -1,5 +1,4 @@
 using UnityEngine;
-using lormevex.COMM;
 
 /// <summary>
 /// Popup where the player spends points to open one of three boxes; the server's reply reveals the

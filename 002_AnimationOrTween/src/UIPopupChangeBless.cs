@@ -1,5 +1,5 @@
 using UnityEngine;
-using lormevex.COMM;
+using static lormevex.COMM;
 
 /// <summary>
 /// Dialog that rerolls one blessing, paying with either magic powder or ruby.

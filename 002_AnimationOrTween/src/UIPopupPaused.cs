@@ -1,5 +1,3 @@
-using lormevex.enums;
-using lormevex.functions;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using epiboly;
 
 /// <summary>
 /// Popup that shows the first rewarded item and its count; type selects the layout and must be

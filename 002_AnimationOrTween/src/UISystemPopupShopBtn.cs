@@ -1,5 +1,4 @@
 using UnityEngine;
-using epiboly;
 
 /// <summary>
 /// Shop button setup that holds a slot index, popup type and the NGUI widgets it drives.

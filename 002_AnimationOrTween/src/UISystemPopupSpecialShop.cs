@@ -1,5 +1,4 @@
 using UnityEngine;
-using epiboly;
 
 /// <summary>
 /// Pages through special products two at a time, one per button.

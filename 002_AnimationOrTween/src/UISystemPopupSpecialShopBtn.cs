@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using epiboly;
 
 /// <summary>
 /// One special product slot; it shows price, stock and countdown for the product at m_nCurrIndex.

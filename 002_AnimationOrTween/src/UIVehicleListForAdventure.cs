@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using epiboly;
 
 /// <summary>
 /// Paged grid of unlocked vehicles, 4 by 2 slots per page.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using epiboly;
 
 /// <summary>
 /// Arrow that fades out and moves up over 0.6 seconds in a loop.

@@ -151,7 +151,11 @@ public class COMM
         /// </summary>
         W, // 무기를 강화하는 축복
         A, // 공격력을 강화하는 축복
-        G  // 골드 획득을 강화하는 축복
+        G, // 골드 획득을 강화하는 축복
+        MAGIC,
+        ANCIENT,
+        ACC,
+        ACCESSORY = ACC
     }
 
     public const string ADDBLESS = "ADDBLESS";
