@@ -1,6 +1,6 @@
 // Stand-in for NGUI 2's tweens: UITweener and TweenPosition, TweenScale, TweenRotation, TweenAlpha.
 // A tween plays while it is enabled, moving its value from `from` to `to` over `duration` seconds
-// of game time (Time.deltaTime); a Once tween then switches itself off and calls onFinished, a
+// of unscaled time (they go on while the game is paused); a Once tween then switches itself off and calls onFinished, a
 // Loop starts over and a PingPong turns back.
 using UnityEngine;
 
@@ -45,7 +45,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		factor += direction * (duration > 0f ? Time.deltaTime / duration : 1f);
+		factor += direction * (duration > 0f ? Time.unscaledDeltaTime / duration : 1f);
 		bool finished = false;
 		if (style == Style.Loop)
 		{

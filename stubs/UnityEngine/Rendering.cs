@@ -203,6 +203,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>An orthographic ray: straight into the screen from the point.</summary>
+		public Ray ScreenPointToRay(Vector3 p)
+		{
+			return new Ray(ScreenToWorldPoint(p), transform.forward);
+		}
+
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			return new Vector3(p.x, p.y, p.z);
@@ -211,6 +217,18 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
 			return new Vector3(p.x, p.y, p.z);
+		}
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin;
+		public Vector3 direction;
+
+		public Ray(Vector3 origin, Vector3 direction)
+		{
+			this.origin = origin;
+			this.direction = direction.normalized;
 		}
 	}
 
