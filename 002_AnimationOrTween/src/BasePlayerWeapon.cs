@@ -22,6 +22,7 @@ public class BasePlayerWeapon : FieldObject {
 		DROPPOISON,
 		POISONPOOL,
         POISONSHOT,
+		WEAPON0 = WEAPON,
 	}
 
 	public UISprite sp;

@@ -79,6 +79,7 @@ public class BossChamp : FieldObject
 		WIND_READY,
 		HIDE,		// 도망 숨기
 		NONE = 15,	// 미사용
+		MAX,		// 어느 상태도 아님
 	}
 
 	#region common

@@ -85,7 +85,7 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 			this.SetEnergyEff(true);
 			this.headDr = 40f;
 			this.headDegreeR = 50f;
-			this.nextTime = Time.time + this.GetAbility(this.startani, string.Empty);
+			this.nextTime = Time.time + this.GetAbility(startani, string.Empty);
 			break;
 		case 2:
 			this.CreateEffInkShot();
@@ -102,7 +102,7 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 				// Going back to step 1 makes the next advance run case 1 again, which recharges
 				// before the next volley.
 				this.step = 1;
-				this.nextTime = Time.time + this.GetAbility(this.inter, string.Empty);
+				this.nextTime = Time.time + this.GetAbility(inter, string.Empty);
 			}
 			else
 			{
@@ -121,7 +121,7 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 			this.ShowSeaWave(true);
 			break;
 		case 5:
-			this.EndPhase(this.GetAbility(this.endwait, string.Empty));
+			this.EndPhase(this.GetAbility(endwait, string.Empty));
 			break;
 		}
 	}
@@ -312,26 +312,26 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 			this.AniPlay(BossChamp.ANI_POISON_BACK, false);
 			// Number of pools comes from the "2" ability variant. Pool i spawns at 1800 + 450*i
 			// and is tilted i*(50/count) degrees, so three pools give 0, 16.7 and 33.3.
-			for (this.num = 0; this.num < this.GetAbility(this.objcnt, "2"); this.num++)
+			for (this.num = 0; this.num < this.GetAbility(objcnt, "2"); this.num++)
 			{
 				this._tempItem = this.mgr.GetBossItem();
 				this._tempItem.SetPoisonPool((float)this.main.distance, this.x + 100f, 1800 + this.num * 450);
 				this._tempItem.y = this.y - 120f;
 				this._tempItem.z = 100f;
 				this._tempItem.RenderPosition();
-				this._tempItem.rotation = (float)this.num * (50f / (float)this.GetAbility(this.objcnt, "2"));
+				this._tempItem.rotation = (float)this.num * (50f / (float)this.GetAbility(objcnt, "2"));
 				this._tempItem.RenderRotation();
 				this._tempItem.gravity = -30f;
 				this._tempItem.gameObject.SetActive(true);
 			}
-			this.nextTime = Time.time + this.GetAbility(this.inter, "2");
+			this.nextTime = Time.time + this.GetAbility(inter, "2");
 			SoundManager.GetInstance().clans_14_levi_fire.PlaySound(true, false);
 			break;
 		case 2:
 			this.stateSub++;
 			if (this.stateSub >= this.GetAbilityTime("2"))
 			{
-				this.EndPhase(this.GetAbility(this.endwait, "2"));
+				this.EndPhase(this.GetAbility(endwait, "2"));
 			}
 			else
 			{

@@ -10,7 +10,7 @@ public class BossClansAtk8Legvolt : BossClansAtk7Firecurve
 	protected void SetLegVolt()
 	{
 		this.loopCnt = this.GetAbilityTime(string.Empty);
-		this.nextTime = Time.time + this.GetAbility(this.startani, string.Empty);
+		this.nextTime = Time.time + this.GetAbility(startani, string.Empty);
 	}
 
 	protected void SetLegVoltItem(int dir = -1)
@@ -82,11 +82,11 @@ public class BossClansAtk8Legvolt : BossClansAtk7Firecurve
 			this.SetLegVoltItem(-1);
 		}
 		this.SetLegVoltItem(1);
-		this.nextTime = Time.time + this.GetAbility(this.inter, string.Empty);
+		this.nextTime = Time.time + this.GetAbility(inter, string.Empty);
 		if (this.step >= this.loopCnt)
 		{
 			this.step = 100;
-			this.nextTime = Time.time + this.GetAbility(this.endwait, string.Empty);
+			this.nextTime = Time.time + this.GetAbility(endwait, string.Empty);
 		}
 	}
 

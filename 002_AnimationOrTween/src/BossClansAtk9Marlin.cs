@@ -7,7 +7,7 @@ public class BossClansAtk9Marlin : BossClansAtk8Legvolt
 	{
 		this.ViewWarning();
 		this.loopCnt = this.GetAbilityTime(string.Empty);
-		this.nextTime = Time.time + this.GetAbility(this.startani, string.Empty);
+		this.nextTime = Time.time + this.GetAbility(startani, string.Empty);
 	}
 
 	protected void NextMarlin()
@@ -16,12 +16,12 @@ public class BossClansAtk9Marlin : BossClansAtk8Legvolt
 		this._tempMiniboss = this.main.bossManager.GetMiniBoss();
 		// Spawns miniboss type 6 or 7 with even odds at x 1900.
 		this._tempMiniboss.Init((float)this.main.distance, 1900f, 0f, (MiniBoss.TYPE)((UnityEngine.Random.Range(0, 2) != 0) ? 7 : 6));
-		this.nextTime = Time.time + this.GetAbility(this.inter, string.Empty);
+		this.nextTime = Time.time + this.GetAbility(inter, string.Empty);
 		// The test is a strict greater-than, so the spawn above still runs on the round where step
 		// first exceeds loopCnt, and the phase ends after it.
 		if (this.step > this.loopCnt)
 		{
-			this.EndPhase(this.GetAbility(this.endwait, string.Empty));
+			this.EndPhase(this.GetAbility(endwait, string.Empty));
 		}
 	}
 

@@ -192,10 +192,10 @@ public class Devil : FieldObject
 								{
 									if(multiHurdleVal[index][1] > -1 && main.playStatus == 20 && !main.itemStatusManager.isHurdleLockOn)
 									{
-										// Under any boss type other than BOSS_TYPE_PP the whole
+										// While a boss is on (any type but NONE) the whole
 										// scan stops without advancing nextStartIndex, so these
 										// rows are scanned again on a later frame.
-										if(main.bossManager.GetCurrentType() != Stage.BOSS_TYPE_PP)
+										if(main.bossManager.GetCurrentType() != FieldBossManager.TYPE.NONE)
 										{
 											return;
 										}

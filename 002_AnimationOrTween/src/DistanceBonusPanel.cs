@@ -194,11 +194,11 @@ public class DistanceBonusPanel : FieldObject
     {
         if (isStart)
         {
-            // The skill icon is shown only while the boss type is BOSS_TYPE_PP. isSkill keeps the
-            // roll so the icon returns when that boss comes back.
+            // The skill icon is shown only while no boss is on (type NONE). isSkill keeps the
+            // roll so the icon returns when the boss has gone.
             if (spSkill.gameObject.activeSelf)
             {
-                if (Main.GetInstance().bossManager.GetCurrentType() != Stage.BOSS_TYPE_PP)
+                if (Main.GetInstance().bossManager.GetCurrentType() != FieldBossManager.TYPE.NONE)
                 {
                     spSkill.gameObject.SetActive(false);
                     distanceLabel.text = string.Format("{0:n0}m", _startDistance * 0.01f);
@@ -206,7 +206,7 @@ public class DistanceBonusPanel : FieldObject
             }
             if (isSkill.Get() && spSkill.gameObject.activeSelf == false)
             {
-                if (Main.GetInstance().bossManager.GetCurrentType() == Stage.BOSS_TYPE_PP)
+                if (Main.GetInstance().bossManager.GetCurrentType() == FieldBossManager.TYPE.NONE)
                 {
                     spSkill.gameObject.SetActive(true);
                     distanceLabel.text = string.Empty;

@@ -86,7 +86,9 @@ public class FieldBossManager : MonoBehaviour
         HIDEBOSS,//퇴장중
         DESTROYBOSS,//격파중
         DELAY,
-        PLAY
+        PLAY,
+        NONE = HIDE,//보스 없음
+        START = DOSHOW//시작연출중
     }
     /// <summary>
     /// Current encounter state. HIDE means no boss is on screen.
@@ -1469,7 +1471,7 @@ public class FieldBossManager : MonoBehaviour
 	/// slower steps, and a nonzero introValue overrides the step. Returns check, which stays true
 	/// only when the player has reached its target.
 	/// </summary>
-	public bool MovePlayeRight(bool isRight, bool isRide = true, bool isCenter = false, int introValue = 0)
+	public bool MovePlayeRight(bool isRight = true, bool isRide = true, bool isCenter = false, int introValue = 0)
     {
         
         introDegree = isRight ? 10 : -10;

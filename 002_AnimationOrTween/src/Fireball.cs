@@ -76,7 +76,7 @@ public class Fireball : FieldObject
 		// Fire-star conversion only applies to non-volt balls and never during a boss. An active
 		// FireStartEndTime window converts the ball outright; otherwise skillAbillity_firecoin is
 		// a percent chance that also opens a 2-second window.
-		if (isVolt == false && main.bossManager.GetCurrentType() == BossFormula.BossType.NONE)
+		if (isVolt == false && main.bossManager.GetCurrentType() == FieldBossManager.TYPE.NONE)
 		{
 			if (main.itemStatusManager.FireStartEndTime > Time.time)
 			{

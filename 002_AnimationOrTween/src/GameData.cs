@@ -32,6 +32,8 @@ public class GameData : MonoBehaviour
 	public static Xfloat display_score_lastspurt_after;
 	public static Xbool isMoneyBonus;
 	public static Xbool2 isRelay;
+	// The clan battle's channel; each channel up quickens the clan bosses' fire attack.
+	public static int CHANNEL = 0;
 
 	#region COMBO
 	public static int number_StarComboBonus;
@@ -384,7 +386,7 @@ public class GameData : MonoBehaviour
 		// The raw input is kept so that the additive bonuses below do not stack on the
 		// multipliers.
 		_tmpOrgS = s;
-		if(Main.GetInstance().playStatus == eMainPlayStatus.PLAYING)
+		if(Main.GetInstance().playStatus == Main.STATUS_PLAY)
 		{
 			if (IsMultipleScore_Fever())
 			{
@@ -830,7 +832,7 @@ public class GameData : MonoBehaviour
 	/// </summary>
 	public static long GetTotalScoreWithClassBonus()
 	{
-		if(Main.GetInstance().m_runType == eRunType.NORMAL)
+		if(Main.GetInstance().m_runType == Main.RUNTYPE.NORMAL)
 		{
 			return (long)(((GetDistance_beforeRelay() + GetDistanceBonus_beforeRelay()) * 10
 							+ GetScoreExceptedDistance_beforeRelay() + GetTotalRuneStoneScore_beforeRelay()) * classBonusMain

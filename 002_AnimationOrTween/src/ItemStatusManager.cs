@@ -454,7 +454,7 @@ public class ItemStatusManager : MonoBehaviour
 	/// A booster that is already on is not extended or restarted. The call only re-enables the
 	/// effect follow and ends acceleration and the rocket.
 	/// </summary>
-	public void StartBoosterItem(float sec_p, bool isGameItem_p)
+	public void StartBoosterItem(float sec_p, bool isGameItem_p = false)
 	{
 		_isBoosterEffFallow = true;
 		
@@ -832,7 +832,7 @@ public class ItemStatusManager : MonoBehaviour
 		UIManager.GetInstance().InitUsingSkills();
 	}
 	
-	public void StartBombItem(float sec_p, bool isGameItem_p)
+	public void StartBombItem(float sec_p, bool isGameItem_p = false)
 	{
 		{
 			if (isGameItem_p) {

@@ -393,7 +393,24 @@ public class Main : MonoBehaviour
 	{
 		CHAMPION,
 		ADVENTURE,
-		CLANS
+		CLANS,
+		NORMAL,
+		EVENT,
+		CHAMPION_RANK,
+		SUBDUE
+	}
+
+	// playStatus values by name: the tutorial, and the final fall that ends the run.
+	public static class PLAYSTATUS
+	{
+		public const int TUTORIAL = STATUS_TUTORIAL;
+		public const int DIE_TRY4 = STATUS_GAMEOVER;
+	}
+
+	// The status the run takes when the intro hands over to play.
+	public enum GameStatus
+	{
+		MAIN = STATUS_PLAY
 	}
 
 	public static Main GetInstance()
@@ -4190,7 +4207,7 @@ public class Main : MonoBehaviour
 		return tmp_Effect;
 	}
 
-	public FieldLabel CreateFieldLabel(string text_p, float x_p, float y_p, string subText_p)
+	public FieldLabel CreateFieldLabel(string text_p, float x_p, float y_p, string subText_p = "")
 	{
 		return CreateFieldLabel(text_p, x_p, y_p, true, subText_p);
 	}

@@ -1113,7 +1113,7 @@ public class Player : FieldObject {
 		}
 		return false;
 	}
-	public void SetBigJumpReady(float sec_p){
+	public void SetBigJumpReady(float sec_p = 1f){
 		_timeBigJumpEnd = Time.time + sec_p;
 	}
 	public bool IsBigDashReady(){
@@ -1122,7 +1122,7 @@ public class Player : FieldObject {
 		}
 		return false;
 	}
-	public void SetBigDashReady(float sec_p){
+	public void SetBigDashReady(float sec_p = 1f){
 		_timeBigDashEnd = Time.time + sec_p;
 	}
 	public bool IsBigDash(){
@@ -2489,7 +2489,7 @@ public class Player : FieldObject {
 		
 		// During a boss fight the relay character gets no vehicle, even though the backup vehicle
 		// was already handed to the boss manager.
-		if(main.bossManager.GetCurrentType() != AnimalBase.TYPE.None){ // ボス戦なら乗り物無し
+		if(main.bossManager.GetCurrentType() != FieldBossManager.TYPE.NONE){ // ボス戦なら乗り物無し
 			pi.SelectVehicleNone();
 			pi.nowPlayingVehicle = string.Empty;
 		}

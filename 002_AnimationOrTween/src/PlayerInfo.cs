@@ -2484,9 +2484,9 @@ public class PlayerInfo : MonoBehaviour
         _result += (int)GetCharacterData(nowPlayingChar).skillAbillity_shield;
 		
         if (readyItems[0] > 0)                                  _result += 1;
-        Pet _petLand = Main.GetInstance().petLand;
+        PetBase _petLand = Main.GetInstance().petLand;
         if (_petLand.isReady && _petLand.addShieldNum > 0)      _result += _petLand.addShieldNum;
-        Pet _petSky = Main.GetInstance().petSky;
+        PetBase _petSky = Main.GetInstance().petSky;
         if (_petSky.isReady && _petSky.addShieldNum > 0)        _result += _petSky.addShieldNum;
         
         if (startShieldNum > 0)  _result += startShieldNum;

@@ -962,7 +962,7 @@ public class ResourceManager : MonoBehaviour
         targetAnimatedSprite.StartDownloadResource(code, charAssetUrlDic[code], resVersions[code], code, strClip);
     }
     
-    public void GetRunnerSprite(string name, tk2dAnimatedSprite targetAnimatedSprite, bool isVehicle_p)
+    public void GetRunnerSprite(string name, tk2dAnimatedSprite targetAnimatedSprite, bool isVehicle_p = false)
     {
         GetRunnerSprite(name, targetAnimatedSprite, "run", isVehicle_p);
     }

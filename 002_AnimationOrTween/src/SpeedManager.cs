@@ -101,7 +101,7 @@ public class SpeedManager : MonoBehaviour
 	/// </summary>
 	public float GetSpeed()
 	{
-		if(Main.GetInstance().bossManager.GetCurrentType() != BossManager.BossType.NONE)
+		if(Main.GetInstance().bossManager.GetCurrentType() != FieldBossManager.TYPE.NONE)
 		{
 			return 1f;
 		}
