@@ -792,7 +792,7 @@ namespace UnityEngine
 					else if (typeof(Object).IsAssignableFrom(type.GetElementType()))
 						for (int i = 0; i < array.Length; i++)
 							if (array.GetValue(i) == null)
-								array.SetValue(reference(c.owner, f.Name + i, type.GetElementType()), i);
+								array.SetValue(reference(c, f.Name + i, type.GetElementType()), i);
 				}
 				else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 				{
@@ -800,7 +800,7 @@ namespace UnityEngine
 				}
 				else if (value == null && typeof(Object).IsAssignableFrom(type))
 				{
-					f.SetValue(c, reference(c.owner, f.Name, type));
+					f.SetValue(c, reference(c, f.Name, type));
 				}
 				else if (value == null && type.IsClass && type.IsSerializable && !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 				{
@@ -809,8 +809,9 @@ namespace UnityEngine
 			}
 		}
 
-		static Object reference(GameObject owner, string name, Type type)
+		static Object reference(Component holder, string name, Type type)
 		{
+			GameObject owner = holder.gameObject;
 			bool gameType = type.Assembly != typeof(Engine).Assembly;
 			if (type == typeof(GameObject))
 			{
@@ -828,15 +829,16 @@ namespace UnityEngine
 					return null;
 				if (gameType)
 				{
+					// Never the component itself: a field of its own type points elsewhere.
 					for (Transform t = owner.transform; t != null; t = t.parent)
 					{
-						Component up = t.gameObject.GetComponent(type);
+						Component up = t.gameObject.components.FirstOrDefault(x => type.IsInstanceOfType(x) && x != holder && !x.destroyed);
 						if (up != null)
 							return up;
 					}
 					foreach (GameObject root in roots.ToList())
 					{
-						Component there = root.GetComponent(type);
+						Component there = root.components.FirstOrDefault(x => type.IsInstanceOfType(x) && x != holder && !x.destroyed);
 						if (there != null)
 							return there;
 					}

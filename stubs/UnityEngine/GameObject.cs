@@ -564,6 +564,14 @@ namespace UnityEngine
 			localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 		}
 
+		/// <summary>Turns the object about a point of the world, moving it round the point.</summary>
+		public void RotateAround(Vector3 point, Vector3 axis, float angle)
+		{
+			Quaternion q = Quaternion.AngleAxis(angle, axis);
+			position = point + q * (position - point);
+			rotation = q * rotation;
+		}
+
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
 			if (relativeTo == Space.Self)

@@ -298,6 +298,7 @@ namespace UnityEngine
 			this.height = height;
 		}
 
+		public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
 		public float xMin { get { return x; } }
 		public float yMin { get { return y; } }
 		public float xMax { get { return x + width; } }
