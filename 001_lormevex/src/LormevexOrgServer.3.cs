@@ -32,7 +32,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         connecter.request(url, gameServerURL, sender, sendRideEvolutionComplete);
     }
 
-    private void sendRideEvolutionComplete(String cmd, Object data)
+    private void sendRideEvolutionComplete(String cmd, object data)
     {
         ToC_RIDEEVOLUTION json_data = (ToC_RIDEEVOLUTION)data;
         // Same as the level-up: the evolved ride's code is stored before changed data is applied.

@@ -14,9 +14,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 	public string projectName = string.Empty;
 	
 	public delegate void ServerRequsetComplete(string cmd); // 데이터 비교 후처리 후, 각종 요청에 대한 응답 처리 콜백
-	public delegate void ServerRequestError(string message); // 서버 요청시 에러처리 콜백
+	public delegate void ServerRequestError(string cmd, string message, int errCode, int errLevel); // 서버 요청시 에러처리 콜백
 	public delegate void ServerState(string message); // 서버 상태 알림 콜백
-	public delegate void EventComplete(string text);
 	public ServerRequsetComplete onServerReqComplete;
 	public ServerRequestError onServerReqError;
 	public ServerState onServerState;
@@ -49,8 +48,6 @@ public partial class LormevexOrgServer : MonoBehaviour
 	public delegate void ServerCheckForCyronexGate(CyronexGateData wmData);
 
 	public delegate void ServerStart(int mode, string noticeMsg, string ccs, string noticeUrl, string resUrl);
-
-	public delegate void ChangeMissionData(Dictionary<string, int> missionDatas);
 
 	public ServerCheck onServerCheck;
 	public ServerCheckForCyronexGate onServerCheckForCyronexGate;
