@@ -70,6 +70,7 @@ public class NetworkManager : MonoBehaviour
 	private Action pendingFinish;
 	private int finishResendCount;
 	private bool reviewAsked;
+	private bool outBillingOpened;
 
 	public static NetworkManager GetInstance()
 	{
@@ -252,6 +253,8 @@ public class NetworkManager : MonoBehaviour
 			scene.btnGuest.isEnabled = show;
 			scene.btnGuest.gameObject.SetActive(show);
 		}
+		if (show)
+			scene.ShowGuestBtn();
 	}
 
 	/// <summary>Back to the first scene with nothing signed in; the title flow runs again.</summary>
@@ -1163,7 +1166,19 @@ public class NetworkManager : MonoBehaviour
 			ShowMessage(TextDatas.PURCHASE_FAIL, null);
 			return;
 		}
+		outBillingOpened = true;
 		Application.OpenURL(url);
+	}
+
+	/// <summary>Back from the outside payment page: the rubies bought there are read.</summary>
+	private void OnApplicationPause(bool paused)
+	{
+		if (paused || !outBillingOpened)
+			return;
+		outBillingOpened = false;
+		LormevexOrgServer s = Request(false);
+		if (s != null)
+			s.sendRefreshGold();
 	}
 
 	/// <summary>Pays a cash product (a promotion's set or ruby pack) through the store.</summary>
@@ -1618,7 +1633,11 @@ public class NetworkManager : MonoBehaviour
 			ShowLoginButtons(false);
 			return;
 		case "kakao_logout":
-			ShowLoginButtons(true);
+			SceneManager scene = SceneManager.GetInstance();
+			if (scene != null && scene.status == SceneManager.STATUS_TITLE)
+				ShowLoginButtons(true);
+			else
+				ShowMessage(TextDatas.LOGOUT_COMPLETE, OnRestartApplication);
 			return;
 		case "RESATART":
 			OnRestartApplication();
@@ -1673,6 +1692,9 @@ public class NetworkManager : MonoBehaviour
 				Invoke("UnlockShoesCheck", 10f);
 			if (InMenu())
 				UIManager.GetInstance().RefreshAllShoes();
+			UIShoePanel shoes = (UIShoePanel)UnityEngine.Object.FindObjectOfType(typeof(UIShoePanel));
+			if (shoes != null)
+				shoes.RefreshShoes();
 			return;
 		}
 		if (!InMenu())
@@ -1685,7 +1707,11 @@ public class NetworkManager : MonoBehaviour
 		// payments
 		case "PAYMENT":
 			if (lormevex.GAME_DATA.sendedGiftIdList != null && lormevex.GAME_DATA.sendedGiftIdList.Count > 0)
+			{
 				ShowMessage(string.Format(TextDatas.PURCHASE_GIFT, pendingGiftUserName), null);
+				if (ui.popupGiftList.gameObject.activeSelf)
+					ui.popupGiftList.refresh();
+			}
 			else
 				ShowMessage(string.Format(TextDatas.PURCHASE_SUCCESS, server != null ? server.purchasedGold : 0), null);
 			pendingGiftUserId = string.Empty;
