@@ -1697,6 +1697,30 @@ public class NetworkManager : MonoBehaviour
 				shoes.RefreshShoes();
 			return;
 		}
+		switch (cmd)
+		{
+		// payments (also at a run's result)
+		case "PAYMENT":
+			if (lormevex.GAME_DATA.sendedGiftIdList != null && lormevex.GAME_DATA.sendedGiftIdList.Count > 0)
+			{
+				ShowMessage(string.Format(TextDatas.PURCHASE_GIFT, pendingGiftUserName), null);
+				if (InMenu() && UIManager.GetInstance().popupGiftList.gameObject.activeSelf)
+					UIManager.GetInstance().popupGiftList.refresh();
+			}
+			else
+				ShowMessage(string.Format(TextDatas.PURCHASE_SUCCESS, server != null ? server.purchasedGold : 0), null);
+			pendingGiftUserId = string.Empty;
+			pendingGiftUserName = string.Empty;
+			ClosePaidEndGameShop();
+			return;
+		case "FINISH_PRODUCT":
+			ClosePaidEndGameShop();
+			return;
+		case "FINISH_PRODUCT_FAIL":
+			ShowMessage(TextDatas.POPUP_NOT_BUY, null);
+			return;
+		}
+
 		if (!InMenu())
 			return;
 		UIManager ui = UIManager.GetInstance();
@@ -1704,30 +1728,9 @@ public class NetworkManager : MonoBehaviour
 
 		switch (cmd)
 		{
-		// payments
-		case "PAYMENT":
-			if (lormevex.GAME_DATA.sendedGiftIdList != null && lormevex.GAME_DATA.sendedGiftIdList.Count > 0)
-			{
-				ShowMessage(string.Format(TextDatas.PURCHASE_GIFT, pendingGiftUserName), null);
-				if (ui.popupGiftList.gameObject.activeSelf)
-					ui.popupGiftList.refresh();
-			}
-			else
-				ShowMessage(string.Format(TextDatas.PURCHASE_SUCCESS, server != null ? server.purchasedGold : 0), null);
-			pendingGiftUserId = string.Empty;
-			pendingGiftUserName = string.Empty;
-			break;
 		case "SPECIALPRODUCT":
 			if (system != null)
 				system.specialShop.Refresh();
-			break;
-		case "FINISH_PRODUCT":
-			UIPopupEndGameShop endShop = (UIPopupEndGameShop)UnityEngine.Object.FindObjectOfType(typeof(UIPopupEndGameShop));
-			if (endShop != null && endShop.gameObject.activeSelf)
-				endShop.Close();
-			break;
-		case "FINISH_PRODUCT_FAIL":
-			ShowMessage(TextDatas.POPUP_NOT_BUY, null);
 			break;
 
 		// characters
@@ -2044,6 +2047,14 @@ public class NetworkManager : MonoBehaviour
 			ui.ClansReady.RefreshPlayBtnBg();
 			break;
 		}
+	}
+
+	/// <summary>The run's end-of-game offer was bought: its popup goes (and is not offered again today).</summary>
+	private static void ClosePaidEndGameShop()
+	{
+		UIPopupEndGameShop endShop = (UIPopupEndGameShop)UnityEngine.Object.FindObjectOfType(typeof(UIPopupEndGameShop));
+		if (endShop != null && endShop.gameObject.activeSelf)
+			endShop.Close();
 	}
 
 	/// <summary>The summon/detail popup in use: the shop's while a shop purchase is open.</summary>
