@@ -46,7 +46,7 @@ public class CharacterPerview : MonoBehaviour {
 	/// Only stores the arguments; nothing is drawn until RefreshDisplay is called. A mount the
 	/// player cannot use is cleared here, so the runner is shown on foot.
 	/// </summary>
-	public void Init(string charType_p, string charGrade_p, string vehicle_p, PetData petData_p, PetData petData2_p, string runeStone_p, string accessory_p, string magic_p = null, string ancient_p = null) {
+	public void Init(string charType_p, string charGrade_p, string vehicle_p, PetData petData_p, PetData petData2_p, string runeStone_p = null, string accessory_p = null, string magic_p = null, string ancient_p = null) {
 		_charType = charType_p;
 		_charGrade = charGrade_p;
 		_vehicle = vehicle_p;

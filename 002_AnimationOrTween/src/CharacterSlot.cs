@@ -165,7 +165,7 @@ public class CharacterSlot : MonoBehaviour {
 	/// shopCode_p is "code" or "code:type". An empty code hides the whole card. isUnlock_p plays
 	/// the unlock animation and is checked before the stored unlock state.
 	/// </summary>
-	public void SetData(string shopCode_p, bool isUnlock_p) {
+	public void SetData(string shopCode_p, bool isUnlock_p = false) {
 		string[] splits = shopCode_p.Split(':');
 		
 		code_shop = shopCode_p;

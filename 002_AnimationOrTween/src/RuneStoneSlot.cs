@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UIPopupRelicBook = UIPopupRelicBag;
 
 // 룬스톤 관련 
 public class RuneStoneSlot : MonoBehaviour
@@ -795,6 +796,19 @@ public class RuneStoneSlot : MonoBehaviour
     }
     
    
+    /// <summary>
+    /// SetData with bBlock, as SetDataOnlyIconByType takes it: the block sprite covers the slot
+    /// only when bBlock is true.
+    /// </summary>
+    public void SetData(string relicId_p, string type_relic_p, bool bBlock)
+    {
+        SetData(relicId_p, type_relic_p);
+        if (spBlock != null)
+        {
+            spBlock.gameObject.SetActive(bBlock);
+        }
+    }
+
     /// <summary>
     /// SetData fills the slot from an owned item id. An id that is missing from its table hides the
     /// whole slot. An empty id, or a table that is null, returns early, leaving the slot active

@@ -291,7 +291,7 @@ public class UIManager : MonoBehaviour {
 	/// For example, 123456789 gives "1"+SCORE1+"2345"+SCORE2+"6789"+SCORE3. A negative score
 	/// returns an empty string.
 	/// </summary>
-	public static string GetStrScore(long score, bool isDot = false, bool isLast = true)
+	public static string GetStrScore(long score, bool wr = false, bool use1M = true)
 	{		
 		if(score >= 0){
 		}else{
@@ -300,7 +300,7 @@ public class UIManager : MonoBehaviour {
 		
 		tmpStrScore = score.ToString();
 		tmpStrLast = string.Empty;
-		if(isLast)
+		if(use1M)
 		{
 			tmpStrLast = TextDatas.SCORE3;
 		}
@@ -314,9 +314,9 @@ public class UIManager : MonoBehaviour {
 						+GetSetScoreItem(ref tmpStrScore, tmpStrScore.Length-8,4)+TextDatas.SCORE2
 						+GetSetScoreItem(ref tmpStrScore, tmpStrScore.Length-4);
 			
-			// With isDot, the lowest four digits are dropped and ",," is appended in their place.
+			// With wr, the lowest four digits are dropped and ",," is appended in their place.
 			// The SCORE3 suffix is not added in this case.
-			if(isDot && tmpStrScore.Length > 8)
+			if(wr && tmpStrScore.Length > 8)
 			{
 				// This rebuilds from the raw score, because tmpStrScore already holds the
 				// separator text from the previous line.

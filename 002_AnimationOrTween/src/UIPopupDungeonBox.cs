@@ -18,7 +18,8 @@ public class UIPopupDungeonBox : MonoBehaviour
 		EXPLAIN_STAGE_INFO_DOW6,	
 		EXPLAIN_STAGE_INFO_DOW7,	
 		EXPLAIN_STAGE_INFO_DOW8,	
-		NONE
+		NONE,
+		BOX_STAGEINFO_0 = EXPLAIN_STAGE_INFO_DOW1
 	}
 
 	public enum findRunePopupType

@@ -233,6 +233,14 @@ public class UISystemPopup : MonoBehaviour
     {
         OpenPopup(title_p, content_p, type_p, method_p, false, 0, 0, sizeType_p, null, null);
     }
+    public static void OpenPopup(string title_p, string content_p, string type_p, ExcuteAfterClose method_p, bool isOpenOnlyOne_p, int titleIconType_p = 0)
+    {
+        OpenPopup(title_p, content_p, type_p, method_p, isOpenOnlyOne_p, titleIconType_p, 0, 0, null, null);
+    }
+    public static void OpenPopup(string title_p, string content_p, string type_p, ExcuteAfterClose method_p, bool isOpenOnlyOne_p, POPUP_TYPE titleIconType_p)
+    {
+        OpenPopup(title_p, content_p, type_p, method_p, isOpenOnlyOne_p, (int)titleIconType_p);
+    }
     public static void OpenPopup(string title_p, string content_p, string type_p, ExcuteAfterClose method_p, bool isOpenOnlyOne_p, int titleIconType_p, float delayTime_p, int sizeType_p)
     {
         OpenPopup(title_p, content_p, type_p, method_p, isOpenOnlyOne_p, titleIconType_p, delayTime_p, sizeType_p, null, null);
@@ -2905,5 +2913,15 @@ public class UISystemPopup : MonoBehaviour
         SHOES = 6,
         MAX = 7,
         CPSHOP = 8,
+    }
+
+    /// <summary>
+    /// The title icon of a popup that sends the player to a shop (PopupData.iconType).
+    /// </summary>
+    public enum POPUP_TYPE
+    {
+        SHOP_SHOES = 1,
+        SHOP_MONEY = 2,
+        SHOP_GOLD = 3,
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using MyUserData = lormevex;
 
 /// <summary>
 /// One shop card for a vehicle. SetData must run before the click handlers, since every handler
