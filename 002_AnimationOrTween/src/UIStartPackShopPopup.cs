@@ -14,11 +14,11 @@ public class UIStartPackShopPopup : MonoBehaviour
 
 	public UIButton btnClose;
 
-	public UIButton[] btnBuys;
-	public UILabel[] lblNames;
-	public UILabel[] lblPrices;
+	public UIButton[] btnBuys = new UIButton[0];
+	public UILabel[] lblNames = new UILabel[0];
+	public UILabel[] lblPrices = new UILabel[0];
 	/// <summary>Shown over a product that is already bought.</summary>
-	public GameObject[] pnlBought;
+	public GameObject[] pnlBought = new GameObject[0];
 
 	public UILabel lblLeftTime;
 
