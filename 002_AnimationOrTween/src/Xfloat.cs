@@ -162,4 +162,126 @@ public class Xfloat
 	{
 		return s1.Get() >= s2.Get();
 	}
+
+	// An int or long beside an Xfloat (x > 0) converts as well to float as to Xfloat; these pick the
+	// float comparison for it.
+	public static bool operator ==(int s1, Xfloat s2)
+	{
+		return s1 == s2.Get();
+	}
+
+	public static bool operator ==(Xfloat s1, int s2)
+	{
+		return s1.Get() == s2;
+	}
+
+	public static bool operator !=(int s1, Xfloat s2)
+	{
+		return s1 != s2.Get();
+	}
+
+	public static bool operator !=(Xfloat s1, int s2)
+	{
+		return s1.Get() != s2;
+	}
+
+	public static bool operator <(int s1, Xfloat s2)
+	{
+		return s1 < s2.Get();
+	}
+
+	public static bool operator <(Xfloat s1, int s2)
+	{
+		return s1.Get() < s2;
+	}
+
+	public static bool operator >(int s1, Xfloat s2)
+	{
+		return s1 > s2.Get();
+	}
+
+	public static bool operator >(Xfloat s1, int s2)
+	{
+		return s1.Get() > s2;
+	}
+
+	public static bool operator <=(int s1, Xfloat s2)
+	{
+		return s1 <= s2.Get();
+	}
+
+	public static bool operator <=(Xfloat s1, int s2)
+	{
+		return s1.Get() <= s2;
+	}
+
+	public static bool operator >=(int s1, Xfloat s2)
+	{
+		return s1 >= s2.Get();
+	}
+
+	public static bool operator >=(Xfloat s1, int s2)
+	{
+		return s1.Get() >= s2;
+	}
+
+	public static bool operator ==(long s1, Xfloat s2)
+	{
+		return s1 == s2.Get();
+	}
+
+	public static bool operator ==(Xfloat s1, long s2)
+	{
+		return s1.Get() == s2;
+	}
+
+	public static bool operator !=(long s1, Xfloat s2)
+	{
+		return s1 != s2.Get();
+	}
+
+	public static bool operator !=(Xfloat s1, long s2)
+	{
+		return s1.Get() != s2;
+	}
+
+	public static bool operator <(long s1, Xfloat s2)
+	{
+		return s1 < s2.Get();
+	}
+
+	public static bool operator <(Xfloat s1, long s2)
+	{
+		return s1.Get() < s2;
+	}
+
+	public static bool operator >(long s1, Xfloat s2)
+	{
+		return s1 > s2.Get();
+	}
+
+	public static bool operator >(Xfloat s1, long s2)
+	{
+		return s1.Get() > s2;
+	}
+
+	public static bool operator <=(long s1, Xfloat s2)
+	{
+		return s1 <= s2.Get();
+	}
+
+	public static bool operator <=(Xfloat s1, long s2)
+	{
+		return s1.Get() <= s2;
+	}
+
+	public static bool operator >=(long s1, Xfloat s2)
+	{
+		return s1 >= s2.Get();
+	}
+
+	public static bool operator >=(Xfloat s1, long s2)
+	{
+		return s1.Get() >= s2;
+	}
 }
