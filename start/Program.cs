@@ -1,0 +1,34 @@
+// The program's start: it does what the Unity player does for the game and no more. It starts
+// the game-server stand-in on 127.0.0.1, installs the phone's plug-in stand-ins, points the
+// game's server settings at the stand-in, loads the logo scene and runs frames, reading a
+// player's touches from standard input:
+//   tap NAME          taps the active object of that name (or the end of its path, "popup/btnOk")
+//   type NAME TEXT    puts TEXT into the input field of that name
+//   wait SECONDS      runs frames for that much time
+//   screen            prints what is on screen
+//   quit              ends (so does the end of the input)
+// Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept).
+using System;
+
+namespace GameStart
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			int port = 0;
+			string setting = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
+			if (!string.IsNullOrEmpty(setting))
+				port = int.Parse(setting);
+			Session session = Session.Boot(port);
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				if (!session.Run(line))
+					break;
+			}
+			session.Shutdown();
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+namespace GameStart
+{
+	/// <summary>
+	/// One run of the game: the stand-in servers, the scenes, and the player's commands.
+	/// </summary>
+	public class Session
+	{
+		public GameServer Server { get; private set; }
+
+		/// <summary>Starts the servers, registers the scenes and loads the logo scene.</summary>
+		public static Session Boot(int port)
+		{
+			Session session = new Session();
+			session.Server = GameServer.Start(port);
+			Phone.Install();
+			Scenes.Register(session.Server.BaseUrl);
+			Engine.LoadScene(Scenes.LOGO);
+			Engine.Frame();
+			return session;
+		}
+
+		public void Shutdown()
+		{
+			Server.Stop();
+		}
+
+		/// <summary>Runs one command line; false when the player quits.</summary>
+		public bool Run(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				return true;
+			Console.WriteLine("> " + line.Trim());
+			switch (words[0])
+			{
+				case "tap":
+					if (words.Length < 2)
+						Console.WriteLine("tap what?");
+					else
+						Tap(line.Trim().Substring(4).Trim());
+					return true;
+				case "type":
+					if (words.Length < 3)
+						Console.WriteLine("type NAME TEXT");
+					else
+						Type(words[1], words[2]);
+					return true;
+				case "wait":
+					float seconds;
+					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+						Console.WriteLine("wait SECONDS");
+					else
+						Engine.RunSeconds(seconds);
+					return true;
+				case "screen":
+					foreach (string shown in Screen())
+						Console.WriteLine(shown);
+					return true;
+				case "quit":
+					return false;
+				default:
+					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, quit)");
+					return true;
+			}
+		}
+
+		/// <summary>The active object of that name, or null with the reason printed.</summary>
+		public static GameObject Find(string name)
+		{
+			List<GameObject> found = Engine.FindAll(name, false);
+			if (found.Count == 0)
+			{
+				Console.WriteLine("no active object '" + name + "' on screen");
+				return null;
+			}
+			if (found.Count > 1)
+				Console.WriteLine("'" + name + "' is " + found.Count + " objects, the first is taken: " + string.Join(", ", found.Select(Engine.PathOf)));
+			return found[0];
+		}
+
+		/// <summary>Taps an object as a touch does, then lets a frame run.</summary>
+		public static bool Tap(string name)
+		{
+			GameObject go = Find(name);
+			if (go == null)
+				return false;
+			bool tapped = UICamera.Tap(go);
+			if (!tapped)
+				Console.WriteLine("'" + name + "' does not take a tap (disabled)");
+			Engine.Frame();
+			return tapped;
+		}
+
+		public static bool Type(string name, string text)
+		{
+			GameObject go = Find(name);
+			if (go == null)
+				return false;
+			if (!NGUIScreen.Type(go, text))
+			{
+				Console.WriteLine("'" + name + "' is not an input field");
+				return false;
+			}
+			Engine.Frame();
+			return true;
+		}
+
+		public static List<string> Screen()
+		{
+			return NGUIScreen.Describe();
+		}
+	}
+}
