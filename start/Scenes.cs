@@ -1,0 +1,109 @@
+using System;
+using UnityEngine;
+
+namespace GameStart
+{
+	/// <summary>
+	/// The game's three scenes as the engine would load them: their root objects, with the
+	/// inspector values that the code cannot do without. Everything a root's fields refer to is
+	/// made by the engine stand-in's filling (the scenes themselves are not written). Which roots a
+	/// scene holds is read from the code: what each class's Awake, Start and GetInstance expect.
+	/// </summary>
+	public static class Scenes
+	{
+		public const int LOGO = 0;
+		public const int TITLE = 1;
+		public const int PLAY = 2;
+
+		public const string GAME_CODE = "psp";
+		public const string VERSION = "1.0";
+
+		public static void Register(string serverUrl)
+		{
+			Engine.AddScene(LOGO, "Logo", BuildLogo);
+			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl));
+			Engine.AddScene(PLAY, "Play", BuildPlay);
+		}
+
+		static T Root<T>(string name) where T : Component
+		{
+			return new GameObject(name).AddComponent<T>();
+		}
+
+		/// <summary>The logo: Cyronex fades the logo in, plays the intro movie and hands over to LoadScene.</summary>
+		static void BuildLogo()
+		{
+			Root<Cyronex>("Cyronex");
+		}
+
+		/// <summary>The objects that talk to the server and the phone; PandoraManager keeps them across
+		/// scene loads (a second copy destroys itself).</summary>
+		static void BuildNetwork(string serverUrl)
+		{
+			GameObject network = new GameObject("PandoraManager");
+			PandoraManager pandora = network.AddComponent<PandoraManager>();
+			pandora._targetStore = Store.GooglePlay;
+			LormevexOrgServer server = network.AddComponent<LormevexOrgServer>();
+			server._targetServer = LormevexOrgServer.SERVER.REAL;
+			server._currentServerInfo = new ServerInfo(LormevexOrgServer.SERVER.REAL);
+			server._currentServerInfo.URL = serverUrl;
+			server._currentServerInfo.gameCode = GAME_CODE;
+			server._currentServerInfo.version = VERSION;
+			network.AddComponent<LormevexServerConnecter>();
+			network.AddComponent<NetworkManager>();
+		}
+
+		/// <summary>The screens SceneManager switches between, as roots it finds by name.</summary>
+		static void BuildScreens()
+		{
+			foreach (string screen in new[] { "title", "menu", "gameui" })
+				new GameObject(screen);
+		}
+
+		static void BuildShared()
+		{
+			Root<TextDatas>("TextDatas");
+			Root<Options>("Options");
+			Root<SoundManager>("SoundManager");
+			Root<UISystemPopup>("UISystemPopup");
+			Root<UIPopupPermission>("UIPopupPermission");
+			Root<LoadingCameraManager>("LoadingCameraManager");
+			Root<CameraManager>("CameraManager");
+		}
+
+		/// <summary>The title: sign-in, consent and the connection to the server.</summary>
+		static void BuildTitle(string serverUrl)
+		{
+			BuildNetwork(serverUrl);
+			BuildShared();
+			BuildScreens();
+			new GameObject("gameplay");
+			Root<SceneManager>("SceneManager");
+		}
+
+		/// <summary>The play scene: resources, the menu and the run. The network objects come with
+		/// it from the title scene.</summary>
+		static void BuildPlay()
+		{
+			BuildShared();
+			BuildScreens();
+			Root<PlayerInfo>("PlayerInfo");
+			Root<ShopDatas>("ShopDatas");
+			Root<LevelDatas>("LevelDatas");
+			Root<CoinDataStr>("CoinDataStr");
+			Root<MapDataStr>("MapDataStr");
+			Root<EffectManager>("EffectManager");
+			Root<PerformanceManager>("PerformanceManager");
+			Root<DebugManager>("DebugManager");
+			Root<PlayUIPositionManager>("PlayUIPositionManager");
+			Root<PrefabManager>("PrefabManager");
+			Root<RankingManager>("RankingManager");
+			Root<UICharAbilityDisplayer>("UICharAbilityDisplayer");
+			Root<Main>("gameplay");
+			Root<UIManager>("UIManager");
+			Root<ResourceManager>("ResourceManager");
+			Root<SceneManager>("SceneManager");
+			Root<Starter_PlayScene>("Starter_PlayScene");
+		}
+	}
+}
