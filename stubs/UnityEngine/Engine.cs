@@ -25,7 +25,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invocations = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
+		static readonly Dictionary<int, Scene> scenes = new Dictionary<int, Scene>();
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
 		static readonly List<Action> posted = new List<Action>();
@@ -39,6 +39,13 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; private set; } = -1;
 		public static string loadedLevelName { get; private set; } = string.Empty;
+
+		class Scene
+		{
+			public string name;
+			public Action build;
+			public Action arrange;
+		}
 
 		class Invocation
 		{
@@ -72,17 +79,19 @@ namespace UnityEngine
 
 		// ---- scenes -------------------------------------------------------------------------
 
-		/// <summary>Names a scene by its build index; build makes its root objects.</summary>
-		public static void AddScene(int index, string name, Action build)
+		/// <summary>Names a scene by its build index; build makes its root objects, and arrange (if
+		/// any) sets what the scene holds once the inspector references are filled, before Awake
+		/// (e.g. which objects the scene saved inactive).</summary>
+		public static void AddScene(int index, string name, Action build, Action arrange = null)
 		{
-			scenes[index] = new KeyValuePair<string, Action>(name, build);
+			scenes[index] = new Scene { name = name, build = build, arrange = arrange };
 		}
 
 		/// <summary>Loads a scene now: every object that is not kept across loads is destroyed,
 		/// the scene's roots are made, their inspector references filled, then Awake and OnEnable run.</summary>
 		public static void LoadScene(int index)
 		{
-			KeyValuePair<string, Action> scene;
+			Scene scene;
 			if (!scenes.TryGetValue(index, out scene))
 			{
 				Debug.LogError("Level " + index + " couldn't be loaded: it is not in the list of scenes");
@@ -92,34 +101,21 @@ namespace UnityEngine
 				if (!go.persistent)
 					destroyNow(go);
 			loadedLevel = index;
-			loadedLevelName = scene.Key;
-			Build(scene.Value);
-		}
-
-		internal static void LoadScene(string name)
-		{
-			foreach (KeyValuePair<int, KeyValuePair<string, Action>> entry in scenes)
-			{
-				if (entry.Value.Key == name)
-				{
-					LoadScene(entry.Key);
-					return;
-				}
-			}
-			Debug.LogError("Level '" + name + "' couldn't be loaded: it is not in the list of scenes");
+			loadedLevelName = scene.name;
+			Build(scene.build, scene.arrange);
 		}
 
 		internal static int sceneIndex(string name)
 		{
-			foreach (KeyValuePair<int, KeyValuePair<string, Action>> entry in scenes)
-				if (entry.Value.Key == name)
+			foreach (KeyValuePair<int, Scene> entry in scenes)
+				if (entry.Value.name == name)
 					return entry.Key;
 			return -1;
 		}
 
 		/// <summary>Makes objects as a scene holds them: everything that build creates exists and has
 		/// its inspector references filled before the first Awake runs.</summary>
-		public static void Build(Action build)
+		public static void Build(Action build, Action arrange = null)
 		{
 			List<Component> outer = building;
 			List<Component> created = new List<Component>();
@@ -129,6 +125,8 @@ namespace UnityEngine
 				build();
 				for (int i = 0; i < created.Count; i++)
 					fill(created[i]);
+				if (arrange != null)
+					arrange();
 			}
 			finally
 			{
