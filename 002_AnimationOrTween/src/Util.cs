@@ -1,14 +1,19 @@
-// Util: small helpers of the game's screens (RewardIcon, UIPreviewPanel).
+/// <summary>
+/// Small helpers of the UI.
+/// </summary>
 public static class Util
 {
 	/// <summary>
-	/// The number a server text holds, 0 when it holds none (null, empty or not a number).
+	/// The number in a server string, or 0 when it is empty or not a number ("12" gives 12, "" and
+	/// "x" give 0).
 	/// </summary>
 	public static int GetInt(string value)
 	{
 		int result;
 		if (string.IsNullOrEmpty(value) || !int.TryParse(value.Trim(), out result))
+		{
 			return 0;
+		}
 		return result;
 	}
 }
