@@ -15,7 +15,7 @@ namespace UnityEngine
 		/// <summary>Every URL requested, in order (for the tests and the start's log).</summary>
 		public static readonly List<string> requested = new List<string>();
 
-		byte[] body;
+		internal byte[] body;
 		AssetBundle bundle;
 
 		public string url { get; private set; }
@@ -73,7 +73,7 @@ namespace UnityEngine
 		{
 			WWW www = new WWW(url);
 			if (www.error == null)
-				www.bundle = new AssetBundle(url);
+				www.bundle = new AssetBundle(url, www.body);
 			return www;
 		}
 
@@ -108,7 +108,7 @@ namespace UnityEngine
 			get
 			{
 				if (bundle == null && error == null)
-					bundle = new AssetBundle(url);
+					bundle = new AssetBundle(url, body);
 				return bundle;
 			}
 		}
@@ -147,14 +147,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A downloaded bundle; the art in it is not here, so each load gives a blank placeholder.</summary>
+	/// <summary>A downloaded bundle. The art in it is not here, so a load of a type gives a blank
+	/// placeholder; a load without a type gives the downloaded file itself as a text asset (the
+	/// stand-in server's bundles of text, such as the tips).</summary>
 	public class AssetBundle : Object
 	{
 		readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		readonly byte[] content;
 
-		internal AssetBundle(string url)
+		internal AssetBundle(string url, byte[] content)
 		{
 			name = url;
+			this.content = content ?? new byte[0];
 		}
 
 		public Object Load(string name, Type type)
@@ -168,7 +172,7 @@ namespace UnityEngine
 
 		public Object Load(string name)
 		{
-			return Load(name, typeof(GameObject));
+			return new TextAsset { name = name, text = Encoding.UTF8.GetString(content) };
 		}
 
 		public Object mainAsset
