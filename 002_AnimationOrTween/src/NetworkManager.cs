@@ -71,6 +71,7 @@ public class NetworkManager : MonoBehaviour
 	private int finishResendCount;
 	private bool reviewAsked;
 	private bool outBillingOpened;
+	private bool progressShown;
 
 	public static NetworkManager GetInstance()
 	{
@@ -161,7 +162,10 @@ public class NetworkManager : MonoBehaviour
 			return null;
 		}
 		if (showProgress && UISystemPopup.GetInstance() != null)
+		{
 			UISystemPopup.ViewLoadingProgress();
+			progressShown = true;
+		}
 		return s;
 	}
 	#endregion
@@ -267,8 +271,7 @@ public class NetworkManager : MonoBehaviour
 		pendingFinish = null;
 		lormevex.GAME_DATA.isGuestMode = false;
 		SceneManager.isInitialized = false;
-		if (UISystemPopup.GetInstance() != null)
-			UISystemPopup.HideLoadingProgress();
+		HideProgress();
 		LormevexOrgServer s = server;
 		if (s != null)
 			s.InitLogin();
@@ -1590,8 +1593,12 @@ public class NetworkManager : MonoBehaviour
 		return SceneManager.GetInstance() != null && SceneManager.GetInstance().status == SceneManager.STATUS_MENU && UIManager.GetInstance() != null;
 	}
 
-	private static void HideProgress()
+	/// <summary>Takes away the loading mark, when a request of this one put it up.</summary>
+	private void HideProgress()
 	{
+		if (!progressShown)
+			return;
+		progressShown = false;
 		if (UISystemPopup.GetInstance() != null)
 			UISystemPopup.HideLoadingProgress();
 	}
