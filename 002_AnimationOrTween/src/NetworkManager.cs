@@ -464,7 +464,7 @@ public class NetworkManager : MonoBehaviour
 	private string RelayCharacter()
 	{
 		PlayerInfo pi = PlayerInfo.GetInstance();
-		if (pi != null && GameData.isRelay)
+		if (pi != null && (object)GameData.isRelay != null && GameData.isRelay)
 			return pi.relayReadyCharacter;
 		return string.Empty;
 	}
