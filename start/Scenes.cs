@@ -20,9 +20,13 @@ namespace GameStart
 
 		public static void Register(string serverUrl)
 		{
-			Engine.AddScene(LOGO, "Logo", BuildLogo);
-			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl));
-			Engine.AddScene(PLAY, "Play", BuildPlay);
+			Engine.AddScene(LOGO, "Logo", BuildLogo, () =>
+			{
+				HiddenAtStart.Arrange();
+				GameObject.Find("loadSceneObject").SetActive(false);
+			});
+			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), HiddenAtStart.Arrange);
+			Engine.AddScene(PLAY, "Play", BuildPlay, HiddenAtStart.Arrange);
 		}
 
 		static T Root<T>(string name) where T : Component
@@ -30,10 +34,12 @@ namespace GameStart
 			return new GameObject(name).AddComponent<T>();
 		}
 
-		/// <summary>The logo: Cyronex fades the logo in, plays the intro movie and hands over to LoadScene.</summary>
+		/// <summary>The logo: Cyronex fades the logo in, plays the intro movie and hands over to
+		/// LoadScene, whose object waits inactive beside it.</summary>
 		static void BuildLogo()
 		{
 			Root<Cyronex>("Cyronex");
+			Root<LoadScene>("loadSceneObject");
 		}
 
 		/// <summary>The objects that talk to the server and the phone; PandoraManager keeps them across
@@ -65,7 +71,8 @@ namespace GameStart
 			Root<TextDatas>("TextDatas");
 			Root<Options>("Options");
 			Root<SoundManager>("SoundManager");
-			Root<UISystemPopup>("UISystemPopup");
+			// The system popup draws with a camera of its own, which it switches on while it shows.
+			Root<UISystemPopup>("UISystemPopup").gameObject.AddComponent<Camera>();
 			Root<UIPopupPermission>("UIPopupPermission");
 			Root<LoadingCameraManager>("LoadingCameraManager");
 			Root<CameraManager>("CameraManager");

@@ -18,11 +18,21 @@ namespace GameStart
 		{
 			Session session = new Session();
 			session.Server = GameServer.Start(port);
+			PointHostsAt(session.Server);
 			Phone.Install();
 			Scenes.Register(session.Server.BaseUrl);
 			Engine.LoadScene(Scenes.LOGO);
 			Engine.Frame();
 			return session;
+		}
+
+		/// <summary>The servers that the code names by address (the policy texts and pictures, the
+		/// client log, the gate) are reached at the stand-in on this machine.</summary>
+		public static void PointHostsAt(GameServer server)
+		{
+			string here = new Uri(server.BaseUrl).Authority;
+			foreach (string host in new[] { "cdn.example", "wr-cdn.example", "alpha-cdn.example", "images.example", "gameserver.example", "publog.example:8080", "beta-gate.example:8080" })
+				WWW.hosts[host] = here;
 		}
 
 		public void Shutdown()

@@ -185,7 +185,17 @@ public class GameServer
 		string contentType = "application/json; charset=utf-8";
 		byte[] body;
 
-		if (http.HttpMethod == "POST")
+		if (http.HttpMethod == "POST" && http.Url.AbsolutePath.StartsWith("/p007/"))
+		{
+			// The client's step log (LormevexOrgServer's CLIENT_LOG form): kept and answered OK.
+			using (StreamReader reader = new StreamReader(http.InputStream, Encoding.UTF8))
+				logged.Fields["form"] = Uri.UnescapeDataString(reader.ReadToEnd().Replace('+', ' '));
+			logged.Command = "CLIENT_LOG";
+			logged.Line = "[server] CLIENT_LOG " + http.Url.AbsolutePath + " " + logged.Fields["form"];
+			body = Encoding.UTF8.GetBytes("OK");
+			contentType = "text/plain; charset=utf-8";
+		}
+		else if (http.HttpMethod == "POST")
 		{
 			string text;
 			using (StreamReader reader = new StreamReader(http.InputStream, Encoding.UTF8))

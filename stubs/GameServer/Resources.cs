@@ -23,6 +23,11 @@ class Resources
 		if (name.StartsWith("versions_") && name.EndsWith(".txt"))
 			return Encoding.UTF8.GetBytes(string.Join("\r\n", Lines(GameServer.ReadShipped("res.versions.txt"))));
 
+		// policy1.txt, policy2.txt: the terms the title shows. SceneManager drops the first two
+		// characters and reads the second as a marker ("J" asks for consent again).
+		if (name == "policy1.txt" || name == "policy2.txt")
+			return Encoding.UTF8.GetBytes(GameServer.ReadShipped("res." + name));
+
 		// tip_<TIP>_a.unity3d: its text asset "tip_a" holds the tips, split at '|'. The bundle's
 		// bytes here are that text.
 		if (name.StartsWith("tip_") && name.EndsWith("_a.unity3d"))

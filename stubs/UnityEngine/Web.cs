@@ -15,6 +15,22 @@ namespace UnityEngine
 		/// <summary>Every URL requested, in order (for the tests and the start's log).</summary>
 		public static readonly List<string> requested = new List<string>();
 
+		/// <summary>The phone's host table: a host (or host:port) named here is reached at the address
+		/// given instead ("cdn.example" -> "127.0.0.1:5000"), as the start points the code's fixed
+		/// servers at the stand-ins on this machine.</summary>
+		public static readonly Dictionary<string, string> hosts = new Dictionary<string, string>();
+
+		static string resolve(string url)
+		{
+			Uri uri;
+			if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+				return url;
+			string to;
+			if (!hosts.TryGetValue(uri.Authority, out to) && !hosts.TryGetValue(uri.Host, out to))
+				return url;
+			return uri.Scheme + "://" + to + uri.PathAndQuery;
+		}
+
 		internal byte[] body;
 		AssetBundle bundle;
 
@@ -42,7 +58,7 @@ namespace UnityEngine
 			requested.Add(url);
 			try
 			{
-				HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+				HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, resolve(url));
 				if (postData != null)
 				{
 					request.Content = new ByteArrayContent(postData);
