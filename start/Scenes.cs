@@ -20,13 +20,14 @@ namespace GameStart
 
 		public static void Register(string serverUrl)
 		{
+			Engine.arrayLength = SavedState.ArrayLength;
 			Engine.AddScene(LOGO, "Logo", BuildLogo, () =>
 			{
-				HiddenAtStart.Arrange();
+				SavedState.Arrange();
 				GameObject.Find("loadSceneObject").SetActive(false);
 			});
-			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), HiddenAtStart.Arrange);
-			Engine.AddScene(PLAY, "Play", BuildPlay, HiddenAtStart.Arrange);
+			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), SavedState.Arrange);
+			Engine.AddScene(PLAY, "Play", BuildPlay, SavedState.Arrange);
 		}
 
 		static T Root<T>(string name) where T : Component
@@ -92,6 +93,9 @@ namespace GameStart
 		/// it from the title scene.</summary>
 		static void BuildPlay()
 		{
+			// The run and the UI first: the others reach them in their Awake.
+			Root<Main>("gameplay");
+			Root<UIManager>("UIManager");
 			BuildShared();
 			BuildScreens();
 			Root<PlayerInfo>("PlayerInfo");
@@ -106,8 +110,6 @@ namespace GameStart
 			Root<PrefabManager>("PrefabManager");
 			Root<RankingManager>("RankingManager");
 			Root<UICharAbilityDisplayer>("UICharAbilityDisplayer");
-			Root<Main>("gameplay");
-			Root<UIManager>("UIManager");
 			Root<ResourceManager>("ResourceManager");
 			Root<SceneManager>("SceneManager");
 			Root<Starter_PlayScene>("Starter_PlayScene");

@@ -78,8 +78,8 @@ public class UIStartPackShopPopup : MonoBehaviour
 
 		for (int i = 0; i < btnBuys.Length; i++)
 		{
-			StartPackInfo product = i < _products.Length ? _products[i] : null;
-			bool isProduct = product != null && !string.IsNullOrEmpty(product.code);
+			StartPackInfo product = i < _products.Length ? _products[i] : new StartPackInfo();
+			bool isProduct = !string.IsNullOrEmpty(product.code);
 			bool isBought = isProduct && !string.IsNullOrEmpty(product.buy) && product.buy != "N";
 
 			if (btnBuys[i] != null)
@@ -132,7 +132,7 @@ public class UIStartPackShopPopup : MonoBehaviour
 				continue;
 			}
 			StartPackInfo product = _products[i];
-			if (product == null || string.IsNullOrEmpty(product.code))
+			if (string.IsNullOrEmpty(product.code))
 			{
 				return;
 			}

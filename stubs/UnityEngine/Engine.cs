@@ -17,6 +17,10 @@ namespace UnityEngine
 		/// <summary>The fixed time of one frame, in seconds of game time at timeScale 1.</summary>
 		public static float frameTime = 1f / 30f;
 
+		/// <summary>The length a null inspector array gets (the scene's array sizes); none: empty, as
+		/// the engine's serializer leaves it.</summary>
+		public static Func<FieldInfo, int> arrayLength;
+
 		/// <summary>How many levels of child objects the inspector filling makes below a scene root.</summary>
 		public static int fillDepthLimit = 6;
 
@@ -786,8 +790,8 @@ namespace UnityEngine
 				{
 					Array array = (Array)value;
 					if (array == null)
-						f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
-					else if (typeof(Object).IsAssignableFrom(type.GetElementType()))
+						f.SetValue(c, array = Array.CreateInstance(type.GetElementType(), arrayLength == null ? 0 : arrayLength(f)));
+					if (typeof(Object).IsAssignableFrom(type.GetElementType()))
 						for (int i = 0; i < array.Length; i++)
 							if (array.GetValue(i) == null)
 								array.SetValue(reference(c, f.Name + i, type.GetElementType()), i);
