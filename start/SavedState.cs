@@ -32,7 +32,7 @@ namespace GameStart
 		static Dictionary<MemberInfo, int> groupDepth;
 		static HashSet<KeyValuePair<MemberInfo, int>> shownGroups;
 
-		static readonly Dictionary<short, OpCode> opCodes = typeof(OpCodes)
+		static Dictionary<short, OpCode> opCodes = typeof(OpCodes)
 			.GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Select(f => (OpCode)f.GetValue(null))
 			.ToDictionary(o => o.Value);

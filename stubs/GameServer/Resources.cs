@@ -8,7 +8,7 @@ using System.Text;
 class Resources
 {
 	/// <summary>What a bundle or picture holds here.</summary>
-	static readonly byte[] placeholder = Encoding.ASCII.GetBytes("UnityWeb placeholder");
+	static byte[] placeholder = Encoding.ASCII.GetBytes("UnityWeb placeholder");
 
 	/// <summary>The file at a path under /res/, or null when there is none.</summary>
 	public byte[] Get(string path)

@@ -43,7 +43,7 @@ namespace Holoville.HOTween
 
 	public static class HOTween
 	{
-		static readonly List<Tween> tweens = new List<Tween>();
+		static List<Tween> tweens = new List<Tween>();
 		static GameObject driverObject;
 
 		/// <summary>Starts moving target's properties named in parms to their end values over duration seconds.</summary>

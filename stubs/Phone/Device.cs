@@ -19,7 +19,7 @@ public static partial class Phone
 		public static string registrationId;
 		public static bool enabled;
 		/// <summary>The local notifications booked and not cancelled.</summary>
-		public static readonly List<Notification> notifications = new List<Notification>();
+		public static List<Notification> notifications = new List<Notification>();
 		public static int cancelCount { get; private set; }
 
 		internal static void reset()
@@ -60,11 +60,11 @@ public static partial class Phone
 		public static bool cyronexInstalled;
 
 		/// <summary>The messages given to echoMessage.</summary>
-		public static readonly List<string> echoes = new List<string>();
+		public static List<string> echoes = new List<string>();
 		/// <summary>goCyronex and startCPA calls, as "goCyronex(gameCode, platform, userID)" / "startCPA(appID)".</summary>
-		public static readonly List<string> launches = new List<string>();
+		public static List<string> launches = new List<string>();
 		/// <summary>The ad networks registered, as "kind:id".</summary>
-		public static readonly List<string> ads = new List<string>();
+		public static List<string> ads = new List<string>();
 		public static bool adStarted { get; private set; }
 		public static bool adShown { get; private set; }
 

@@ -51,7 +51,7 @@ public static partial class Phone
 		public static string executeURL;
 
 		public static bool initialized { get; private set; }
-		public static readonly List<SentMessage> sentMessages = new List<SentMessage>();
+		public static List<SentMessage> sentMessages = new List<SentMessage>();
 
 		static string sessionFile { get { return Path.Combine(Application.persistentDataPath, "kakao_session.txt"); } }
 

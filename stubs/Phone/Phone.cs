@@ -16,9 +16,9 @@ public static partial class Phone
 	public static string receiver = "PandoraManager";
 
 	/// <summary>Calls the game made that no plug-in here knows: "method(args)".</summary>
-	public static readonly List<string> unknownCalls = new List<string>();
+	public static List<string> unknownCalls = new List<string>();
 
-	static readonly Dictionary<string, Action<object[]>> calls = new Dictionary<string, Action<object[]>>();
+	static Dictionary<string, Action<object[]>> calls = new Dictionary<string, Action<object[]>>();
 
 	/// <summary>Makes the activity reachable through AndroidJavaClass("com.unity3d.player.UnityPlayer").</summary>
 	public static void Install()

@@ -22,17 +22,17 @@ public static partial class Phone
 		public static string unpaidError;
 
 		/// <summary>The stores initialised, as "kind:appId" (kind google, tstore or samsung).</summary>
-		public static readonly List<string> initialized = new List<string>();
+		public static List<string> initialized = new List<string>();
 		/// <summary>Every purchase asked for, in order.</summary>
-		public static readonly List<Purchase> purchases = new List<Purchase>();
+		public static List<Purchase> purchases = new List<Purchase>();
 		/// <summary>The order ids given to consume, one entry each.</summary>
-		public static readonly List<string> consumed = new List<string>();
+		public static List<string> consumed = new List<string>();
 		/// <summary>The order ids given to confirmOrderID, one entry each.</summary>
-		public static readonly List<string> confirmedOrderIds = new List<string>();
+		public static List<string> confirmedOrderIds = new List<string>();
 		public static int confirmForceCount { get; private set; }
 		public static int restoreCount { get; private set; }
 
-		static readonly Queue<KeyValuePair<string, string>> receipts = new Queue<KeyValuePair<string, string>>();
+		static Queue<KeyValuePair<string, string>> receipts = new Queue<KeyValuePair<string, string>>();
 
 		/// <summary>Makes the next purchase paid: it answers _SecBillingSignedData with signedData
 		/// and _SecBillingSignature with signature. Each call pays one purchase.</summary>

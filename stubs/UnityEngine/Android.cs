@@ -65,7 +65,7 @@ namespace UnityEngine
 	/// <summary>The Java classes the plug-in stand-ins provide, and the way back into the game.</summary>
 	public static class AndroidJavaRuntime
 	{
-		static readonly Dictionary<string, Func<object[], Func<string, object[], object>>> classes = new Dictionary<string, Func<object[], Func<string, object[], object>>>();
+		static Dictionary<string, Func<object[], Func<string, object[], object>>> classes = new Dictionary<string, Func<object[], Func<string, object[], object>>>();
 
 		/// <summary>Registers a Java class: make builds the handler of a new object from the constructor's arguments.</summary>
 		public static void Register(string className, Func<object[], Func<string, object[], object>> make)

@@ -24,15 +24,15 @@ namespace UnityEngine
 		/// <summary>How many levels of child objects the inspector filling makes below a scene root.</summary>
 		public static int fillDepthLimit = 6;
 
-		static readonly List<GameObject> roots = new List<GameObject>();
-		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<Invocation> invocations = new List<Invocation>();
-		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<int, Scene> scenes = new Dictionary<int, Scene>();
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static List<GameObject> roots = new List<GameObject>();
+		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		static List<Coroutine> coroutines = new List<Coroutine>();
+		static List<Invocation> invocations = new List<Invocation>();
+		static List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+		static Dictionary<int, Scene> scenes = new Dictionary<int, Scene>();
+		static Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
-		static readonly List<Action> posted = new List<Action>();
+		static List<Action> posted = new List<Action>();
 		static List<Component> building;
 		static int pendingScene = -1;
 		static AsyncOperation pendingOperation;

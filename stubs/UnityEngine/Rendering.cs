@@ -498,7 +498,7 @@ namespace UnityEngine
 	/// <summary>Immediate-mode GUI: the labels drawn in the last frame are kept.</summary>
 	public static class GUI
 	{
-		public static readonly List<string> labels = new List<string>();
+		public static List<string> labels = new List<string>();
 		static int labelsFrame = -1;
 
 		public static Color color { get; set; } = Color.white;

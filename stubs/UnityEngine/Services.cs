@@ -65,7 +65,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The URLs the game asked the phone to open, in order.</summary>
-		public static readonly List<string> openedURLs = new List<string>();
+		public static List<string> openedURLs = new List<string>();
 
 		public static bool quitRequested { get; private set; }
 
@@ -146,7 +146,7 @@ namespace UnityEngine
 	/// <summary>The phone's keys and touches: nothing is pressed unless Input.PressKey says so for a frame.</summary>
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+		static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static int pressedFrame = -1;
 
 		public static DeviceOrientation deviceOrientation { get; set; } = DeviceOrientation.LandscapeLeft;
@@ -329,7 +329,7 @@ namespace UnityEngine
 	public static class Handheld
 	{
 		/// <summary>The movies the game played, in order; each ends at once.</summary>
-		public static readonly List<string> playedMovies = new List<string>();
+		public static List<string> playedMovies = new List<string>();
 
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
 		{

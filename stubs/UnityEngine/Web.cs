@@ -10,15 +10,15 @@ namespace UnityEngine
 {
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
 		/// <summary>Every URL requested, in order (for the tests and the start's log).</summary>
-		public static readonly List<string> requested = new List<string>();
+		public static List<string> requested = new List<string>();
 
 		/// <summary>The phone's host table: a host (or host:port) named here is reached at the address
 		/// given instead ("cdn.example" -> "127.0.0.1:5000"), as the start points the code's fixed
 		/// servers at the stand-ins on this machine.</summary>
-		public static readonly Dictionary<string, string> hosts = new Dictionary<string, string>();
+		public static Dictionary<string, string> hosts = new Dictionary<string, string>();
 
 		static string resolve(string url)
 		{

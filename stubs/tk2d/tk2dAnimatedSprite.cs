@@ -13,7 +13,7 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public AnimationCompleteDelegate animationCompleteDelegate;
 
 	/// <summary>Animations loaded by StartDownloadResource, by bundle and asset (the engine's bundle cache).</summary>
-	static readonly Dictionary<string, tk2dSpriteAnimation> downloaded = new Dictionary<string, tk2dSpriteAnimation>();
+	static Dictionary<string, tk2dSpriteAnimation> downloaded = new Dictionary<string, tk2dSpriteAnimation>();
 
 	tk2dSpriteAnimation library;
 	tk2dSpriteAnimation blank;
