@@ -161,7 +161,9 @@ public class LormevexServerConnecter : MonoBehaviour
 		}
 		if (!string.IsNullOrEmpty(www.error))
 		{
-			Fail(cmd, ERR_REQUEST_FAILED, www.error);
+			// The player is told the game's own text for a failed request; the cause goes to the log.
+			lormevex.GUIDebug.LogError("REQUEST " + cmd + ": " + www.error);
+			Fail(cmd, ERR_REQUEST_FAILED, null);
 			yield break;
 		}
 		if (checkHash)

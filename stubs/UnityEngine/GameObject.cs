@@ -244,12 +244,23 @@ namespace UnityEngine
 			BroadcastMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
 		}
 
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+		// The engine's shortcuts to an object's renderer, collider, animation, sound, camera and
+		// particles. The scenes that equipped the objects with them are not written, so an object
+		// asked for one it lacks is given one (they keep state and draw nothing).
+		public Renderer renderer { get { return equipped<Renderer, MeshRenderer>(); } }
+		public Collider collider { get { return equipped<Collider, BoxCollider>(); } }
+		public Animation animation { get { return equipped<Animation, Animation>(); } }
+		public AudioSource audio { get { return equipped<AudioSource, AudioSource>(); } }
+		public Camera camera { get { return equipped<Camera, Camera>(); } }
+		public ParticleSystem particleSystem { get { return equipped<ParticleSystem, ParticleSystem>(); } }
+
+		T equipped<T, TMade>() where T : Component where TMade : T
+		{
+			T found = GetComponent<T>();
+			if (found == null && !destroyed)
+				found = AddComponent<TMade>();
+			return found;
+		}
 
 		/// <summary>An active object by name, or by path from a root ("/a/b" or "a/b").</summary>
 		public static GameObject Find(string name)
