@@ -45,11 +45,31 @@ namespace GameStart
 
 		static Assembly game { get { return typeof(Main).Assembly; } }
 
+		// Lengths the scene saved where the code bounds an array only by its own Length (class.field):
+		// the adventure ready panel's rank rows are the TOP50 row and the six grades (TextDatas.SHOES_GRADE),
+		// one per reward tier (always seven, LormevexOrgServer.6.cs).
+		static Dictionary<string, int> savedLengths = new Dictionary<string, int>
+		{
+			{ "UIAdventureReadyPanel.lblRankName", 7 },
+			{ "UIAdventureReadyPanel.lblRankBND", 7 },
+			{ "UIAdventureReadyPanel.lblRankChest", 7 },
+			{ "UIAdventureReadyPanel.lblRankChestCnt", 7 },
+			{ "UIAdventureReadyPanel.spRankChest", 7 },
+			// the stage item slots: always four (LormevexOrgServer.itemParsing, PlayerInfo.boughtSItems)
+			{ "UIAdventureReadyItem.checkItems", 4 },
+			{ "UIAdventureReadyItem.backPanels", 4 },
+			{ "UIAdventureReadyItem.spGoldPrices", 4 },
+			{ "UIAdventureReadyItem.spMoneyPrices", 4 },
+			{ "UIAdventureReadyItem.lblPrices", 4 },
+		};
+
 		/// <summary>The length a null inspector array of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
 		{
 			Read();
 			int length;
+			if (savedLengths.TryGetValue(field.DeclaringType.Name + "." + field.Name, out length))
+				return length;
 			return arrayLengths.TryGetValue(field, out length) ? length : 0;
 		}
 
