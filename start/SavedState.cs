@@ -61,7 +61,40 @@ namespace GameStart
 			{ "UIAdventureReadyItem.spGoldPrices", 4 },
 			{ "UIAdventureReadyItem.spMoneyPrices", 4 },
 			{ "UIAdventureReadyItem.lblPrices", 4 },
+			// the clans item slots: the four run items and the paid ticket, slot 4 (Shop.itemPriceList)
+			{ "UIPopupClansReadyItem.checkItems", 5 },
+			{ "UIPopupClansReadyItem.backPanels", 5 },
+			{ "UIPopupClansReadyItem.spGoldPrices", 5 },
+			{ "UIPopupClansReadyItem.spMoneyPrices", 5 },
+			{ "UIPopupClansReadyItem.lblPrices", 5 },
+			// the clans' teams ("1" to "3") and the team choice (three teams and random joining)
+			{ "UIPopupClansReady.sliderClans", 3 },
+			{ "UIPopupClansReady.lblClansScore", 3 },
+			{ "UIPopupClansReady.lblClansRank", 3 },
+			{ "UIPopupClansReady.btnsTop50", 3 },
+			{ "UIPopupClansSelect.ButtonSelect", 4 },
+			// the clans' grade bands (SCR_BND_0 to 5, sprites btn_csg_07 to 01)
+			{ "UIPopupClansReady.lblGradeScores", 6 },
+			{ "UIPopupClansReady.lblGradeRewards", 6 },
+			// the difficulty rows: three levels (stageLevelInfo)
+			{ "UIAdventureDifficult.items", 3 },
 		};
+
+		// The names the scene gave an array's elements where the code reads a number from the name
+		// (obj.name.Substring(n)): {0} is the element's index, {1} the index + 1.
+		static Dictionary<string, string> savedNames = new Dictionary<string, string>
+		{
+			{ "UIAdventureReadyItem.checkItems", "checkBox{0}" },
+			{ "UIPopupClansReadyItem.checkItems", "checkBox{0}" },
+			// the clans' top-10 buttons, one a team, by team id (1 to 3)
+			{ "UIPopupClansReady.btnsTop50", "btnCampTop_{1}" },
+			// the three teams and random joining (CLANS_NAMES 1 to 4)
+			{ "UIPopupClansSelect.ButtonSelect", "btn{0}" },
+		};
+
+		// Arrays of which the scene holds the first element only: the code makes the others from it
+		// (UIAdventureDifficult.Awake clones its rows when items[1] is still empty).
+		static HashSet<string> savedFirstOnly = new HashSet<string> { "UIAdventureDifficult.items" };
 
 		/// <summary>The length a null inspector array of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
@@ -96,10 +129,30 @@ namespace GameStart
 						if (showingThemselves.Contains(t) && go.transform.parent != null)
 							go.SetActive(false);
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						{
 							if (shownByCode.Contains(f))
 								foreach (GameObject shown in Below(f.GetValue(c), go))
 									shown.SetActive(false);
+							Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
+						}
 					}
+		}
+
+		/// <summary>An array's elements as the scene saved them: their names, or only the first.</summary>
+		static void Elements(Array array, string field)
+		{
+			string name;
+			if (array == null || array.Length == 0 || !(array.GetValue(0) is Component))
+				return;
+			if (savedNames.TryGetValue(field, out name))
+				for (int i = 0; i < array.Length; i++)
+					((Component)array.GetValue(i)).gameObject.name = string.Format(name, i, i + 1);
+			if (savedFirstOnly.Contains(field))
+				for (int i = 1; i < array.Length; i++)
+				{
+					UnityEngine.Object.DestroyImmediate(((Component)array.GetValue(i)).gameObject);
+					array.SetValue(null, i);
+				}
 		}
 
 		/// <summary>The objects a field's value names (an object, or each element) that lie below the
