@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -76,6 +77,8 @@ namespace GameStart
 			// the clans' grade bands (SCR_BND_0 to 5, sprites btn_csg_07 to 01)
 			{ "UIPopupClansReady.lblGradeScores", 6 },
 			{ "UIPopupClansReady.lblGradeRewards", 6 },
+			// the explore ride choice's pool of slots starts with one (StartCreateIcons clones it)
+			{ "UIPopupFindRuneStone_SelectRide.rideSlots", 1 },
 			// the difficulty rows: three levels (stageLevelInfo)
 			{ "UIAdventureDifficult.items", 3 },
 		};
@@ -95,6 +98,10 @@ namespace GameStart
 		// Arrays of which the scene holds the first element only: the code makes the others from it
 		// (UIAdventureDifficult.Awake clones its rows when items[1] is still empty).
 		static HashSet<string> savedFirstOnly = new HashSet<string> { "UIAdventureDifficult.items" };
+
+		// Fields that name a component on their holder's own object (the ride slot is its own
+		// button: the code reads the slot from the tapped button's object).
+		static HashSet<string> savedSelf = new HashSet<string> { "RideSlot.btn" };
 
 		/// <summary>The length a null inspector array of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
@@ -134,8 +141,47 @@ namespace GameStart
 								foreach (GameObject shown in Below(f.GetValue(c), go))
 									shown.SetActive(false);
 							Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
+							Listed(c, f, t.Name + "." + f.Name);
+							Self(c, f, t.Name + "." + f.Name);
 						}
 					}
+		}
+
+		/// <summary>A list of components that the code starts with an element of (a pool it clones
+		/// from) holds the elements the scene saved in it, below the holder.</summary>
+		static void Listed(Component holder, FieldInfo f, string field)
+		{
+			int length;
+			IList list = f.GetValue(holder) as IList;
+			if (list == null || list.Count > 0 || !f.FieldType.IsGenericType || !savedLengths.TryGetValue(field, out length))
+				return;
+			Type type = f.FieldType.GetGenericArguments()[0];
+			Engine.Build(() =>
+			{
+				for (int i = 0; i < length; i++)
+				{
+					GameObject go = new GameObject(f.Name + i);
+					go.transform.SetParent(holder.transform, false);
+					list.Add(go.AddComponent(type));
+				}
+			}, () =>
+			{
+				foreach (Component element in list)
+					foreach (FieldInfo own in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+						Self(element, own, type.Name + "." + own.Name);
+			});
+		}
+
+		/// <summary>A field that names a component on its holder's own object (savedSelf).</summary>
+		static void Self(Component holder, FieldInfo f, string field)
+		{
+			if (!savedSelf.Contains(field))
+				return;
+			Component made = f.GetValue(holder) as Component;
+			Component own = holder.GetComponent(f.FieldType) ?? holder.gameObject.AddComponent(f.FieldType);
+			f.SetValue(holder, own);
+			if (made != null && made.gameObject != holder.gameObject)
+				UnityEngine.Object.DestroyImmediate(made.gameObject);
 		}
 
 		/// <summary>An array's elements as the scene saved them: their names, or only the first.</summary>

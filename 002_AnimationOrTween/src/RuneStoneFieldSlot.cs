@@ -248,11 +248,6 @@ public class RuneStoneFieldSlot : MonoBehaviour
 		}
 	}
 
-	private LormevexOrgServer Server
-	{
-		get { return (LormevexOrgServer)LormevexServer.instance; }
-	}
-
 	private void OnClickUnlock(GameObject go)
 	{
 		if (_data == null || !IsLocked())
@@ -276,7 +271,7 @@ public class RuneStoneFieldSlot : MonoBehaviour
 
 	private void SendUnlock()
 	{
-		Server.SendBuyRuneStoneZone(_code);
+		NetworkManager.GetInstance().SendBuyRuneStoneZone(_code);
 	}
 
 	private void OnClickExplore(GameObject go)
@@ -306,7 +301,7 @@ public class RuneStoneFieldSlot : MonoBehaviour
 
 	private void SendInstantComplete()
 	{
-		Server.SendInstantCompleteExplore(_code, GetInstantPrice());
+		NetworkManager.GetInstance().SendInstantCompleteExploreRuneStoneZone(_code, GetInstantPrice());
 	}
 
 	private void OnClickFinish(GameObject go)
@@ -316,6 +311,6 @@ public class RuneStoneFieldSlot : MonoBehaviour
 			return;
 		}
 		lastClickedCode = _code;
-		Server.SendFinishExplore(_code);
+		NetworkManager.GetInstance().SendFinishExploreRuneStoneZone(_code);
 	}
 }
