@@ -18,7 +18,15 @@ namespace GameStart
 	///   group together, so that hiding a group hides that object and not the one holding the field;
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
 	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]); an
-	///   array reached only through other indices gets ARRAY_LENGTH elements.
+	///   array reached only through other indices gets ARRAY_LENGTH elements;
+	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
+	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
+	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member);
+	/// - bodies: a field object (FieldObject) holds the BoxColliders it reads as its collision
+	///   bodies, one for every body index the code selects (SetBodyIndex(6): seven), each the size of
+	///   its sprite's frame, centred on the object (the scene's own sizes and offsets are not known);
+	/// - named children: a child the code finds by a fixed name (field.transform.FindChild("x"),
+	///   or transform.parent.Find("x") for a sibling) exists below that object (or its parent).
 	/// </summary>
 	public static class SavedState
 	{
@@ -31,6 +39,18 @@ namespace GameStart
 		// many groups of their own; a group the code shows waits hidden too.
 		static Dictionary<MemberInfo, int> groupDepth;
 		static HashSet<KeyValuePair<MemberInfo, int>> shownGroups;
+		// Fields and classes whose object's .animation (.renderer, .audio) the code reads.
+		static Dictionary<MemberInfo, HashSet<Type>> shortcuts;
+		static Dictionary<string, Type> shortcutTypes = new Dictionary<string, Type>
+		{
+			{ "get_animation", typeof(Animation) },
+			{ "get_renderer", typeof(MeshRenderer) },
+			{ "get_audio", typeof(AudioSource) },
+		};
+		// Fields and classes whose object's child the code finds by a fixed name.
+		static Dictionary<MemberInfo, HashSet<string>> namedChildren;
+		// The highest body index the code selects with a constant.
+		static int bodyIndexMax;
 
 		static Dictionary<short, OpCode> opCodes = typeof(OpCodes)
 			.GetFields(BindingFlags.Public | BindingFlags.Static)
@@ -53,7 +73,8 @@ namespace GameStart
 			return arrayLengths.TryGetValue(field, out length) ? length : 0;
 		}
 
-		/// <summary>Hides, below every component of the scene, the objects the code shows itself.</summary>
+		/// <summary>Arranges the scene as it was saved (see above): hidden objects, groups, components,
+		/// named children and bodies.</summary>
 		public static void Arrange()
 		{
 			Read();
@@ -75,11 +96,51 @@ namespace GameStart
 					{
 						if (showingThemselves.Contains(t) && go.transform.parent != null)
 							go.SetActive(false);
+						if (shortcuts.ContainsKey(t) || namedChildren.ContainsKey(t))
+							Hold(go, t);
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						{
 							if (shownByCode.Contains(f))
 								foreach (GameObject shown in Below(f.GetValue(c), go))
 									shown.SetActive(false);
+							if (shortcuts.ContainsKey(f) || namedChildren.ContainsKey(f))
+								foreach (GameObject held in Below(f.GetValue(c), go))
+									Hold(held, f);
+						}
 					}
+			foreach (GameObject go in objects)
+				if (go.GetComponent<FieldObject>() != null && go.GetComponent<BoxCollider>() == null)
+				{
+					tk2dSprite sprite = go.GetComponent<FieldObject>().ani;
+					Vector3 frame = sprite != null ? sprite.GetBounds().size : new Vector3(64f, 64f, 0f);
+					for (int index = 0; index <= bodyIndexMax; index++)
+						go.AddComponent<BoxCollider>().size = new Vector3(frame.x, frame.y, 1f);
+				}
+		}
+
+		/// <summary>What an object reached through a field (or a component's own object) holds in the
+		/// scene: the components the code reaches by shortcut, the children it finds by name.</summary>
+		static void Hold(GameObject go, MemberInfo from)
+		{
+			HashSet<Type> types;
+			if (shortcuts.TryGetValue(from, out types))
+				foreach (Type type in types)
+					if (go.GetComponent(type.BaseType == typeof(Renderer) ? typeof(Renderer) : type) == null)
+						go.AddComponent(type);
+			HashSet<string> names;
+			if (namedChildren.TryGetValue(from, out names))
+				foreach (string path in names)
+				{
+					Transform parent = go.transform;
+					string name = path;
+					while (name.StartsWith("../") && parent != null)
+					{
+						parent = parent.parent;
+						name = name.Substring(3);
+					}
+					if (parent != null && parent.Find(name) == null)
+						new GameObject(name).transform.SetParent(parent, false);
+				}
 		}
 
 		/// <summary>The objects a field's value names (an object, or each element) that lie below the
@@ -125,6 +186,9 @@ namespace GameStart
 			showingThemselves = new HashSet<Type>();
 			groupDepth = new Dictionary<MemberInfo, int>();
 			shownGroups = new HashSet<KeyValuePair<MemberInfo, int>>();
+			shortcuts = new Dictionary<MemberInfo, HashSet<Type>>();
+			namedChildren = new Dictionary<MemberInfo, HashSet<string>>();
+			bodyIndexMax = 0;
 			arrayLengths = new Dictionary<FieldInfo, int>();
 			Type[] types;
 			try
@@ -136,10 +200,28 @@ namespace GameStart
 				types = e.Types.Where(t => t != null).ToArray();
 			}
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			aliases = new Dictionary<FieldInfo, FieldInfo>();
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
+			// What the code reaches through a field that only keeps another field's transform was
+			// reached through that field.
+			foreach (KeyValuePair<FieldInfo, FieldInfo> alias in aliases)
+			{
+				int depth;
+				if (groupDepth.TryGetValue(alias.Key, out depth))
+				{
+					int known;
+					if (!groupDepth.TryGetValue(alias.Value, out known) || known < depth)
+						groupDepth[alias.Value] = depth;
+				}
+				foreach (KeyValuePair<MemberInfo, int> shown in shownGroups.Where(g => g.Key == alias.Key).ToList())
+					shownGroups.Add(new KeyValuePair<MemberInfo, int>(alias.Value, shown.Value));
+			}
 		}
+
+		// Private fields set to an inspector field's transform or object (tranX = x.transform).
+		static Dictionary<FieldInfo, FieldInfo> aliases;
 
 		static void Read(MethodBase method)
 		{
@@ -150,6 +232,29 @@ namespace GameStart
 			{
 				if (IsCall(code[i]) && i >= 2 && code[i - 1].code == OpCodes.Ldc_I4_1 && Member(method, code[i].operand) as MethodInfo == setActive)
 					Shown(method, code, i - 2);
+				Type shortcut;
+				if (IsCall(code[i]) && (shortcutTypes.TryGetValue(Name(method, code[i]) ?? "", out shortcut) || Taken(method, code, i, out shortcut)))
+				{
+					MemberInfo from = Source(method, code, i - 1);
+					if (from != null)
+					{
+						if (!shortcuts.ContainsKey(from))
+							shortcuts[from] = new HashSet<Type>();
+						shortcuts[from].Add(shortcut);
+					}
+				}
+				if (IsCall(code[i]) && (Name(method, code[i]) == "FindChild" || Name(method, code[i]) == "Find"))
+					Found(method, code, i);
+				int index;
+				if (IsCall(code[i]) && Name(method, code[i]) == "SetBodyIndex" && i >= 1 && Constant(code[i - 1], out index))
+					bodyIndexMax = Math.Max(bodyIndexMax, index);
+				if (code[i].code == OpCodes.Stfld && i >= 2 && code[i - 2].code == OpCodes.Ldfld && (Name(method, code[i - 1]) == "get_transform" || Name(method, code[i - 1]) == "get_gameObject"))
+				{
+					FieldInfo to = Field(method, code[i].operand);
+					FieldInfo from = Field(method, code[i - 2].operand);
+					if (to != null && from != null && !to.IsPublic && !to.IsDefined(typeof(SerializeField), false))
+						aliases[to] = from;
+				}
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
@@ -238,6 +343,80 @@ namespace GameStart
 			// ...parent.gameObject.SetActive(true): that group is shown by the code.
 			if (end + 3 < code.Count && Name(method, code[end + 1]) == "get_gameObject" && code[end + 2].code == OpCodes.Ldc_I4_1 && Member(method, code[end + 3].operand) as MethodInfo == typeof(GameObject).GetMethod("SetActive"))
 				shownGroups.Add(new KeyValuePair<MemberInfo, int>(from, depth));
+		}
+
+		/// <summary>What a chain of instructions ending at end starts from: the component itself (its
+		/// class), or a field (an element of one), maybe through .gameObject and .transform.</summary>
+		static MemberInfo Source(MethodBase method, List<Instruction> code, int end)
+		{
+			int j = end;
+			if (j >= 0 && Name(method, code[j]) == "get_transform")
+				j--;
+			if (j >= 0 && Name(method, code[j]) == "get_gameObject")
+				j--;
+			if (j < 0)
+				return null;
+			FieldInfo f = code[j].code == OpCodes.Ldfld ? Field(method, code[j].operand) : null;
+			if ((code[j].code == OpCodes.Ldarg_0 && !method.IsStatic) || (f != null && f.Name.Contains("__this")))
+			{
+				Type self = method.DeclaringType;
+				while (self.DeclaringType != null && self.Name.Contains("<"))
+					self = self.DeclaringType;
+				return self;
+			}
+			if (code[j].code == OpCodes.Ldelem_Ref || Name(method, code[j]) == "get_Item")
+				j -= 2;
+			if (j >= 0 && (code[j].code == OpCodes.Ldfld || code[j].code == OpCodes.Ldsfld))
+				return Field(method, code[j].operand);
+			return null;
+		}
+
+		/// <summary>GetComponent&lt;T&gt;() whose result is used at once (not tested, not kept): the
+		/// object holds a T.</summary>
+		static bool Taken(MethodBase method, List<Instruction> code, int call, out Type type)
+		{
+			type = null;
+			MethodInfo m = Member(method, code[call].operand) as MethodInfo;
+			if (m == null || m.Name != "GetComponent" || !m.IsGenericMethod || (m.DeclaringType != typeof(GameObject) && m.DeclaringType != typeof(Component)) || call + 1 >= code.Count)
+				return false;
+			Instruction next = code[call + 1];
+			string name = next.code.Name;
+			if (next.code.FlowControl == FlowControl.Branch || next.code.FlowControl == FlowControl.Cond_Branch || next.code.FlowControl == FlowControl.Return
+				|| name.StartsWith("st") || name.StartsWith("c") && !name.StartsWith("call") || next.code == OpCodes.Ldnull || (Name(method, next) ?? "").StartsWith("op_")
+				|| next.code == OpCodes.Dup || next.code == OpCodes.Pop)
+				return false;
+			type = m.GetGenericArguments()[0];
+			return !type.IsAbstract;
+		}
+
+		/// <summary>X.FindChild("name") / X.Find("name") on a transform: the child's name.</summary>
+		static void Found(MethodBase method, List<Instruction> code, int call)
+		{
+			MethodInfo m = Member(method, code[call].operand) as MethodInfo;
+			if (m == null || m.DeclaringType != typeof(Transform) || call < 2 || code[call - 1].code != OpCodes.Ldstr)
+				return;
+			string name;
+			try
+			{
+				name = method.Module.ResolveString(code[call - 1].operand);
+			}
+			catch (ArgumentException)
+			{
+				return;
+			}
+			// X.transform.parent.Find("name"): a child of X's parent ("../name").
+			int end = call - 2;
+			while (end >= 0 && Name(method, code[end]) == "get_parent")
+			{
+				name = "../" + name;
+				end--;
+			}
+			MemberInfo from = Source(method, code, end);
+			if (from == null || name.Replace("../", "").Contains("/"))
+				return;
+			if (!namedChildren.ContainsKey(from))
+				namedChildren[from] = new HashSet<string>();
+			namedChildren[from].Add(name);
 		}
 
 		/// <summary>What SetActive(true) was called on, the instructions before it ending at end.</summary>

@@ -86,6 +86,8 @@ namespace GameStart
 			BuildShared();
 			BuildScreens();
 			new GameObject("gameplay");
+			// The sine tables and number masks every later scene reads from MathDatas' statics.
+			Root<MathDatas>("MathDatas");
 			Root<SceneManager>("SceneManager");
 		}
 
