@@ -9,6 +9,8 @@ class Resources
 {
 	/// <summary>What a bundle or picture holds here.</summary>
 	static byte[] placeholder = Encoding.ASCII.GetBytes("UnityWeb placeholder");
+	/// <summary>A music bundle: its prefab is a sound the game plays (SoundObject on an AudioSource).</summary>
+	static byte[] music = Encoding.ASCII.GetBytes("UnityWeb placeholder\ncomponents: AudioSource SoundObject");
 
 	/// <summary>The file at a path under /res/, or null when there is none.</summary>
 	public byte[] Get(string path)
@@ -35,6 +37,8 @@ class Resources
 
 		// The map bundle maps4pd_v<MAP>_a.unity3d (the game's map data is in its code), and the art:
 		// characters, rides, pets, backgrounds, lands, monsters, music, pictures.
+		if (name.StartsWith("bgm_") && name.EndsWith(".unity3d"))
+			return music;
 		if (name.EndsWith(".unity3d") || name.EndsWith(".png") || name.EndsWith(".jpg"))
 			return placeholder;
 		return null;

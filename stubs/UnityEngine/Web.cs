@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.WWW, WWWForm and AssetBundle. WWW does real HTTP to the URL it is
 // given (the local stand-in servers); it finishes the request before its constructor returns, so a
-// coroutine that yields it goes on in the next frame. Asset bundles hold blank placeholders.
+// coroutine that yields it goes on in the next frame. Asset bundles hold blank placeholders; a
+// bundle's bytes may name the components of its prefab (a line "components: AudioSource ...").
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -182,8 +183,33 @@ namespace UnityEngine
 			string key = name + "/" + type.FullName;
 			Object asset;
 			if (!loaded.TryGetValue(key, out asset))
+			{
 				loaded[key] = asset = Placeholder.Make(name, type);
+				if (asset is GameObject)
+					foreach (Type component in Components())
+						((GameObject)asset).AddComponent(component);
+			}
 			return asset;
+		}
+
+		/// <summary>The component types the content names on its "components:" line, in order.</summary>
+		IEnumerable<Type> Components()
+		{
+			foreach (string line in Encoding.UTF8.GetString(content).Split('\n'))
+			{
+				if (!line.StartsWith("components:"))
+					continue;
+				foreach (string typeName in line.Substring("components:".Length).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+					foreach (System.Reflection.Assembly assembly in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(AssetBundle).Assembly).Assemblies)
+					{
+						Type type = assembly.GetType(typeName) ?? assembly.GetType("UnityEngine." + typeName);
+						if (type != null && typeof(Component).IsAssignableFrom(type))
+						{
+							yield return type;
+							break;
+						}
+					}
+			}
 		}
 
 		public Object Load(string name)
