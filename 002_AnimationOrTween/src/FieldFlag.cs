@@ -17,11 +17,13 @@ public class FieldFlag : FieldObject
 	}
 
 	/// <summary>
-	/// Places the flag where the player will stand when the run reaches its distance.
+	/// Places the flag where the player will stand when the run reaches its distance. Before the
+	/// first run's Init the run has no distance yet: it counts as 0.
 	/// </summary>
 	public void UpdateMove()
 	{
-		x = main.player.baseX + (_flagDistance - main.distance);
+		float runDistance = (object)main.distance == null ? 0f : (float)main.distance;
+		x = main.player.baseX + (_flagDistance - runDistance);
 		RenderPosition();
 	}
 }

@@ -222,10 +222,15 @@ public class FieldObject : MonoBehaviour
 	#region motion
 	/// <summary>
 	/// gravity_p is the change of dy per frame at 60 frames a second (negative pulls down); both the
-	/// fall speed and the move are scaled by the frame's time.
+	/// fall speed and the move are scaled by the frame's time. Only an object in the air falls: one
+	/// standing on the ground (Land) keeps its height.
 	/// </summary>
 	public void MoveGravityDropWithDeltaTime(float gravity_p)
 	{
+		if (isAir == false)
+		{
+			return;
+		}
 		float frames = Time.smoothDeltaTime * 60f;
 		dy += gravity_p * frames;
 		_y += dy * frames;
