@@ -27,12 +27,29 @@ namespace GameStart
 				GameObject.Find("loadSceneObject").SetActive(false);
 			});
 			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), SavedState.Arrange);
-			Engine.AddScene(PLAY, "Play", BuildPlay, SavedState.Arrange);
+			Engine.AddScene(PLAY, "Play", BuildPlay, () =>
+			{
+				SavedState.Arrange();
+				NamePlay();
+			});
 		}
 
 		static T Root<T>(string name) where T : Component
 		{
 			return new GameObject(name).AddComponent<T>();
+		}
+
+		/// <summary>Names the play scene's objects that the code tells apart by name: the result's two
+		/// character panels (UIResultCharacterPanel.Init and UIPopupResult2.FinishScoring read
+		/// "First" and "Relay").</summary>
+		static void NamePlay()
+		{
+			UIManager ui = UnityEngine.Object.FindObjectOfType<UIManager>();
+			if (ui == null || ui.popupResult == null)
+				return;
+			UIPopupResult2 result = ui.popupResult;
+			result.first.name = "First";
+			result.relay.name = "Relay";
 		}
 
 		/// <summary>The logo: Cyronex fades the logo in, plays the intro movie and hands over to
@@ -112,6 +129,8 @@ namespace GameStart
 			Root<PrefabManager>("PrefabManager");
 			Root<RankingManager>("RankingManager");
 			Root<UICharAbilityDisplayer>("UICharAbilityDisplayer");
+			// The camera that clears the screen behind the UI; the run switches it on at its end.
+			Root<UIClearCamera>("UIClearCamera").gameObject.AddComponent<Camera>();
 			Root<ResourceManager>("ResourceManager");
 			Root<SceneManager>("SceneManager");
 			Root<Starter_PlayScene>("Starter_PlayScene");

@@ -458,7 +458,7 @@ public class NetworkManager : MonoBehaviour
 	/// <summary>A trial run ends without a report: the result shows at once.</summary>
 	public void ShowResult()
 	{
-		OpenResult();
+		OpenResult(false);
 	}
 
 	private string RelayCharacter()
@@ -487,11 +487,14 @@ public class NetworkManager : MonoBehaviour
 		pendingFinish();
 	}
 
-	private void OpenResult()
+	/// <summary>isBest_p: the finish reply said the run made a new best or week score (a try run
+	/// makes none); the result then shows its best-score popup.</summary>
+	private void OpenResult(bool isBest_p)
 	{
 		UIManager ui = UIManager.GetInstance();
 		if (ui == null)
 			return;
+		ui.popupResult.isBest = isBest_p;
 		ui.popupResult.Open(isGuest ? 0 : lormevex.GAME_DATA.rewardBoxCount);
 		UISystemPopup.OpenPopupRankup();
 	}
@@ -1686,7 +1689,7 @@ public class NetworkManager : MonoBehaviour
 			PlayerInfo pi = PlayerInfo.GetInstance();
 			if (pi != null)
 				pi.RefreshFromServerDatas();
-			OpenResult();
+			OpenResult(lormevex.GAME_DATA.isBest);
 			return;
 		}
 
