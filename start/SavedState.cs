@@ -189,7 +189,7 @@ namespace GameStart
 			if (shortcuts.TryGetValue(from, out types))
 				foreach (Type type in types)
 					if (go.GetComponent(type.BaseType == typeof(Renderer) ? typeof(Renderer) : type) == null)
-						go.AddComponent(type);
+						Engine.Build(() => go.AddComponent(type));
 			HashSet<string> names;
 			if (namedChildren.TryGetValue(from, out names))
 				foreach (string path in names)
@@ -467,6 +467,11 @@ namespace GameStart
 		static MemberInfo Source(MethodBase method, List<Instruction> code, int end)
 		{
 			int j = end;
+			// A copy of the field's object (Instantiate(field) as GameObject) holds what it holds.
+			if (j >= 1 && (code[j].code == OpCodes.Castclass || code[j].code == OpCodes.Isinst) && Name(method, code[j - 1]) == "Instantiate")
+				j--;
+			if (j >= 0 && Name(method, code[j]) == "Instantiate")
+				j--;
 			if (j >= 0 && Name(method, code[j]) == "get_transform")
 				j--;
 			if (j >= 0 && Name(method, code[j]) == "get_gameObject")
@@ -488,18 +493,20 @@ namespace GameStart
 			return null;
 		}
 
-		/// <summary>GetComponent&lt;T&gt;() whose result is used at once (not tested, not kept): the
-		/// object holds a T.</summary>
+		/// <summary>GetComponent&lt;T&gt;() (or GetComponentInChildren) whose result is used at once (not
+		/// tested, not kept but in a field): the object holds a T.</summary>
 		static bool Taken(MethodBase method, List<Instruction> code, int call, out Type type)
 		{
 			type = null;
 			MethodInfo m = Member(method, code[call].operand) as MethodInfo;
-			if (m == null || m.Name != "GetComponent" || !m.IsGenericMethod || (m.DeclaringType != typeof(GameObject) && m.DeclaringType != typeof(Component)) || call + 1 >= code.Count)
+			if (m == null || (m.Name != "GetComponent" && m.Name != "GetComponentInChildren") || !m.IsGenericMethod || (m.DeclaringType != typeof(GameObject) && m.DeclaringType != typeof(Component)) || call + 1 >= code.Count)
 				return false;
 			Instruction next = code[call + 1];
 			string name = next.code.Name;
+			// Kept in a field (or an array) is taken too when it comes from another field's object.
+			bool kept = (next.code == OpCodes.Stfld || next.code == OpCodes.Stelem_Ref) && Source(method, code, call - 1) is FieldInfo;
 			if (next.code.FlowControl == FlowControl.Branch || next.code.FlowControl == FlowControl.Cond_Branch || next.code.FlowControl == FlowControl.Return
-				|| name.StartsWith("st") || name.StartsWith("c") && !name.StartsWith("call") || next.code == OpCodes.Ldnull || (Name(method, next) ?? "").StartsWith("op_")
+				|| name.StartsWith("st") && !kept || name.StartsWith("c") && !name.StartsWith("call") || next.code == OpCodes.Ldnull || (Name(method, next) ?? "").StartsWith("op_")
 				|| next.code == OpCodes.Dup || next.code == OpCodes.Pop)
 				return false;
 			type = m.GetGenericArguments()[0];
