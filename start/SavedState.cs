@@ -34,6 +34,9 @@ namespace GameStart
 		public const int ARRAY_LENGTH = 10;
 
 		static HashSet<FieldInfo> shownByCode;
+		// Objects the code searches with GetComponentInChildren, which finds only active ones: the
+		// scene saved them active, even where the code shows them itself.
+		static HashSet<MemberInfo> searched;
 		static HashSet<Type> showingThemselves;
 		static Dictionary<FieldInfo, int> arrayLengths;
 		// Objects the code reaches through transform.parent (or parent.parent): they sit in that
@@ -160,7 +163,7 @@ namespace GameStart
 							Hold(go, t);
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						{
-							if (shownByCode.Contains(f))
+							if (shownByCode.Contains(f) && !searched.Contains(f))
 								foreach (GameObject shown in Below(f.GetValue(c), go))
 									shown.SetActive(false);
 							if (shortcuts.ContainsKey(f) || namedChildren.ContainsKey(f))
@@ -300,6 +303,7 @@ namespace GameStart
 			if (shownByCode != null)
 				return;
 			shownByCode = new HashSet<FieldInfo>();
+			searched = new HashSet<MemberInfo>();
 			showingThemselves = new HashSet<Type>();
 			groupDepth = new Dictionary<MemberInfo, int>();
 			shownGroups = new HashSet<KeyValuePair<MemberInfo, int>>();
@@ -358,6 +362,8 @@ namespace GameStart
 						if (!shortcuts.ContainsKey(from))
 							shortcuts[from] = new HashSet<Type>();
 						shortcuts[from].Add(shortcut);
+						if (Name(method, code[i]) == "GetComponentInChildren")
+							searched.Add(from);
 					}
 				}
 				if (IsCall(code[i]) && (Name(method, code[i]) == "FindChild" || Name(method, code[i]) == "Find"))
