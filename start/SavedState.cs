@@ -34,9 +34,10 @@ namespace GameStart
 		public const int ARRAY_LENGTH = 10;
 
 		static HashSet<FieldInfo> shownByCode;
-		// Objects the code searches with GetComponentInChildren, which finds only active ones: the
-		// scene saved them active, even where the code shows them itself.
-		static HashSet<MemberInfo> searched;
+		// Objects the code searches with GetComponentInChildren (and what for): the component sits on
+		// a child; the object was saved active (the search finds only active ones), even where the
+		// code shows it itself.
+		static Dictionary<MemberInfo, HashSet<Type>> searched;
 		static HashSet<Type> showingThemselves;
 		static Dictionary<FieldInfo, int> arrayLengths;
 		// Objects the code reaches through transform.parent (or parent.parent): they sit in that
@@ -163,7 +164,7 @@ namespace GameStart
 							Hold(go, t);
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						{
-							if (shownByCode.Contains(f) && !searched.Contains(f))
+							if (shownByCode.Contains(f) && !searched.ContainsKey(f))
 								foreach (GameObject shown in Below(f.GetValue(c), go))
 									shown.SetActive(false);
 							if (shortcuts.ContainsKey(f) || namedChildren.ContainsKey(f))
@@ -188,10 +189,21 @@ namespace GameStart
 		/// scene: the components the code reaches by shortcut, the children it finds by name.</summary>
 		static void Hold(GameObject go, MemberInfo from)
 		{
-			HashSet<Type> types;
+			HashSet<Type> types, inChildren;
+			searched.TryGetValue(from, out inChildren);
 			if (shortcuts.TryGetValue(from, out types))
 				foreach (Type type in types)
-					if (go.GetComponent(type.BaseType == typeof(Renderer) ? typeof(Renderer) : type) == null)
+					if (inChildren != null && inChildren.Contains(type))
+					{
+						if (go.GetComponent(type) == null && go.transform.Find(type.Name) == null)
+							Engine.Build(() =>
+							{
+								GameObject child = new GameObject(type.Name);
+								child.transform.SetParent(go.transform, false);
+								child.AddComponent(type);
+							});
+					}
+					else if (go.GetComponent(type.BaseType == typeof(Renderer) ? typeof(Renderer) : type) == null)
 						Engine.Build(() => go.AddComponent(type));
 			HashSet<string> names;
 			if (namedChildren.TryGetValue(from, out names))
@@ -303,7 +315,7 @@ namespace GameStart
 			if (shownByCode != null)
 				return;
 			shownByCode = new HashSet<FieldInfo>();
-			searched = new HashSet<MemberInfo>();
+			searched = new Dictionary<MemberInfo, HashSet<Type>>();
 			showingThemselves = new HashSet<Type>();
 			groupDepth = new Dictionary<MemberInfo, int>();
 			shownGroups = new HashSet<KeyValuePair<MemberInfo, int>>();
@@ -363,7 +375,11 @@ namespace GameStart
 							shortcuts[from] = new HashSet<Type>();
 						shortcuts[from].Add(shortcut);
 						if (Name(method, code[i]) == "GetComponentInChildren")
-							searched.Add(from);
+						{
+							if (!searched.ContainsKey(from))
+								searched[from] = new HashSet<Type>();
+							searched[from].Add(shortcut);
+						}
 					}
 				}
 				if (IsCall(code[i]) && (Name(method, code[i]) == "FindChild" || Name(method, code[i]) == "Find"))

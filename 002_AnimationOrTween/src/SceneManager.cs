@@ -1005,6 +1005,11 @@ public class SceneManager : MonoBehaviour
 			UIManager.GetInstance().popupLastRanking.Open();
 			GAME_DATA.wrRewardPoint = 0;
 		}
+		// Last week's clans result (INIT's tbRewardDatas): the popup clears it once shown.
+		if (GAME_DATA.clansReward != null && GAME_DATA.clansReward.Count > 0)
+		{
+			UIManager.GetInstance().popupClansReward.Open();
+		}
 		// These flags let other screens ask for a popup that opens on the next menu entry; each
 		// flag is cleared as it is used.
 		if (this.isReadyGiftShopOpen)
