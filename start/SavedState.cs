@@ -354,6 +354,11 @@ namespace GameStart
 				j--;
 			if (j >= 0 && Name(method, code[j]) == "get_gameObject")
 				j--;
+			// ((GameObject)Instantiate(X)): the copy holds what X holds.
+			if (j >= 0 && (code[j].code == OpCodes.Castclass || code[j].code == OpCodes.Isinst))
+				j--;
+			if (j >= 0 && Name(method, code[j]) == "Instantiate")
+				j--;
 			if (j < 0)
 				return null;
 			FieldInfo f = code[j].code == OpCodes.Ldfld ? Field(method, code[j].operand) : null;
@@ -371,8 +376,9 @@ namespace GameStart
 			return null;
 		}
 
-		/// <summary>GetComponent&lt;T&gt;() whose result is used at once (not tested, not kept): the
-		/// object holds a T.</summary>
+		/// <summary>GetComponent&lt;T&gt;() whose result is used at once (not tested, not kept), or
+		/// taken from a fresh copy of a prefab (Instantiate(X)).GetComponent&lt;T&gt;(): the object
+		/// holds a T.</summary>
 		static bool Taken(MethodBase method, List<Instruction> code, int call, out Type type)
 		{
 			type = null;
@@ -381,6 +387,17 @@ namespace GameStart
 				return false;
 			Instruction next = code[call + 1];
 			string name = next.code.Name;
+			int before = call - 1;
+			if (before >= 0 && (code[before].code == OpCodes.Castclass || code[before].code == OpCodes.Isinst))
+				before--;
+			// Only a prefab the class holds itself (this.X): a field reached through another
+			// object may be shared by holders of other kinds (a list's row).
+			bool copy = before >= 2 && Name(method, code[before]) == "Instantiate" && code[before - 1].code == OpCodes.Ldfld && code[before - 2].code == OpCodes.Ldarg_0 && !method.IsStatic;
+			if (copy)
+			{
+				type = m.GetGenericArguments()[0];
+				return !type.IsAbstract;
+			}
 			if (next.code.FlowControl == FlowControl.Branch || next.code.FlowControl == FlowControl.Cond_Branch || next.code.FlowControl == FlowControl.Return
 				|| name.StartsWith("st") || name.StartsWith("c") && !name.StartsWith("call") || next.code == OpCodes.Ldnull || (Name(method, next) ?? "").StartsWith("op_")
 				|| next.code == OpCodes.Dup || next.code == OpCodes.Pop)

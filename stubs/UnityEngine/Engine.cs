@@ -130,7 +130,13 @@ namespace UnityEngine
 				for (int i = 0; i < created.Count; i++)
 					fill(created[i]);
 				if (arrange != null)
+				{
+					// What the arrangement adds is filled as the rest.
+					int filled = created.Count;
 					arrange();
+					for (int i = filled; i < created.Count; i++)
+						fill(created[i]);
+				}
 			}
 			finally
 			{
