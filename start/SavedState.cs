@@ -17,8 +17,9 @@ namespace GameStart
 	///   as many group objects of its own ("[name]", "[[name]]"), the elements of an array in one
 	///   group together, so that hiding a group hides that object and not the one holding the field;
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
-	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]); an
-	///   array reached only through other indices gets ARRAY_LENGTH elements;
+	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]) or
+	///   beside an array the code makes with a fixed length (slots[i] with codes[i], codes = new
+	///   string[3]); an array reached only through other indices gets ARRAY_LENGTH elements;
 	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
 	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
 	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member);
@@ -201,9 +202,25 @@ namespace GameStart
 			}
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			aliases = new Dictionary<FieldInfo, FieldInfo>();
+			fixedLengths = new Dictionary<FieldInfo, int>();
+			unbounded = new List<List<FieldInfo>>();
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
+			// Arrays walked in a loop without a constant bound: as long as an array the code makes
+			// with a fixed length that the same loop walks (slots[i] beside codes[i], codes = new
+			// string[3]), else ARRAY_LENGTH.
+			Dictionary<FieldInfo, int> paired = new Dictionary<FieldInfo, int>();
+			foreach (List<FieldInfo> walked in unbounded)
+			{
+				int length = walked.Where(fixedLengths.ContainsKey).Select(w => fixedLengths[w]).DefaultIfEmpty(0).Max();
+				if (length > 0)
+					foreach (FieldInfo w in walked)
+						paired[w] = Math.Max(length, paired.ContainsKey(w) ? paired[w] : 0);
+			}
+			foreach (List<FieldInfo> walked in unbounded)
+				foreach (FieldInfo w in walked)
+					Grow(w, paired.ContainsKey(w) ? paired[w] : ARRAY_LENGTH);
 			// What the code reaches through a field that only keeps another field's transform was
 			// reached through that field.
 			foreach (KeyValuePair<FieldInfo, FieldInfo> alias in aliases)
@@ -222,6 +239,10 @@ namespace GameStart
 
 		// Private fields set to an inspector field's transform or object (tranX = x.transform).
 		static Dictionary<FieldInfo, FieldInfo> aliases;
+		// Arrays the code makes with a constant length (new string[3]), and the arrays each loop
+		// without a constant bound walks together.
+		static Dictionary<FieldInfo, int> fixedLengths;
+		static List<List<FieldInfo>> unbounded;
 
 		static void Read(MethodBase method)
 		{
@@ -257,6 +278,15 @@ namespace GameStart
 				}
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);
+				if (code[i].code == OpCodes.Newarr && i >= 1 && Constant(code[i - 1], out index))
+					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr; k++)
+						if (code[k].code == OpCodes.Stfld)
+						{
+							FieldInfo made = Field(method, code[k].operand);
+							if (made != null)
+								fixedLengths[made] = index;
+							break;
+						}
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
 					continue;
 				FieldInfo f = Field(method, code[i].operand);
@@ -290,8 +320,11 @@ namespace GameStart
 					else if (compare == OpCodes.Cgt || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
 						bound = Math.Max(bound, constant + 1);
 				}
-				foreach (FieldInfo f in entry.Value)
-					Grow(f, bound > 0 ? bound : ARRAY_LENGTH);
+				if (bound > 0)
+					foreach (FieldInfo f in entry.Value)
+						Grow(f, bound);
+				else
+					unbounded.Add(entry.Value);
 			}
 		}
 

@@ -217,6 +217,9 @@ public class UIPopupChangeVehicle : UIPopupBase
             }
         }
         if(PlayerInfo.GetInstance().IsPlayVehicleExperience() && lormevex.GAME_DATA.rideExperience == lormevex.GAME_DATA.rideExperienceMax) {
+            // The day's last trial is over: the trial ride is offered for sale (nothing else opens
+            // UIPopupRideExperience).
+            UIManager.GetInstance().popupRideExperience.Open(PlayerInfo.GetInstance().playVehicleExperienceCode);
         }
         // The experience code is cleared after the page is chosen, so later opens fall back to the
         // player's own ride.

@@ -837,10 +837,12 @@ namespace UnityEngine
 					return null;
 				if (gameType)
 				{
-					// Never the component itself: a field of its own type points elsewhere.
+					// Never the component itself: a field of its own type points elsewhere. Above the
+					// holder only a component of the field's own type (a vehicle's FieldObject wing
+					// is not the player that rides it).
 					for (Transform t = owner.transform; t != null; t = t.parent)
 					{
-						Component up = t.gameObject.components.FirstOrDefault(x => type.IsInstanceOfType(x) && x != holder && !x.destroyed);
+						Component up = t.gameObject.components.FirstOrDefault(x => (t == owner.transform ? type.IsInstanceOfType(x) : x.GetType() == type) && x != holder && !x.destroyed);
 						if (up != null)
 							return up;
 					}
