@@ -18,8 +18,9 @@ namespace GameStart
 	///   as many group objects of its own ("[name]", "[[name]]"), the elements of an array in one
 	///   group together, so that hiding a group hides that object and not the one holding the field;
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
-	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]); an
-	///   array reached only through other indices gets ARRAY_LENGTH elements;
+	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]) or
+	///   beside an array the code makes with a fixed length (slots[i] with codes[i], codes = new
+	///   string[3]); an array reached only through other indices gets ARRAY_LENGTH elements;
 	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
 	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
 	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member);
@@ -196,15 +197,14 @@ namespace GameStart
 					if (inChildren != null && inChildren.Contains(type))
 					{
 						if (go.GetComponent(type) == null && go.transform.Find(type.Name) == null)
-							Engine.Build(() =>
-							{
-								GameObject child = new GameObject(type.Name);
-								child.transform.SetParent(go.transform, false);
-								child.AddComponent(type);
-							});
+						{
+							GameObject child = new GameObject(type.Name);
+							child.transform.SetParent(go.transform, false);
+							child.AddComponent(type);
+						}
 					}
 					else if (go.GetComponent(type.BaseType == typeof(Renderer) ? typeof(Renderer) : type) == null)
-						Engine.Build(() => go.AddComponent(type));
+						go.AddComponent(type);
 			HashSet<string> names;
 			if (namedChildren.TryGetValue(from, out names))
 				foreach (string path in names)
@@ -230,20 +230,15 @@ namespace GameStart
 			if (list == null || list.Count > 0 || !f.FieldType.IsGenericType || !savedLengths.TryGetValue(field, out length))
 				return;
 			Type type = f.FieldType.GetGenericArguments()[0];
-			Engine.Build(() =>
+			for (int i = 0; i < length; i++)
 			{
-				for (int i = 0; i < length; i++)
-				{
-					GameObject go = new GameObject(f.Name + i);
-					go.transform.SetParent(holder.transform, false);
-					list.Add(go.AddComponent(type));
-				}
-			}, () =>
-			{
-				foreach (Component element in list)
-					foreach (FieldInfo own in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-						Self(element, own, type.Name + "." + own.Name);
-			});
+				GameObject go = new GameObject(f.Name + i);
+				go.transform.SetParent(holder.transform, false);
+				Component element = go.AddComponent(type);
+				list.Add(element);
+				foreach (FieldInfo own in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+					Self(element, own, type.Name + "." + own.Name);
+			}
 		}
 
 		/// <summary>A field that names a component on its holder's own object (savedSelf).</summary>
@@ -334,9 +329,25 @@ namespace GameStart
 			}
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			aliases = new Dictionary<FieldInfo, FieldInfo>();
+			fixedLengths = new Dictionary<FieldInfo, int>();
+			unbounded = new List<List<FieldInfo>>();
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
+			// Arrays walked in a loop without a constant bound: as long as an array the code makes
+			// with a fixed length that the same loop walks (slots[i] beside codes[i], codes = new
+			// string[3]), else ARRAY_LENGTH.
+			Dictionary<FieldInfo, int> paired = new Dictionary<FieldInfo, int>();
+			foreach (List<FieldInfo> walked in unbounded)
+			{
+				int length = walked.Where(fixedLengths.ContainsKey).Select(w => fixedLengths[w]).DefaultIfEmpty(0).Max();
+				if (length > 0)
+					foreach (FieldInfo w in walked)
+						paired[w] = Math.Max(length, paired.ContainsKey(w) ? paired[w] : 0);
+			}
+			foreach (List<FieldInfo> walked in unbounded)
+				foreach (FieldInfo w in walked)
+					Grow(w, paired.ContainsKey(w) ? paired[w] : ARRAY_LENGTH);
 			// What the code reaches through a field that only keeps another field's transform was
 			// reached through that field.
 			foreach (KeyValuePair<FieldInfo, FieldInfo> alias in aliases)
@@ -355,6 +366,10 @@ namespace GameStart
 
 		// Private fields set to an inspector field's transform or object (tranX = x.transform).
 		static Dictionary<FieldInfo, FieldInfo> aliases;
+		// Arrays the code makes with a constant length (new string[3]), and the arrays each loop
+		// without a constant bound walks together.
+		static Dictionary<FieldInfo, int> fixedLengths;
+		static List<List<FieldInfo>> unbounded;
 
 		static void Read(MethodBase method)
 		{
@@ -396,6 +411,15 @@ namespace GameStart
 				}
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);
+				if (code[i].code == OpCodes.Newarr && i >= 1 && Constant(code[i - 1], out index))
+					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr; k++)
+						if (code[k].code == OpCodes.Stfld)
+						{
+							FieldInfo made = Field(method, code[k].operand);
+							if (made != null)
+								fixedLengths[made] = index;
+							break;
+						}
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
 					continue;
 				FieldInfo f = Field(method, code[i].operand);
@@ -429,8 +453,11 @@ namespace GameStart
 					else if (compare == OpCodes.Cgt || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
 						bound = Math.Max(bound, constant + 1);
 				}
-				foreach (FieldInfo f in entry.Value)
-					Grow(f, bound > 0 ? bound : ARRAY_LENGTH);
+				if (bound > 0)
+					foreach (FieldInfo f in entry.Value)
+						Grow(f, bound);
+				else
+					unbounded.Add(entry.Value);
 			}
 		}
 
@@ -489,14 +516,14 @@ namespace GameStart
 		static MemberInfo Source(MethodBase method, List<Instruction> code, int end)
 		{
 			int j = end;
-			// A copy of the field's object (Instantiate(field) as GameObject) holds what it holds.
-			if (j >= 1 && (code[j].code == OpCodes.Castclass || code[j].code == OpCodes.Isinst) && Name(method, code[j - 1]) == "Instantiate")
-				j--;
-			if (j >= 0 && Name(method, code[j]) == "Instantiate")
-				j--;
 			if (j >= 0 && Name(method, code[j]) == "get_transform")
 				j--;
 			if (j >= 0 && Name(method, code[j]) == "get_gameObject")
+				j--;
+			// ((GameObject)Instantiate(X)): the copy holds what X holds.
+			if (j >= 0 && (code[j].code == OpCodes.Castclass || code[j].code == OpCodes.Isinst))
+				j--;
+			if (j >= 0 && Name(method, code[j]) == "Instantiate")
 				j--;
 			if (j < 0)
 				return null;
@@ -516,7 +543,8 @@ namespace GameStart
 		}
 
 		/// <summary>GetComponent&lt;T&gt;() (or GetComponentInChildren) whose result is used at once (not
-		/// tested, not kept but in a field): the object holds a T.</summary>
+		/// tested, not kept but in a field), or taken from a fresh copy of a prefab
+		/// (Instantiate(X)).GetComponent&lt;T&gt;(): the object holds a T.</summary>
 		static bool Taken(MethodBase method, List<Instruction> code, int call, out Type type)
 		{
 			type = null;
@@ -525,8 +553,19 @@ namespace GameStart
 				return false;
 			Instruction next = code[call + 1];
 			string name = next.code.Name;
-			// Kept in a field (or an array) is taken too when it comes from another field's object.
-			bool kept = (next.code == OpCodes.Stfld || next.code == OpCodes.Stelem_Ref) && Source(method, code, call - 1) is FieldInfo;
+			int before = call - 1;
+			if (before >= 0 && (code[before].code == OpCodes.Castclass || code[before].code == OpCodes.Isinst))
+				before--;
+			// Only a prefab the class holds itself (this.X): a field reached through another
+			// object may be shared by holders of other kinds (a list's row).
+			bool copy = before >= 2 && Name(method, code[before]) == "Instantiate" && code[before - 1].code == OpCodes.Ldfld && code[before - 2].code == OpCodes.Ldarg_0 && !method.IsStatic;
+			if (copy)
+			{
+				type = m.GetGenericArguments()[0];
+				return !type.IsAbstract;
+			}
+			// Kept in a field is taken too when it comes from another field's object (a button's sprite).
+			bool kept = next.code == OpCodes.Stfld && Source(method, code, call - 1) is FieldInfo;
 			if (next.code.FlowControl == FlowControl.Branch || next.code.FlowControl == FlowControl.Cond_Branch || next.code.FlowControl == FlowControl.Return
 				|| name.StartsWith("st") && !kept || name.StartsWith("c") && !name.StartsWith("call") || next.code == OpCodes.Ldnull || (Name(method, next) ?? "").StartsWith("op_")
 				|| next.code == OpCodes.Dup || next.code == OpCodes.Pop)

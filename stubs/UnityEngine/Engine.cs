@@ -130,7 +130,13 @@ namespace UnityEngine
 				for (int i = 0; i < created.Count; i++)
 					fill(created[i]);
 				if (arrange != null)
+				{
+					// What the arrangement adds is filled as the rest.
+					int filled = created.Count;
 					arrange();
+					for (int i = filled; i < created.Count; i++)
+						fill(created[i]);
+				}
 			}
 			finally
 			{
@@ -831,10 +837,12 @@ namespace UnityEngine
 					return null;
 				if (gameType)
 				{
-					// Never the component itself: a field of its own type points elsewhere.
+					// Never the component itself: a field of its own type points elsewhere. Above the
+					// holder only a component of the field's own type (a vehicle's FieldObject wing
+					// is not the player that rides it).
 					for (Transform t = owner.transform; t != null; t = t.parent)
 					{
-						Component up = t.gameObject.components.FirstOrDefault(x => type.IsInstanceOfType(x) && x != holder && !x.destroyed);
+						Component up = t.gameObject.components.FirstOrDefault(x => (t == owner.transform ? type.IsInstanceOfType(x) : x.GetType() == type) && x != holder && !x.destroyed);
 						if (up != null)
 							return up;
 					}
