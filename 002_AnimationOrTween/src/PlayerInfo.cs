@@ -1204,7 +1204,8 @@ public class PlayerInfo : MonoBehaviour
 		for(int i = 0; i < vehicleLevels.Length; i++)
 			vehicleLevels[i] = PlayerPrefs.GetInt("vehicleLevels" + i);
 		
-		type = PlayerPrefs.GetString("type");
+		// A phone without a saved choice starts from the main character the server keeps, as the relay above.
+		type = PlayerPrefs.GetString("type", lormevex.GAME_DATA.lastOptions.ContainsKey("CHARACTER") ? lormevex.GAME_DATA.lastOptions["CHARACTER"] : string.Empty);
 		vehicle = PlayerPrefs.GetString("vehicle");
 
 		for(int i = 0; i < 4; i++)
