@@ -170,19 +170,21 @@ namespace GameStart
 				else if (IndexedLater(code, i + 1))
 					Grow(f, ARRAY_LENGTH);
 			}
-			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt / bgt / ble (i <= N).
+			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt, ldc 0, ceq / bgt / ble (i <= N);
+			// a bare cgt is a test (i > 0), not a bound.
 			foreach (KeyValuePair<int, List<FieldInfo>> entry in indexOf)
 			{
 				int bound = 0;
 				for (int i = 0; i + 2 < code.Count; i++)
 				{
-					int local, constant;
+					int local, constant, zero;
 					if (!Local(code[i], out local) || local != entry.Key || !Constant(code[i + 1], out constant))
 						continue;
 					OpCode compare = code[i + 2].code;
+					bool atMost = compare == OpCodes.Cgt && i + 4 < code.Count && Constant(code[i + 3], out zero) && zero == 0 && code[i + 4].code == OpCodes.Ceq;
 					if (compare == OpCodes.Clt || compare == OpCodes.Blt || compare == OpCodes.Blt_S || compare == OpCodes.Bge || compare == OpCodes.Bge_S)
 						bound = Math.Max(bound, constant);
-					else if (compare == OpCodes.Cgt || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
+					else if (atMost || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
 						bound = Math.Max(bound, constant + 1);
 				}
 				foreach (FieldInfo f in entry.Value)
