@@ -27,6 +27,11 @@ namespace GameStart
 		static HashSet<FieldInfo> shownByCode;
 		static HashSet<Type> showingThemselves;
 		static Dictionary<FieldInfo, int> arrayLengths;
+		// Fields the code fills with an array of a fixed size (new T[3]); the arrays each loop without
+		// a constant bound indexes (with the index's offset: arr[i + 3] is 3), and the array whose
+		// Length bounds it (i < F.Length), if any.
+		static Dictionary<FieldInfo, int> madeLengths;
+		static List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>> lengthLoops;
 		// Objects the code reaches through transform.parent (or parent.parent): they sit in that
 		// many groups of their own; a group the code shows waits hidden too.
 		static Dictionary<MemberInfo, int> groupDepth;
@@ -126,6 +131,8 @@ namespace GameStart
 			groupDepth = new Dictionary<MemberInfo, int>();
 			shownGroups = new HashSet<KeyValuePair<MemberInfo, int>>();
 			arrayLengths = new Dictionary<FieldInfo, int>();
+			madeLengths = new Dictionary<FieldInfo, int>();
+			lengthLoops = new List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>>();
 			Type[] types;
 			try
 			{
@@ -139,19 +146,47 @@ namespace GameStart
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
+			// An array a loop indexes along with an array of a fixed size is that long (in all its
+			// loops); the others a loop without a bound reaches get ARRAY_LENGTH.
+			Dictionary<FieldInfo, int> tied = new Dictionary<FieldInfo, int>();
+			foreach (KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>> loop in lengthLoops)
+			{
+				int made, bound = 0;
+				if (loop.Key != null && madeLengths.TryGetValue(loop.Key, out made))
+					bound = made;
+				foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+					if (madeLengths.TryGetValue(indexed.Key, out made))
+						bound = Math.Max(bound, made - indexed.Value);
+				if (bound > 0)
+					foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+						tied[indexed.Key] = Math.Max(bound + indexed.Value, tied.ContainsKey(indexed.Key) ? tied[indexed.Key] : 0);
+			}
+			foreach (KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>> loop in lengthLoops)
+				foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+					Grow(indexed.Key, tied.ContainsKey(indexed.Key) ? tied[indexed.Key] : ARRAY_LENGTH);
 		}
 
 		static void Read(MethodBase method)
 		{
 			List<Instruction> code = Decode(method);
 			MethodInfo setActive = typeof(GameObject).GetMethod("SetActive");
-			Dictionary<int, List<FieldInfo>> indexOf = new Dictionary<int, List<FieldInfo>>();
+			Dictionary<int, List<KeyValuePair<FieldInfo, int>>> indexOf = new Dictionary<int, List<KeyValuePair<FieldInfo, int>>>();
 			for (int i = 0; i < code.Count; i++)
 			{
 				if (IsCall(code[i]) && i >= 2 && code[i - 1].code == OpCodes.Ldc_I4_1 && Member(method, code[i].operand) as MethodInfo == setActive)
 					Shown(method, code, i - 2);
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);
+				int size;
+				if (code[i].code == OpCodes.Newarr && i > 0 && Constant(code[i - 1], out size))
+					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr; k++)
+						if (code[k].code == OpCodes.Stfld || code[k].code == OpCodes.Stsfld)
+						{
+							FieldInfo made = Field(method, code[k].operand);
+							if (made != null)
+								madeLengths[made] = size;
+							break;
+						}
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
 					continue;
 				FieldInfo f = Field(method, code[i].operand);
@@ -163,22 +198,33 @@ namespace GameStart
 					Grow(f, constant + 1);
 				else if (Local(code[i + 1], out local))
 				{
+					int offset;
+					if (!(i + 3 < code.Count && Constant(code[i + 2], out offset) && code[i + 3].code == OpCodes.Add))
+						offset = 0;
 					if (!indexOf.ContainsKey(local))
-						indexOf[local] = new List<FieldInfo>();
-					indexOf[local].Add(f);
+						indexOf[local] = new List<KeyValuePair<FieldInfo, int>>();
+					indexOf[local].Add(new KeyValuePair<FieldInfo, int>(f, offset));
 				}
 				else if (IndexedLater(code, i + 1))
 					Grow(f, ARRAY_LENGTH);
 			}
 			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt, ldc 0, ceq / bgt / ble (i <= N);
 			// a bare cgt is a test (i > 0), not a bound.
-			foreach (KeyValuePair<int, List<FieldInfo>> entry in indexOf)
+			foreach (KeyValuePair<int, List<KeyValuePair<FieldInfo, int>>> entry in indexOf)
 			{
 				int bound = 0;
+				FieldInfo lengthOf = null;
 				for (int i = 0; i + 2 < code.Count; i++)
 				{
 					int local, constant, zero;
-					if (!Local(code[i], out local) || local != entry.Key || !Constant(code[i + 1], out constant))
+					if (!Local(code[i], out local) || local != entry.Key)
+						continue;
+					// i < F.Length: ldloc i, (ldarg), ldfld F, ldlen, conv.i4, clt / blt (not clt, ldc 0, ceq: i >= F.Length).
+					if (i + 5 < code.Count && code[i + 2].code == OpCodes.Ldfld && code[i + 3].code == OpCodes.Ldlen
+						&& (code[i + 5].code == OpCodes.Blt || code[i + 5].code == OpCodes.Blt_S
+							|| (code[i + 5].code == OpCodes.Clt && !(i + 7 < code.Count && Constant(code[i + 6], out zero) && zero == 0 && code[i + 7].code == OpCodes.Ceq))))
+						lengthOf = Field(method, code[i + 2].operand);
+					if (!Constant(code[i + 1], out constant))
 						continue;
 					OpCode compare = code[i + 2].code;
 					bool atMost = compare == OpCodes.Cgt && i + 4 < code.Count && Constant(code[i + 3], out zero) && zero == 0 && code[i + 4].code == OpCodes.Ceq;
@@ -187,8 +233,11 @@ namespace GameStart
 					else if (atMost || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
 						bound = Math.Max(bound, constant + 1);
 				}
-				foreach (FieldInfo f in entry.Value)
-					Grow(f, bound > 0 ? bound : ARRAY_LENGTH);
+				if (bound > 0)
+					foreach (KeyValuePair<FieldInfo, int> indexed in entry.Value)
+						Grow(indexed.Key, bound + indexed.Value);
+				else
+					lengthLoops.Add(new KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>(lengthOf, entry.Value));
 			}
 		}
 
