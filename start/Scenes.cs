@@ -110,6 +110,8 @@ namespace GameStart
 			Root<PrefabManager>("PrefabManager");
 			Root<RankingManager>("RankingManager");
 			Root<UICharAbilityDisplayer>("UICharAbilityDisplayer");
+			// The menu's two pet buttons, found by type (NetworkManager redraws them).
+			Root<UIPetSelectPanelInMain>("UIPetSelectPanelInMain");
 			Root<ResourceManager>("ResourceManager");
 			Root<SceneManager>("SceneManager");
 			Root<Starter_PlayScene>("Starter_PlayScene");
