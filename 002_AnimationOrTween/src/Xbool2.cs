@@ -1,95 +1,15 @@
 /// <summary>
-/// A second masked bool type, used for the run's flags (FieldObject.isAir, Player and ItemStatusManager); it works as Xbool does.
-/// Follows Xlong.cs.
+/// A second masked bool type, used for the run's flags (FieldObject.isAir, Player and
+/// ItemStatusManager); it works as Xbool does.
 /// </summary>
-public class Xbool2 
-{ 
-	public int _value, _encValue; 
-
-	public int _key = 1000;
-	public int _key2 = 1000;
-		
-	public Xbool2(bool v) 
-	{ 
-		Set(v); 
-	}
-
-	public void Set(bool v)
-	{			
-		_key = (int)SecurityNumber.key;
-		_key2 = SecurityNumber.key2;
-		
-		_value = (v ? 1 : 0) ^ _key; 
-		_encValue = _value ^ _key2; 
-	}
-
-	public bool Get()
-	{ 
-		if ((_encValue ^ _key2) != _value)
-		{	
-			SecurityNumber.errorCount++;
-		} 
-		return (_value ^ _key) != 0; 
-	}
-
-	/// <summary>
-	/// GetHashCode uses the reference hash while Equals compares values, as Xlong does.
-	/// </summary>
-	public override int GetHashCode() 
-	{ 
-		return base.GetHashCode(); 
-	}
-	
-	public override bool Equals(object obj)
+public class Xbool2 : Xbool
+{
+	public Xbool2(bool v) : base(v)
 	{
-		Xbool2 t = obj as Xbool2;
-		if ((object)t == null) 
-			return false; 
-		return Get() == t.Get();
 	}
 
-	public override string ToString()
-	{ 
-		return "" + (bool)this;
-	}
-	
-	public static implicit operator Xbool2(bool v) 
-	{ 
-		return new Xbool2(v); 
-	}
-	
-	public static implicit operator bool(Xbool2 sValue)
+	public static implicit operator Xbool2(bool v)
 	{
-		return sValue.Get();
-	}
-	
-	public static bool operator ==(bool s1, Xbool2 s2)
-	{
-		return s1 == s2.Get();
-	}
-
-	public static bool operator ==(Xbool2 s1, bool s2)
-	{
-		return s1.Get() == s2;
-	}
-
-	public static bool operator ==(Xbool2 s1, Xbool2 s2)
-	{
-		return s1.Get() == s2.Get();
-	}
-
-	public static bool operator !=(bool s1, Xbool2 s2)
-	{
-		return s1 != s2.Get();
-	}
-
-	public static bool operator !=(Xbool2 s1, bool s2)
-	{
-		return s1.Get() != s2;
-	}
-
-	public static bool operator !=(Xbool2 s1, Xbool2 s2)
-	{
-		return s1.Get() != s2.Get();
+		return new Xbool2(v);
 	}
 }
