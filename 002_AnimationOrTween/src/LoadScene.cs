@@ -1,17 +1,12 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// The logo scene's hand-over: once Cyronex has shown the logo and the intro movie, LoadConnect
-/// loads the title scene (level 1), where SceneManager starts the connection to the server. The
-/// loading bar, when there is one, follows the load.
+/// loads the title scene (level 1), where SceneManager starts the connection to the server.
 /// </summary>
 public class LoadScene : MonoBehaviour
 {
-	/// <summary>The title scene's index in the build.</summary>
-	public int titleSceneIndex = 1;
-
-	public UISlider sliderProgress;
+	private const int TITLE_SCENE = 1;
 
 	private bool _isLoading;
 
@@ -27,23 +22,6 @@ public class LoadScene : MonoBehaviour
 		}
 		_isLoading = true;
 		gameObject.SetActive(true);
-		StartCoroutine(Load());
-	}
-
-	private IEnumerator Load()
-	{
-		AsyncOperation operation = Application.LoadLevelAsync(titleSceneIndex);
-		while (!operation.isDone)
-		{
-			if (sliderProgress != null)
-			{
-				sliderProgress.sliderValue = operation.progress;
-			}
-			yield return null;
-		}
-		if (sliderProgress != null)
-		{
-			sliderProgress.sliderValue = 1f;
-		}
+		Application.LoadLevelAsync(TITLE_SCENE);
 	}
 }
