@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace GameStart
@@ -27,7 +28,25 @@ namespace GameStart
 				GameObject.Find("loadSceneObject").SetActive(false);
 			});
 			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), SavedState.Arrange);
-			Engine.AddScene(PLAY, "Play", BuildPlay, SavedState.Arrange);
+			Engine.AddScene(PLAY, "Play", BuildPlay, () =>
+			{
+				SavedState.Arrange();
+				SetMoneyViewers();
+			});
+		}
+
+		/// <summary>The currency each money viewer shows (its inspector string UIMoneyViewer.type):
+		/// the field that holds the viewer names it (leftGold, viewerMoney, leftShoes2, viewerCP).</summary>
+		static void SetMoneyViewers()
+		{
+			foreach (GameObject go in Engine.allObjects().ToList())
+				foreach (UIMoneyViewer viewer in go.GetComponents<UIMoneyViewer>())
+				{
+					string name = go.name.ToUpperInvariant();
+					foreach (string kind in new[] { "GOLD", "MONEY", "SHOES", "CP" })
+						if (viewer.type == string.Empty && name.Contains(kind))
+							viewer.type = kind;
+				}
 		}
 
 		static T Root<T>(string name) where T : Component
