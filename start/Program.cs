@@ -6,6 +6,8 @@
 //   type NAME TEXT    puts TEXT into the input field of that name
 //   wait SECONDS      runs frames for that much time
 //   screen            prints what is on screen
+//   pause             the game goes to the background (the phone's home button)
+//   resume [LINK]     it comes back (through a messenger link, e.g. kakaoevent://..., when given)
 //   quit              ends (so does the end of the input)
 // Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept).
 using System;

@@ -72,10 +72,18 @@ namespace GameStart
 					foreach (string shown in Screen())
 						Console.WriteLine(shown);
 					return true;
+				case "pause":
+					Engine.Pause(true);
+					return true;
+				case "resume":
+					if (words.Length > 1)
+						Phone.Kakao.OpenLink(line.Trim().Substring(6).Trim());
+					Engine.Pause(false);
+					return true;
 				case "quit":
 					return false;
 				default:
-					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, quit)");
+					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, pause, resume, quit)");
 					return true;
 			}
 		}

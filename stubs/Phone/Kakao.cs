@@ -155,6 +155,14 @@ public static partial class Phone
 			return d;
 		}
 
+		/// <summary>The player opens the game through a link in the messenger (e.g. "kakaoevent://...")
+		/// while it runs in the background: the SDK hands the link over as the execute URL, unasked.</summary>
+		public static void OpenLink(string url)
+		{
+			executeURL = url;
+			answer("kakaoComplete", "EXECURL^" + url);
+		}
+
 		static void logout(string request)
 		{
 			Forget();

@@ -206,6 +206,15 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The application goes to the background (true) or comes back (false): every
+		/// running component gets OnApplicationPause with the flag, as the engine sends it.</summary>
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToList())
+				if (mb.awoken && isRunning(mb))
+					callMethod(mb, "OnApplicationPause", paused, true, true);
+		}
+
 		/// <summary>Runs the action at the start of the next frame (messages from the phone's plug-ins).</summary>
 		public static void Post(Action action)
 		{
