@@ -9,7 +9,8 @@
 //   pause             the game goes to the background (the phone's home button)
 //   resume [LINK]     it comes back (through a messenger link, e.g. kakaoevent://..., when given)
 //   quit              ends (so does the end of the input)
-// Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept).
+// Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept),
+// GAME_SERVER_DATA (a player data file for the game server, laid out as its player.json).
 using System;
 
 namespace GameStart

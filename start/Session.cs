@@ -13,11 +13,13 @@ namespace GameStart
 	{
 		public GameServer Server { get; private set; }
 
-		/// <summary>Starts the servers, registers the scenes and loads the logo scene.</summary>
+		/// <summary>Starts the servers (the game server with the data file GAME_SERVER_DATA names, else
+		/// the one it ships), registers the scenes and loads the logo scene.</summary>
 		public static Session Boot(int port)
 		{
 			Session session = new Session();
-			session.Server = GameServer.Start(port);
+			string data = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
+			session.Server = GameServer.Start(port, string.IsNullOrEmpty(data) ? null : data);
 			PointHostsAt(session.Server);
 			Phone.Install();
 			Scenes.Register(session.Server.BaseUrl);

@@ -80,9 +80,21 @@ public class UIPopupEventsViewer : UIPopupBase
 		_eventKey = eventKey_p;
 		_viewType = viewType;
 		base.Open();
+		// Opened on the first menu of a new day (SceneManager.GoMenu): the arrival goes on to the
+		// tutorial offer or the guide once it closes, as after the last-week ranking.
+		if (GAME_DATA.isNewday)
+		{
+			OnCloseEvent -= OnCloseArrival;
+			OnCloseEvent += OnCloseArrival;
+		}
 		gameObject.SetActive(true);
 		Draw();
 		return true;
+	}
+
+	private void OnCloseArrival()
+	{
+		UISystemPopup.OpenTutorial(false);
 	}
 
 	private static Dictionary<string, string> GetEventData(string eventKey)
