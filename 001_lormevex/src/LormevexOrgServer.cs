@@ -267,7 +267,16 @@ public partial class LormevexOrgServer : MonoBehaviour
 	{
 		// Unsubscribes first so one store result leads to exactly one server verification.
 		PandoraManager.instance.onPurchaseAuth -= onPurchaseAuth;
+		PandoraManager.instance.onPurchaseFail -= onPurchaseFail;
 		itemServerAuth( sData, signature );
+	}
+	
+	// The store paid nothing (failed or cancelled): reported as a failed payment.
+	private void onPurchaseFail( string msg )
+	{
+		PandoraManager.instance.onPurchaseAuth -= onPurchaseAuth;
+		PandoraManager.instance.onPurchaseFail -= onPurchaseFail;
+		ServerError( "PAYMENT", "paymentFail" );
 	}
 	
 	// 구매승인 요청
@@ -452,6 +461,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 				// purchase is started again before the last one finishes.
 				PandoraManager.instance.onPurchaseAuth -= onPurchaseAuth;
 				PandoraManager.instance.onPurchaseAuth += onPurchaseAuth; 
+				PandoraManager.instance.onPurchaseFail -= onPurchaseFail;
+				PandoraManager.instance.onPurchaseFail += onPurchaseFail;
 				
 				// The payload prefix tells the server how to apply the purchase: USERID for self,
 				// GIFTTO for a recipient, SETITEM for a set code.
@@ -464,6 +475,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 			{
 				PandoraManager.instance.onPurchaseAuth -= onPurchaseAuth;
 				PandoraManager.instance.onPurchaseAuth += onPurchaseAuth;
+				PandoraManager.instance.onPurchaseFail -= onPurchaseFail;
+				PandoraManager.instance.onPurchaseFail += onPurchaseFail;
 				
 				string userIdStr = "USERID:" + lormevex.GAME_DATA.localUser.userID;
 				
@@ -475,6 +488,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 			{
 				PandoraManager.instance.onPurchaseAuth -= onPurchaseAuth;
 				PandoraManager.instance.onPurchaseAuth += onPurchaseAuth;
+				PandoraManager.instance.onPurchaseFail -= onPurchaseFail;
+				PandoraManager.instance.onPurchaseFail += onPurchaseFail;
 				string userIdStr = "GIFTTO:" + target_uid;
 				
 				PandoraManager.instance.inAppBillingAuthByID( itemID, userIdStr );
@@ -484,6 +499,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 			{
 				PandoraManager.instance.onPurchaseAuth -= onPurchaseAuth;
 				PandoraManager.instance.onPurchaseAuth += onPurchaseAuth;
+				PandoraManager.instance.onPurchaseFail -= onPurchaseFail;
+				PandoraManager.instance.onPurchaseFail += onPurchaseFail;
 				
 				string userIdStr = "SETITEM:" + setItemCode;
 				
