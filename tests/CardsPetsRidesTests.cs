@@ -1,0 +1,140 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>Characters, pets and rides (JOBS.md C1-C3), as a player runs them through the start.</summary>
+public class CardsPetsRidesTests
+{
+	/// <summary>The fields of the last request of that command the game server got.</summary>
+	static JObject Sent(GameRun game, string command)
+	{
+		lock (game.Server.Requests)
+			return game.Server.Requests.Last(r => r.Command == command).Fields;
+	}
+
+	static void SignIn(GameRun game)
+	{
+		game.Wait(10);
+		game.Tap("btnLogin");
+		game.Wait(15);
+	}
+
+	[Fact]
+	public void CardsShowTheServersMainCardTakeARelayASkillAndOpenTheBook()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("btnChangeCharacter");
+				game.Wait(1);
+				game.Tap("popupTutorialGuide/btnClose");
+				// A new phone shows the main card the server keeps (1001, Chloe S).
+				Assert.Contains("card_c1_s", game.Shown("popupChangeChar/mainSlot/character"));
+
+				game.Tap("slotPrefab(Clone)#3");
+				game.Tap("btnSelectSub");
+				Assert.Equal("1003", (string)Sent(game, "ToS_EQUIPCHARACTER")["relay"]);
+				Assert.Equal("1001", (string)Sent(game, "ToS_EQUIPCHARACTER")["character"]);
+
+				// The skill card 1005 goes to the main card's second slot; the result shows its skills.
+				game.Tap("slotPrefab(Clone)#6");
+				game.Tap("btnOpenAssign");
+				game.Tap("slotPrefab(Clone)#1");
+				game.Tap("btnOpenAssignPopup");
+				game.Tap("btnAssignSubmit");
+				game.Wait(1);
+				JObject assign = Sent(game, "ToS_ASSIGN_CHAR_SKILL");
+				Assert.Equal("1001 1005 2", assign["targetCharId"] + " " + assign["materialCardId"] + " " + assign["slotNum"]);
+				Assert.Contains("text_skillsuccess", game.Shown("charInfo/uiTitle"));
+				Assert.Contains("img_skillinfo1", game.Shown("charInfo/SprBgs3"));
+
+				game.Tap("btnCloseInfo");
+				game.Tap("btnCardListOpenBook");
+				game.Wait(1);
+				Assert.Contains("ToS_CHARCATALOGUE", game.Commands());
+				Assert.Contains(game.Screen(), l => l.EndsWith("slotPrefab(Clone)/character sprite \"card_c2_s\""));
+			}
+		});
+	}
+
+	[Fact]
+	public void PetsTakePerksAndABoughtSecondSlot()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				game.Server.Data["player"]["totalPetSlot"] = 1;
+				SignIn(game);
+				game.Tap("UIPetSelectPanelInMain/btnSub2");
+				Assert.Contains("30루비", game.Shown("UISystemPopup/lblContent"));
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(1);
+				Assert.Contains("ToS_ADDPETSLOT", game.Commands());
+
+				game.Tap("btnChangePet");
+				game.Wait(1);
+				game.Tap("popupTutorialGuide/btnClose");
+				// The third pet is the level-5 magic pet 2005: perk 1 set, perk 2 empty.
+				game.Tap("slotField/slotPrefab(Clone)/btnSelectPet#3");
+				game.Tap("btnMagic2");
+				game.Wait(1);
+				Assert.Equal("2", (string)Sent(game, "ToS_ADDPETPERK")["ordinal"]);
+				game.Tap("btnMagic1");
+				game.Tap("btnPerkRuby");
+				game.Wait(1);
+				Assert.Contains("별 보너스 3배", game.Shown("popupDetail/lblSelectPerk1"));
+				game.Tap("btnSelect2");
+				game.Wait(1);
+				JObject selected = Sent(game, "ToS_SELECTPETPERKCANDIDATE");
+				Assert.Equal("2005 1 1", selected["petId"] + " " + selected["ordinal"] + " " + selected["selectedIndex"]);
+			}
+		});
+	}
+
+	[Fact]
+	public void RidesAreUnlockedAndLevelledUp()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("btnChangeVehicle");
+				game.Wait(1);
+				game.Tap("vehicleSlots0/btnLevelUp");
+				game.Tap("popupChangeVehicle/btnLevelUP");
+				game.Wait(1);
+				Assert.Equal("RIDE2", (string)Sent(game, "ToS_RIDELEVELUP")["rideCode"]);
+
+				game.Tap("popupChangeVehicle/btnNext");
+				game.Tap("vehicleSlots0/btnSelect");
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(1);
+				JObject unlock = Sent(game, "ToS_RIDEUNLOCK");
+				Assert.Equal("RIDE8 G 50", unlock["rideCode"] + " " + unlock["type"] + " " + unlock["price"]);
+			}
+		});
+	}
+
+	[Fact]
+	public void APromotionPackTheStoreRefusesTellsThePlayerThePaymentFailed()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				JObject player = (JObject)game.Server.Data["player"];
+				player.Remove("C_EventDatas");
+				player["C_SpecialProduct"] = JObject.Parse("{'productType': 'SETITEM', 'productId': 'ride_pack', 'options': {}, 'priceText': ''}");
+				SignIn(game);
+				game.Tap("btnSpecialProduct");
+				game.Tap("popupSaleMarket/btnBuy");
+				game.Wait(2);
+				Assert.False(Phone.Store.purchases.Single(p => p.itemId == "ride_pack").paid);
+				Assert.DoesNotContain("ToS_PAYMENT", game.Commands());
+				Assert.Contains(TextDatas.PURCHASE_FAIL.Replace("\n", "\\n"), game.Shown("UISystemPopup/lblContent"));
+			}
+		});
+	}
+}
