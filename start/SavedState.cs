@@ -18,7 +18,8 @@ namespace GameStart
 	///   group together, so that hiding a group hides that object and not the one holding the field;
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
 	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]); an
-	///   array reached only through other indices gets ARRAY_LENGTH elements.
+	///   array reached only through other indices gets ARRAY_LENGTH elements; a list of objects read
+	///   at a constant index (slots[0]) gets enough elements for it.
 	/// </summary>
 	public static class SavedState
 	{
@@ -45,7 +46,7 @@ namespace GameStart
 
 		static Assembly game { get { return typeof(Main).Assembly; } }
 
-		/// <summary>The length a null inspector array of the game gets (the engine's hook).</summary>
+		/// <summary>The length a null inspector array (or empty list) of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
 		{
 			Read();
@@ -155,10 +156,14 @@ namespace GameStart
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
 					continue;
 				FieldInfo f = Field(method, code[i].operand);
-				if (f == null || !f.FieldType.IsArray)
-					continue;
 				int constant;
 				int local;
+				// A list of objects read at a constant index (slots[0]): the scene gave it that many.
+				if (f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && i + 2 < code.Count
+					&& Constant(code[i + 1], out constant) && Name(method, code[i + 2]) == "get_Item")
+					Grow(f, constant + 1);
+				if (f == null || !f.FieldType.IsArray)
+					continue;
 				if (Constant(code[i + 1], out constant))
 					Grow(f, constant + 1);
 				else if (Local(code[i + 1], out local))

@@ -17,8 +17,8 @@ namespace UnityEngine
 		/// <summary>The fixed time of one frame, in seconds of game time at timeScale 1.</summary>
 		public static float frameTime = 1f / 30f;
 
-		/// <summary>The length a null inspector array gets (the scene's array sizes); none: empty, as
-		/// the engine's serializer leaves it.</summary>
+		/// <summary>The length a null inspector array, or an empty list of objects, gets (the scene's
+		/// array sizes); none: empty, as the engine's serializer leaves it.</summary>
 		public static Func<FieldInfo, int> arrayLength;
 
 		/// <summary>How many levels of child objects the inspector filling makes below a scene root.</summary>
@@ -751,9 +751,18 @@ namespace UnityEngine
 
 		static bool serialized(FieldInfo f)
 		{
+			if (f.IsDefined(typeof(HideInInspector), false))
+				return false;
+			return savedHidden(f);
+		}
+
+		/// <summary>A field the engine's serializer saves, shown in the inspector or not (never a
+		/// delegate: a copy does not take over its original's handlers).</summary>
+		static bool savedHidden(FieldInfo f)
+		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 				return false;
-			if (f.IsDefined(typeof(HideInInspector), false))
+			if (typeof(Delegate).IsAssignableFrom(f.FieldType))
 				return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
@@ -772,11 +781,17 @@ namespace UnityEngine
 		/// already exists (on this object or one above it, or on a root of the scene) for the game's
 		/// own component types, a root object of that name for a GameObject, else a new child object
 		/// named after the field; a blank placeholder for art (textures, shaders, materials, sounds).
-		/// Strings, lists and arrays start empty, as the engine's serializer leaves them.</summary>
+		/// Strings, lists and arrays start empty, as the engine's serializer leaves them (hidden
+		/// strings too: the serializer saves them, the scene cannot set them). A list of objects
+		/// gets the elements arrayLength asks for.</summary>
 		static void fill(Component c)
 		{
 			if (!(c is MonoBehaviour) || c.destroyed)
 				return;
+			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.FieldType == typeof(string) && f.GetValue(c) == null && savedHidden(f))
+						f.SetValue(c, string.Empty);
 			foreach (FieldInfo f in inspectorFields(c.GetType()))
 			{
 				Type type = f.FieldType;
@@ -796,9 +811,15 @@ namespace UnityEngine
 							if (array.GetValue(i) == null)
 								array.SetValue(reference(c, f.Name + i, type.GetElementType()), i);
 				}
-				else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 				{
-					f.SetValue(c, Activator.CreateInstance(type));
+					IList list = (IList)value;
+					if (list == null)
+						f.SetValue(c, list = (IList)Activator.CreateInstance(type));
+					Type element = type.GetGenericArguments()[0];
+					if (list.Count == 0 && arrayLength != null && typeof(Object).IsAssignableFrom(element))
+						for (int i = arrayLength(f); list.Count < i; )
+							list.Add(reference(c, f.Name + list.Count, element));
 				}
 				else if (value == null && typeof(Object).IsAssignableFrom(type))
 				{
