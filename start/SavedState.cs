@@ -46,6 +46,26 @@ namespace GameStart
 
 		static Assembly game { get { return typeof(Main).Assembly; } }
 
+		// The names the scene gave an array's elements where the code reads a number from the name
+		// (obj.name.Substring(n)): {0} is the element's index, {1} the index + 1.
+		static Dictionary<string, string> savedNames = new Dictionary<string, string>
+		{
+			// the relic info's bless places (UIPopupRelicInfo.OnBtnBless: the place from 1, after 9 characters)
+			{ "UIPopupRelicInfo.btnMagic", "btnMagic_{1}" },
+		};
+
+		// Objects the scene saved shown although the code shows them too (class.field).
+		static HashSet<string> savedShown = new HashSet<string>
+		{
+			// hidden and shown again only around the chests; the rune stone result (Open) needs it
+			"UIPopupFindRuneStone_Result.btnClose",
+			// a relic slot shows itself when given an owned relic (SetData); these also show a book
+			// entry or a preview, which leaves the slot as it is
+			"UIPopupRelicInfo.runeStone",
+			"UIPopupMagicWeaponEnchant.reviewResultSlot",
+			"UIPopupAncientEnchant.reviewResultSlot",
+		};
+
 		/// <summary>The length a null inspector array (or empty list) of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
 		{
@@ -77,10 +97,31 @@ namespace GameStart
 						if (showingThemselves.Contains(t) && go.transform.parent != null)
 							go.SetActive(false);
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						{
 							if (shownByCode.Contains(f))
 								foreach (GameObject shown in Below(f.GetValue(c), go))
 									shown.SetActive(false);
+							Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
+						}
 					}
+			foreach (GameObject go in objects)
+				foreach (Component c in go.GetComponents<Component>())
+					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (savedShown.Contains(t.Name + "." + f.Name))
+								foreach (GameObject shown in Below(f.GetValue(c), go))
+									shown.SetActive(true);
+		}
+
+		/// <summary>An array's elements as the scene saved them: their names.</summary>
+		static void Elements(Array array, string field)
+		{
+			string name;
+			if (array == null || array.Length == 0 || !(array.GetValue(0) is Component))
+				return;
+			if (savedNames.TryGetValue(field, out name))
+				for (int i = 0; i < array.Length; i++)
+					((Component)array.GetValue(i)).gameObject.name = string.Format(name, i, i + 1);
 		}
 
 		/// <summary>The objects a field's value names (an object, or each element) that lie below the
