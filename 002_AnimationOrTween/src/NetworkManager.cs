@@ -1871,11 +1871,13 @@ public class NetworkManager : MonoBehaviour
 		case "RUNESTONE_LEVEL":
 			ui.popupRelicBag.StartRefreshFromEnchant();
 			break;
+		// The enchant page starts again on the same weapon: the review closes, the material is
+		// cleared and the list no longer holds the one used.
 		case "ENCHANTMAGICWEAPON":
-			ui.popupRelicBag.popupMagicWeaponEnchant.SetAddMagic(string.Empty);
+			ui.popupRelicBag.OpenEnchantMagic(ui.popupRelicBag.popupMagicWeaponEnchant.orgMagic);
 			break;
 		case "ENCHANT_ANCIENT":
-			ui.popupRelicBag.popupAncientEnchant.SetAddMagic(string.Empty);
+			ui.popupRelicBag.OpenEnchantAncient(ui.popupRelicBag.popupAncientEnchant.orgAncient);
 			break;
 		case "ADDBLESS":
 		case "SELECTMAGICBLESSCANDIDATE":
@@ -2096,11 +2098,28 @@ public class NetworkManager : MonoBehaviour
 			system.popupRelicList.OpenAncient(id);
 			break;
 		default:
-			UIPopupFindRuneStone_Result result = UIManager.GetInstance().popupFindRuneStone.popupResult;
+			UIPopupFindRuneStone_Result result = ShopRuneStoneResult(system);
 			result.ChangeTitle_buy();
 			result.Open();
 			break;
 		}
+	}
+
+	private static UIPopupFindRuneStone_Result shopRuneStoneResult;
+
+	/// <summary>The find result popup lies inside the explore screen, which is closed while the shop is
+	/// open: the shop shows a copy of its own, made as UISystemPopup makes its relic info copy.</summary>
+	private static UIPopupFindRuneStone_Result ShopRuneStoneResult(UISystemPopup system)
+	{
+		if (shopRuneStoneResult == null)
+		{
+			shopRuneStoneResult = (UnityEngine.Object.Instantiate(UIManager.GetInstance().popupFindRuneStone.popupResult.gameObject) as GameObject).GetComponent<UIPopupFindRuneStone_Result>();
+			shopRuneStoneResult.transform.parent = system.shopPanel.transform;
+			shopRuneStoneResult.transform.localScale = Vector3.one;
+			shopRuneStoneResult.transform.localPosition = new Vector3(0f, 0f, -310f);
+			shopRuneStoneResult.gameObject.SetActive(false);
+		}
+		return shopRuneStoneResult;
 	}
 
 	private static string ClanName()
