@@ -3,6 +3,7 @@
 // game's server settings at the stand-in, loads the logo scene and runs frames, reading a
 // player's touches from standard input:
 //   tap NAME          taps the active object of that name (or the end of its path, "popup/btnOk")
+//                     NAME#N takes the N-th of several objects of that name
 //   type NAME TEXT    puts TEXT into the input field of that name
 //   wait SECONDS      runs frames for that much time
 //   screen            prints what is on screen

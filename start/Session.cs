@@ -80,15 +80,22 @@ namespace GameStart
 			}
 		}
 
-		/// <summary>The active object of that name, or null with the reason printed.</summary>
+		/// <summary>The active object of that name, or null with the reason printed. "NAME#N" takes
+		/// the N-th (from 1) of several objects of that name, in the order the screen lists them.</summary>
 		public static GameObject Find(string name)
 		{
+			int nth = 0;
+			int hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth))
+				name = name.Substring(0, hash);
 			List<GameObject> found = Engine.FindAll(name, false);
-			if (found.Count == 0)
+			if (found.Count < Math.Max(nth, 1))
 			{
-				Console.WriteLine("no active object '" + name + "' on screen");
+				Console.WriteLine("no active object '" + name + "'" + (nth > 1 ? " #" + nth : string.Empty) + " on screen");
 				return null;
 			}
+			if (nth > 0)
+				return found[nth - 1];
 			if (found.Count > 1)
 				Console.WriteLine("'" + name + "' is " + found.Count + " objects, the first is taken: " + string.Join(", ", found.Select(Engine.PathOf)));
 			return found[0];
