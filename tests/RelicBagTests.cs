@@ -1,0 +1,197 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>The relic bag's jobs (JOBS.md C4), tapped from the shop panel's relic button.</summary>
+public class RelicBagTests
+{
+	/// <summary>The menu, then the bag; its first-visit guide is closed (it holds the system popups back).</summary>
+	static GameRun Bag(GameRun game)
+	{
+		game.Tap("btnRuneStone");
+		game.Wait(1);
+		game.Tap("popupTutorialGuide/btnMsgPopupOK");
+		game.Wait(1);
+		return game;
+	}
+
+	static void Taps(GameRun game, params string[] names)
+	{
+		foreach (string name in names)
+		{
+			Assert.True(game.Tap(name), name);
+			game.Wait(1);
+		}
+	}
+
+	/// <summary>The fields of the last request of that command.</summary>
+	static JObject Sent(GameRun game, string command)
+	{
+		lock (game.Server.Requests)
+			return game.Server.Requests.Last(r => r.Command == command).Fields;
+	}
+
+	[Fact]
+	public void AStoneIsEquippedToTheRelayAndTakenOffTheMain()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				// The server's answer: the stone in the relay place.
+				game.Server.Data["player"]["C_EquippedRunes"]["R"] = "3003";
+				Taps(game, "slots0/btnClick", "btnEquipRelay");
+				Assert.Equal("R", (string)Sent(game, "ToS_EQUIPRUNESTONE")["characterType"]);
+				Assert.Equal("3003", (string)Sent(game, "ToS_EQUIPRUNESTONE")["runeStoneId"]);
+				Assert.Contains("\"RSTE3\"", game.Shown("equippedRelayRuneStone/pnlRuneStone"));
+
+				Taps(game, "equippedMainRuneStone/btnClick", "btnTakeOff");
+				Assert.Equal("M", (string)Sent(game, "ToS_EQUIPRUNESTONE")["characterType"]);
+				Assert.Equal("", (string)Sent(game, "ToS_EQUIPRUNESTONE")["runeStoneId"]);
+			}
+		});
+	}
+
+	[Fact]
+	public void ARuneStoneIsFedTheStonesTapped()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				// The list is a pool cloned from its first slot; each copy answers for its own stone.
+				Taps(game, "slots0/btnClick", "btnEnchantRunestone", "slots0/btnClick", "slots0(Clone)/btnClick", "btnStartEnchant");
+				Assert.Equal("3003", (string)Sent(game, "ToS_RUNESTONELEVELUP")["targetRunestoneId"]);
+				Assert.Equal("3004,3002", (string)Sent(game, "ToS_RUNESTONELEVELUP")["materialRunestoneIds"]);
+			}
+		});
+	}
+
+	[Fact]
+	public void AfterAWeaponEnchantTheReviewClosesAndTheMaterialIsChosenAgain()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				Taps(game, "btnMagic", "slots0(Clone)/btnClick", "btnEnchantRunestone", "slots0/btnClick",
+					"popupMagicWeaponEnchant/BtnEnchant", "popupMagicWeaponEnchant/BtnEnchantStart", "UISystemPopup/btnOk");
+				Assert.Equal("5002", (string)Sent(game, "ToS_ENCHANTWEAPON")["targetWeaponId"]);
+				Assert.Equal("5003", (string)Sent(game, "ToS_ENCHANTWEAPON")["materialWeaponId"]);
+				// Left open, the review's start button would send again with no material.
+				UIPopupMagicWeaponEnchant enchant = UIManager.GetInstance().popupRelicBag.popupMagicWeaponEnchant;
+				Assert.False(enchant.popupEnchantReview.activeSelf);
+				Assert.Equal("", enchant.addMagic);
+				Assert.NotNull(game.Shown("slots0/btnClick"));
+			}
+		});
+	}
+
+	[Fact]
+	public void AnAccessoryIsBrokenDownForPowder()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				Taps(game, "btnAccBagInfo", "slots0/btnClick", "btnDecomposeAcc");
+				Assert.Contains("\"10\"", game.Shown("popupSellRelic/lblSell"));
+				Taps(game, "popupSellRelic/btnSell");
+				Assert.Contains("10개", game.Shown("UISystemPopup/lblContent"));
+				Taps(game, "UISystemPopup/btnOk");
+				Assert.Equal("4002", (string)Sent(game, "ToS_ACCESSORYTOPOWDER")["accessoryIds"]);
+				Assert.Contains("\"0\"", game.Shown("popupSellRelic/lblSell"));
+			}
+		});
+	}
+
+	[Fact]
+	public void ABlessingIsAddedThenDrawnAndChosen()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				Taps(game, "btnMagic", "equippedMainMagic/btnClick", "btnMagic_2");
+				Assert.Equal("5001", (string)Sent(game, "ToS_ADDWEAPONBLESS")["targetId"]);
+				Assert.Equal(2, (int)Sent(game, "ToS_ADDWEAPONBLESS")["ordinal"]);
+
+				Taps(game, "btnMagic_1", "btnSendCostP");
+				JObject draw = Sent(game, "ToS_GETWEAPONBLESSCANDIDATE");
+				Assert.Equal("1|P|50|0", draw["ordinal"] + "|" + draw["priceType"] + "|" + draw["price"] + "|" + draw["redo"]);
+				Assert.NotNull(game.Shown("blessSelect/lblSel2"));
+				Taps(game, "btnSel1");
+				Assert.Equal(0, (int)Sent(game, "ToS_SELECTWEAPONBLESSCANDIDATE")["selectedIndex"]);
+				Assert.Null(game.Shown("blessSelect/btnSel1"));
+			}
+		});
+	}
+
+	[Fact]
+	public void ABlessingChoiceLeftOpenShowsWithTheListOfItsKind()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				game.Server.Data["commands"]["ToS_INIT"]["changeBless"] = JObject.Parse("{'type':'MAGIC','ID':'5001','CODE':'MW_1','ORDINAL':'1','PC':['B03-B','B05-A']}");
+				game.Wait(10);
+				game.Tap("btnLogin");
+				game.Wait(15);
+				Bag(game);
+				Assert.NotNull(game.Shown("blessSelect/btnSel1"));
+				Assert.Contains("checkbox on", game.Shown("popupRelicBag/btnMagic"));
+				Assert.Contains("\"magicWeapon02\"", game.Shown("slots0/pnlRuneStone"));
+			}
+		});
+	}
+
+	[Fact]
+	public void ABoughtRuneStoneShowsInTheShop()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				Taps(game, "btnRelicBuy", "UISystemPopup/btns0");
+				Assert.Equal("NORMAL", (string)Sent(game, "ToS_BUYRELIC")["type"]);
+				Assert.Equal(3000, (int)Sent(game, "ToS_BUYRELIC")["price"]);
+				Assert.Contains("운명의 룬스톤", game.Shown("shopPanel/popupResult(Clone)/lblName"));
+				Taps(game, "popupResult(Clone)/btnClose");
+				Assert.Null(game.Shown("popupResult(Clone)/lblName"));
+			}
+		});
+	}
+
+	[Fact]
+	public void TheBooksCountWhatWasCollected()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				Taps(game, "btnRelicBook", "popupRelicBook/btnFossil");
+				Assert.Contains("3/11", game.Shown("popupRelicBook/lblTotalNumRuneStoneAcc"));
+				Taps(game, "popupRelicBook/btnMagicweapon");
+				Assert.Contains("3/24", game.Shown("popupRelicBook/lblTotalNumRuneStoneAcc"));
+				Taps(game, "popupRelicBook/slots0/btnClick");
+				Assert.Contains("클로이의 장창", game.Shown("popupRelicInfo/lblRuneStoneName"));
+			}
+		});
+	}
+
+	[Fact]
+	public void FossilsAreShownAndTheGoldFossilAddsToTheRunsMoney()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = Bag(new GameRun().ToMenu()))
+			{
+				Taps(game, "popupRelicBag/btnFossil", "slots0/btnClick");
+				Assert.Contains("황금 화석", game.Shown("popupRelicInfo/lblRuneStoneName"));
+				// What Main.GameOver adds to a run's money: the gold fossil's 3% a level, at level 5.
+				Assert.Equal(15f, PlayerInfo.GetInstance().fossilDataDic.GetMoneyBonus());
+			}
+		});
+	}
+}
