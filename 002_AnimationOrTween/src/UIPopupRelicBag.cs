@@ -210,10 +210,11 @@ public class UIPopupRelicBag : UIPopupBase
 	}
 
 	/// <summary>
-	/// Only updates the category checkboxes. Non-list page types are ignored, so enchant, sell and
-	/// book views leave the tabs as they are.
+	/// Only updates the category checkboxes (and, for a pending blessing swap, the page type the
+	/// caller lists). Non-list page types are ignored, so enchant, sell and book views leave the
+	/// tabs as they are.
 	/// </summary>
-	public void SetTab(string type)
+	public void SetTab(ref string type)
     {
 		if(type != TYPE_LIST_ALL_RUNESTONE && 
            type != TYPE_LIST_ALL_ACC && 
@@ -361,7 +362,7 @@ public class UIPopupRelicBag : UIPopupBase
     {
 		this.gameObject.SetActive (true);
 
-		SetTab(pageType_p);
+		SetTab(ref pageType_p);
 		if (pageType_p == TYPE_LIST_ALL_RUNESTONE || pageType_p == TYPE_LIST_ALL_ACC || 
             pageType_p == TYPE_LIST_ALL_FOSSIL || pageType_p == TYPE_LIST_ALL_MAGIC || pageType_p == TYPE_LIST_ALL_ANCIENT) {
 			// max_count is the number of slots on one page, and max_width is the number of slots
