@@ -13,11 +13,13 @@ namespace GameStart
 	{
 		public GameServer Server { get; private set; }
 
-		/// <summary>Starts the servers, registers the scenes and loads the logo scene.</summary>
+		/// <summary>Starts the servers (the game server with the data file GAME_SERVER_DATA names, else
+		/// the one it ships), registers the scenes and loads the logo scene.</summary>
 		public static Session Boot(int port)
 		{
 			Session session = new Session();
-			session.Server = GameServer.Start(port);
+			string data = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
+			session.Server = GameServer.Start(port, string.IsNullOrEmpty(data) ? null : data);
 			PointHostsAt(session.Server);
 			Phone.Install();
 			Scenes.Register(session.Server.BaseUrl);
@@ -72,10 +74,18 @@ namespace GameStart
 					foreach (string shown in Screen())
 						Console.WriteLine(shown);
 					return true;
+				case "pause":
+					Engine.Pause(true);
+					return true;
+				case "resume":
+					if (words.Length > 1)
+						Phone.Kakao.OpenLink(line.Trim().Substring(6).Trim());
+					Engine.Pause(false);
+					return true;
 				case "quit":
 					return false;
 				default:
-					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, quit)");
+					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, pause, resume, quit)");
 					return true;
 			}
 		}
