@@ -221,7 +221,7 @@ namespace GameStart
 					Parent(method, code, i);
 				int size;
 				if (code[i].code == OpCodes.Newarr && i > 0 && Constant(code[i - 1], out size))
-					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr; k++)
+					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr && !code[k].code.Name.StartsWith("stloc"); k++)
 						if (code[k].code == OpCodes.Stfld || code[k].code == OpCodes.Stsfld)
 						{
 							FieldInfo made = Field(method, code[k].operand);
