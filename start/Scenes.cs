@@ -113,6 +113,7 @@ namespace GameStart
 			Root<ResourceManager>("ResourceManager");
 			Root<SceneManager>("SceneManager");
 			Root<Starter_PlayScene>("Starter_PlayScene");
+			SceneRows.Build();
 		}
 	}
 }

@@ -73,7 +73,7 @@ public class listGrid : MonoBehaviour
 			_panels.Add(item);
 		}
 		// The template itself is not part of the list.
-		if (listItem.transform.parent == transform)
+		if (listItem.transform.IsChildOf(transform))
 		{
 			listItem.SetActive(false);
 		}
