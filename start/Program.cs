@@ -2,7 +2,8 @@
 // the game-server stand-in on 127.0.0.1, installs the phone's plug-in stand-ins, points the
 // game's server settings at the stand-in, loads the logo scene and runs frames, reading a
 // player's touches from standard input:
-//   tap NAME          taps the active object of that name (or the end of its path, "popup/btnOk")
+//   tap NAME          taps the active object of that name (or the end of its path, "popup/btnOk");
+//                     NAME#n takes the n-th of several, in the screen's order
 //   type NAME TEXT    puts TEXT into the input field of that name
 //   wait SECONDS      runs frames for that much time
 //   screen            prints what is on screen

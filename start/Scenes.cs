@@ -27,7 +27,11 @@ namespace GameStart
 				GameObject.Find("loadSceneObject").SetActive(false);
 			});
 			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), SavedState.Arrange);
-			Engine.AddScene(PLAY, "Play", BuildPlay, SavedState.Arrange);
+			Engine.AddScene(PLAY, "Play", BuildPlay, () =>
+			{
+				SavedState.Arrange();
+				SceneParts.Arrange();
+			});
 		}
 
 		static T Root<T>(string name) where T : Component
@@ -113,7 +117,7 @@ namespace GameStart
 			Root<ResourceManager>("ResourceManager");
 			Root<SceneManager>("SceneManager");
 			Root<Starter_PlayScene>("Starter_PlayScene");
-			SceneRows.Build();
+			SceneParts.Build();
 		}
 	}
 }

@@ -80,13 +80,27 @@ namespace GameStart
 			}
 		}
 
-		/// <summary>The active object of that name, or null with the reason printed.</summary>
+		/// <summary>The active object of that name, or null with the reason printed. "NAME#n" takes
+		/// the n-th of several (1 for the first), in the order the screen lists them.</summary>
 		public static GameObject Find(string name)
 		{
+			int nth = 0;
+			int hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth) && nth > 0)
+				name = name.Substring(0, hash);
+			else
+				nth = 0;
 			List<GameObject> found = Engine.FindAll(name, false);
 			if (found.Count == 0)
 			{
 				Console.WriteLine("no active object '" + name + "' on screen");
+				return null;
+			}
+			if (nth > 0)
+			{
+				if (nth <= found.Count)
+					return found[nth - 1];
+				Console.WriteLine("'" + name + "' is only " + found.Count + " objects");
 				return null;
 			}
 			if (found.Count > 1)

@@ -1138,6 +1138,10 @@ public class NetworkManager : MonoBehaviour
 
 	public void SendBuyGold(int index, string giftUserId, string giftUserName)
 	{
+		// The gift shop lists only the packs marked gift (UISystemPopup.ChangeToGiftShop), so its
+		// index counts those.
+		if (!string.IsNullOrEmpty(giftUserId))
+			index = GiftPackIndex(index);
 		ShopItemData item = ShopItem(ShopDatas.GetInstance().goldPriceMenu, index);
 		if (item == null)
 			return;
@@ -1266,6 +1270,16 @@ public class NetworkManager : MonoBehaviour
 	}
 
 	/// <summary>The shop place's item, or null (with no shop data nothing is bought).</summary>
+	/// <summary>The place in the ruby price list of the gift shop's n-th pack, or -1.</summary>
+	private static int GiftPackIndex(int giftIndex)
+	{
+		ShopItemData[] menu = ShopDatas.GetInstance().goldPriceMenu;
+		for (int i = 0; menu != null && i < menu.Length; i++)
+			if (menu[i].gift == "Y" && giftIndex-- == 0)
+				return i;
+		return -1;
+	}
+
 	private static ShopItemData ShopItem(ShopItemData[] menu, int index)
 	{
 		if (menu == null || index < 0 || index >= menu.Length)
@@ -1658,6 +1672,9 @@ public class NetworkManager : MonoBehaviour
 			isInit = true;
 			if (server != null)
 				server.isReceivePurchase = true;
+			// The texts INIT brings (GAME_DATA.textDatas) are the ones TextDatas.GetTextFromServer reads.
+			if (TextDatas.GetInstance() != null)
+				TextDatas.GetInstance().textDataFromSever = lormevex.GAME_DATA.textDatas;
 			UnlockShoesCheck();
 			if (SceneManager.GetInstance() != null)
 				SceneManager.GetInstance().GoMenuFirst();
@@ -1690,7 +1707,10 @@ public class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		RefreshFromServer();
+		// The menu's refresh closes a friend's preview (UIManager.RefreshMainMenu), which the
+		// detail reply is for.
+		if (cmd != "USERDETAILINFO")
+			RefreshFromServer();
 		if (cmd == "LIFETICK")
 		{
 			if (lormevex.GAME_DATA.getLifeTick() > 0)

@@ -1,5 +1,4 @@
-// Stands in for the play scene's list rows (prefabs) and where its lists sit: which of the game's row components each template carries, with the values saved on it.
-using System;
+// Stands in for parts of the scenes that the code reaches only through a plain object or a base class: the list rows (prefabs) with the values saved on them, where the lists sit, and panels that carry a component of their own.
 using UnityEngine;
 
 namespace GameStart
@@ -10,10 +9,11 @@ namespace GameStart
 	/// class (TableSlot), and RankingPanel's layout by the type string saved on each list's row. The
 	/// scene held these; here they are made where the engine's filling would otherwise put a blank
 	/// object (the path of field names below a root), so that the filling finds and completes them.
+	/// Likewise a panel the code only shows (a GameObject field) whose own component does the work.
 	/// </summary>
-	public static class SceneRows
+	public static class SceneParts
 	{
-		/// <summary>Makes the rows below the scene's roots (call after the roots are made).</summary>
+		/// <summary>Makes the parts below the play scene's roots (call after the roots are made).</summary>
 		public static void Build()
 		{
 			At<MissionSlot>("UIManager/popupMission/m_MissionSlot");
@@ -29,7 +29,7 @@ namespace GameStart
 			feats.listGridNormal.content_collection = At<AchievementCollectionSlot>("UIManager/popupAchievement/m_AchievementCollectionSlot").gameObject;
 
 			At<MessagePanel>("UIManager/popupMessage/messageListGrid/listItem");
-			Ranking("UIManager/popupInvite/inviteFriendListGrid/listItem", "INVITE");
+			invite = Ranking("UIManager/popupInvite/inviteFriendListGrid/listItem", "INVITE");
 			Ranking("UIManager/popupGiftList/giftFriendListGrid/listItem", "GIFT");
 			Ranking("UIManager/popupLastRanking/lastRankingListGrid/listItem", "LASTRANKING");
 			Ranking("UIManager/popupLastRanking/lastRankingChampGrid/listItem", "LASTRANKINGWR");
@@ -37,11 +37,33 @@ namespace GameStart
 			Ranking("UIManager/popupTop100/grid/listItem", "TOP100");
 			Ranking("RankingManager/listGrid/listItem", "RANKING");
 			Ranking("RankingManager/listGridWr/listItem", "RANKINGWR");
+
+			// The payment choice is the system popup's panel pnlSelectPayment (unless the scene's
+			// build already gave it).
+			if (GameObject.Find("UISystemPopup").GetComponent<UISystemPopup>().pnlSelectPayment == null)
+				At<UIPopupSelectPayment>("UISystemPopup/pnlSelectPayment");
+
+			// A multi-invite slot is its own button (the click handler reads the slot from the
+			// object it was given).
+			UIPopupMultiInviteItem slot = At<UIPopupMultiInviteItem>("UISystemPopup/popupMultiInvite/Item");
+			slot.btn = slot.gameObject.AddComponent<UIButton>();
 		}
 
-		static void Ranking(string path, string type)
+		static RankingPanel invite;
+
+		/// <summary>What the rows show as saved, where the code shows it elsewhere (call after
+		/// SavedState.Arrange): an invite row's button is the one its clicks reach.</summary>
+		public static void Arrange()
 		{
-			At<RankingPanel>(path).type = type;
+			if (invite != null)
+				invite.shoesBtn.gameObject.SetActive(true);
+		}
+
+		static RankingPanel Ranking(string path, string type)
+		{
+			RankingPanel row = At<RankingPanel>(path);
+			row.type = type;
+			return row;
 		}
 
 		/// <summary>The component T on the object at path below a root, making the objects on the way
