@@ -1,0 +1,217 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>The menu's social jobs: missions, achievements, reward boxes, mailbox, friends, invites,
+/// rankings (JOBS.md C5-C10), tapped through the start.</summary>
+public class SocialTests
+{
+	/// <summary>The last request of that command, as the server logged it ("" when none).</summary>
+	static string Sent(GameRun game, string command)
+	{
+		lock (game.Server.Requests)
+			return game.Server.Requests.Where(r => r.Command == command).Select(r => r.Line).LastOrDefault() ?? string.Empty;
+	}
+
+	static bool OnScreen(GameRun game, string text)
+	{
+		return game.Screen().Any(l => l.Contains(text));
+	}
+
+	[Fact]
+	public void MissionAndAchievementRewardsAreTaken()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("btnOpenMission");
+				game.Wait(1);
+				game.Tap("popupMission/btnEvent");
+				Assert.Contains("\"5/5\"", game.Shown("m_MissionSlot(Clone)/lblProgress"));
+				game.Tap("m_MissionSlot(Clone)/btnGetReward");
+				game.Wait(1);
+				Assert.Contains("missionId=EVENT;1", Sent(game, "ToS_MISSION_REWARD"));
+				Assert.Contains("\"주말 이벤트\"", game.Shown("rewardPanel/lblMissionInfo"));
+
+				game.Tap("rewardPanel/btnClose");
+				game.Tap("btnOpenFeat");
+				game.Tap("popupAchievement/btnNormal");
+				game.Tap("m_AchievementSlot(Clone)/btnGetReward");
+				game.Wait(1);
+				Assert.Contains("achievementId=A002", Sent(game, "ToS_ACHIEVEMENT_REWARD"));
+				Assert.NotNull(game.Shown("rewardPanel/lblMissionItemQuentity"));
+			}
+		});
+	}
+
+	[Fact]
+	public void ARewardBoxOpensOnItsTap()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				// As the result popup offers a box for each reward a run brought.
+				UISystemPopup.OpenPopupReward("SOCIAL", string.Empty);
+				game.Wait(1);
+				Assert.Null(game.Shown("rewardPanel/lblItemQuentity"));
+				game.Tap("rewardPanel/btnBox");
+				game.Wait(1);
+				Assert.Contains("ToS_OPENREWARDBOX", game.Commands());
+				Assert.Contains("\"+5\"", game.Shown("rewardPanel/lblItemQuentity"));
+			}
+		});
+	}
+
+	[Fact]
+	public void MessagesAreReceivedOneWithAShoeBackAndAll()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("btnOpenMessage");
+				game.Wait(1);
+				Assert.Equal(3, game.Screen().Count(l => l.Contains("messageListGrid/listItem(Clone)/lblContent")));
+				game.Tap("btnReceiveShoes#1");
+				game.Tap("btnReceiveAndSend");
+				game.Wait(2);
+				Assert.Contains("msgCode=100000002:1", Sent(game, "ToS_ACCEPTMESSAGE"));
+				Assert.Contains("friendId=100000002", Sent(game, "ToS_SENDMESSAGE"));
+				Assert.Contains("신발을 보냈습니다", game.Shown("UISystemPopup/lblContent"));
+
+				game.Tap("UISystemPopup/btnOk");
+				game.Tap("btnReceiveAll");
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(1);
+				Assert.Contains("msgCode=ALL", Sent(game, "ToS_ACCEPTMESSAGE"));
+			}
+		});
+	}
+
+	[Fact]
+	public void ShoesGoToTheFriendsPickedWithTheServersPrompt()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				// The ranking's first row (Friend A) opens the many-friends popup with A picked.
+				game.Tap("listGrid/listItem(Clone)/shoesBtn#1");
+				game.Tap("popupShoesSendMulti/grid/listItem(Clone)/btnCheck#2");
+				Assert.Contains("\"2\"", game.Shown("popupShoesSendMulti/lblCount"));
+				game.Tap("ButtonSend");
+				Assert.Contains("우정포인트 10점", game.Shown("UISystemPopup/lblContent"));
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(2);
+				Assert.Contains("friendIds=[\"100000002\",\"100000003\"]", Sent(game, "ToS_MULTI_SENDMESSAGE"));
+				Assert.Equal(2, Phone.Kakao.sentMessages.Count);
+			}
+		});
+	}
+
+	[Fact]
+	public void AFriendsPreviewStaysOpenWithTheDetailsItAskedFor()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("listGrid/listItem(Clone)/btnPreview#1");
+				game.Wait(1);
+				Assert.Contains("friendId=100000002", Sent(game, "ToS_DETAILFRIENDDATA"));
+				Assert.Contains("\"FriendA\"", game.Shown("previewPanel/lblName"));
+				Assert.Contains("180만", game.Shown("previewPanel/lblScoreChamp"));
+			}
+		});
+	}
+
+	[Fact]
+	public void AGiftOfRubiesBuysTheGiftPackAndTheStoreRefusesIt()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("UIManager/btnGoGoldShop");
+				game.Tap("btnGiftSend");
+				game.Wait(1);
+				game.Tap("giftFriendListGrid/listItem(Clone)/btnGift#1");
+				// The gift shop lists only the packs marked gift: its first is the 550-ruby pack.
+				Assert.Contains("\"5500\"", game.Shown("btns0/lblPrice"));
+				game.Tap("btns0");
+				game.Tap("pnlSelectPayment/btnGoogle");
+				game.Wait(2);
+				Phone.Store.Purchase bought = Phone.Store.purchases.Single();
+				Assert.Equal("gold_550", bought.itemId);
+				Assert.Equal("GIFTTO:100000002", bought.payload);
+				Assert.False(bought.paid);
+				Assert.DoesNotContain("ToS_PAYMENT", game.Commands());
+			}
+		});
+	}
+
+	[Fact]
+	public void FriendsAreWokenAndInvited()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				// A wake-up event and three resting friends: the menu offers to wake them.
+				((JObject)game.Server.Data["player"]["C_EventDatas"])["MULTI_WAKEUP"] = new JObject { ["RESETHOUR"] = "0" };
+				foreach (JProperty friend in ((JObject)game.Server.Data["commands"]["ToS_INIT"]["friendDatas"]).Properties())
+					friend.Value["ext"] = new JObject { ["SLP"] = "Y" };
+				game.Wait(10);
+				game.Tap("btnLogin");
+				game.Wait(15);
+				Assert.False(game.Tap("popupMultiInvite/btnTake"));
+				game.Tap("[Item]/Item");
+				game.Tap("[Item]/Item(Clone)#1");
+				game.Tap("[Item]/Item(Clone)#2");
+				game.Tap("popupMultiInvite/btnTake");
+				game.Wait(1);
+				Assert.Contains("friendIds=1000000", Sent(game, "ToS_MULTI_WAKEUP"));
+
+				game.Tap("btnOpenInvite");
+				game.Wait(1);
+				Assert.Contains("'FriendD'", game.Shown("inviteFriendListGrid/listItem(Clone)/nameLabel"));
+				game.Tap("inviteFriendListGrid/listItem(Clone)/shoesBtn");
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(1);
+				Assert.Contains("friendId=100000005", Sent(game, "ToS_INVITEFRIEND"));
+				// Invited once, the row's button no longer takes a tap.
+				Assert.False(game.Tap("inviteFriendListGrid/listItem(Clone)/shoesBtn"));
+			}
+		});
+	}
+
+	[Fact]
+	public void RankingsLastWeekTabsAndSkin()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				game.Server.Data["commands"]["ToS_INIT"]["wrRewardPoint"] = 150;
+				game.Wait(10);
+				game.Tap("btnLogin");
+				game.Wait(15);
+				Assert.Contains("\"x150\"", game.Shown("popupLastRanking/lblReward1"));
+				Assert.Equal(4, game.Screen().Count(l => l.Contains("lastRankingListGrid/listItem(Clone)/nameLabel")));
+				game.Tap("popupLastRanking/btnCloseCancel");
+
+				game.Tap("rankingTitle/BtnClans");
+				Assert.True(OnScreen(game, "listGrid/listItem(Clone)/scoreLabel label \"120만점\""));
+				game.Tap("rankingTitle/BtnChampion");
+
+				game.Tap("btnRankingSkin");
+				game.Tap("popupRankingSkin/table/listItem(Clone)/ButtonCheck#2");
+				game.Wait(1);
+				Assert.Contains("rankSkinId=SKIN1", Sent(game, "ToS_EQUIP_RANKSKIN"));
+				Assert.Contains("\"camp_rankinglist_01\"", game.Shown("myBackPanel"));
+			}
+		});
+	}
+}
