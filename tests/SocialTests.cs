@@ -46,6 +46,35 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void AFullPetInventoryRefusesAPetRewardButNotATicket()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Server.Data["player"]["C_PetInvenData"]["size"] = 4;
+				game.Server.Data["player"]["C_MissionDatas"]["MONTHLY;1"]["progress"] = 5;
+				game.Tap("btnOpenMission");
+				game.Wait(1);
+				game.Tap("popupMission/btnMonthly");
+				game.Tap("m_MissionSlot(Clone)/btnGetReward");
+				game.Wait(1);
+				Assert.Contains("missionId=MONTHLY;1", Sent(game, "ToS_MISSION_REWARD"));
+
+				game.Tap("rewardPanel/btnClose");
+				game.Server.Data["player"]["C_MissionDatas"]["MONTHLY;1"]["reward"] = "PET_R_001:1";
+				game.Tap("btnOpenMission");
+				game.Wait(1);
+				game.Tap("popupMission/btnMonthly");
+				game.Tap("m_MissionSlot(Clone)/btnGetReward");
+				game.Wait(1);
+				Assert.Single(game.Server.Requests, r => r.Command == "ToS_MISSION_REWARD");
+				Assert.Contains("보유 한도를 초과", game.Shown("UISystemPopup/lblContent"));
+			}
+		});
+	}
+
+	[Fact]
 	public void ARewardBoxOpensOnItsTap()
 	{
 		Fresh.Run(() =>

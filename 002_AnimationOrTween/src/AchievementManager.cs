@@ -120,7 +120,7 @@ public class AchievementManager
 	/// <summary>
 	/// True, with a notice, when taking amount_p of reward_p would go over what the player may
 	/// hold: character cards (codes such as "92_A_0" or "CHAR3") against the character inventory,
-	/// pets against the pet inventory.
+	/// pets against the pet inventory (pet tickets take no place there).
 	/// </summary>
 	public bool CheckRewardLimitHaveCount(string reward_p, int amount_p)
 	{
@@ -135,7 +135,7 @@ public class AchievementManager
 			isOver = lormevex.GAME_DATA.charInvenData != null
 				&& CharacterAbillityDatasDic.Instance.list.Count + count > lormevex.GAME_DATA.charInvenData.size;
 		}
-		else if (reward_p.StartsWith("PET"))
+		else if (reward_p.StartsWith("PET") && !reward_p.StartsWith("PETTICKET"))
 		{
 			isOver = lormevex.GAME_DATA.petInvenData != null
 				&& PlayerInfo.GetInstance().petDatasDic.list.Count + count > lormevex.GAME_DATA.petInvenData.size;
