@@ -73,10 +73,25 @@ namespace GameStart
 			Root<Options>("Options");
 			Root<SoundManager>("SoundManager");
 			// The system popup draws with a camera of its own, which it switches on while it shows.
-			Root<UISystemPopup>("UISystemPopup").gameObject.AddComponent<Camera>();
+			UISystemPopup system = Root<UISystemPopup>("UISystemPopup");
+			system.gameObject.AddComponent<Camera>();
+			// The panels of its default popup that show a view of their own (no code adds these
+			// views: the scene held them), inside the default popup that Close hides.
+			GameObject popup = View<Transform>(system.gameObject, "defaultPanel").gameObject;
+			system.pnlSelectPayment = View<UIPopupSelectPayment>(popup, "pnlSelectPayment").gameObject;
+			system.pnlEventReview = View<UIPopupEventReview>(popup, "pnlEventReview").gameObject;
 			Root<UIPopupPermission>("UIPopupPermission");
 			Root<LoadingCameraManager>("LoadingCameraManager");
 			Root<CameraManager>("CameraManager");
+		}
+
+		/// <summary>A component on a new child of that name (a field of the holder of that name, left
+		/// null, is then filled with that child).</summary>
+		static T View<T>(GameObject holder, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(holder.transform, false);
+			return go.GetComponent<T>() ?? go.AddComponent<T>();
 		}
 
 		/// <summary>The title: sign-in, consent and the connection to the server.</summary>
@@ -97,6 +112,13 @@ namespace GameStart
 			Root<Main>("gameplay");
 			Root<UIManager>("UIManager");
 			BuildShared();
+			// The run's camera (CameraManager.cameraForGame) with the camera post-effects: nothing in
+			// the code adds or enables them, so the scene held them there, running.
+			GameObject camera = View<c_tk2dGameCamera>(GameObject.Find("CameraManager"), "cameraForGame").gameObject;
+			camera.AddComponent<Camera>();
+			camera.AddComponent<GrayscaleEffect>();
+			camera.AddComponent<EdgeDetectEffect>();
+			camera.AddComponent<ColorCorrectionEffect>();
 			BuildScreens();
 			Root<PlayerInfo>("PlayerInfo");
 			Root<ShopDatas>("ShopDatas");

@@ -1154,10 +1154,27 @@ public class NetworkManager : MonoBehaviour
 		LormevexOrgServer s = Request(false);
 		if (item == null || s == null)
 			return;
+		WatchStoreFailure();
 		if (!string.IsNullOrEmpty(pendingGiftUserId))
 			s.giftItem(item.id, pendingGiftUserId);
 		else
 			s.buyItemByID(item.id);
+	}
+
+	/// <summary>The store's own refusal (cancelled, not paid) is told to the player; the server's
+	/// refusal comes as the error "paymentFail".</summary>
+	private void WatchStoreFailure()
+	{
+		if (PandoraManager.instance == null)
+			return;
+		PandoraManager.instance.onPurchaseFail -= OnPurchaseFail;
+		PandoraManager.instance.onPurchaseFail += OnPurchaseFail;
+	}
+
+	private void OnPurchaseFail(string msg)
+	{
+		Debug.Log("NetworkManager: the store did not pay: " + msg);
+		ShowMessage(TextDatas.PURCHASE_FAIL, null);
 	}
 
 	/// <summary>Pays outside the store: the payment page opens.</summary>
@@ -1191,6 +1208,7 @@ public class NetworkManager : MonoBehaviour
 		if (s == null)
 			return;
 		lormevex.GAME_DATA.productId = productId;
+		WatchStoreFailure();
 		s.buyItemByID(productId);
 	}
 
@@ -1198,8 +1216,10 @@ public class NetworkManager : MonoBehaviour
 	public void SpecialTabPayment(string productId)
 	{
 		LormevexOrgServer s = Request(false);
-		if (s != null)
-			s.buyItemByID(productId);
+		if (s == null)
+			return;
+		WatchStoreFailure();
+		s.buyItemByID(productId);
 	}
 
 	/// <summary>Pays the after-run product through the store.</summary>
@@ -1207,8 +1227,10 @@ public class NetworkManager : MonoBehaviour
 	{
 		P_FinishProduct product = lormevex.Shop.finishProduct;
 		LormevexOrgServer s = Request(false);
-		if (s != null && product != null)
-			s.buyItemByID(product.iapCode);
+		if (s == null || product == null)
+			return;
+		WatchStoreFailure();
+		s.buyItemByID(product.iapCode);
 	}
 
 	public void SendFinishShopBuy()
