@@ -80,6 +80,11 @@ namespace GameStart
 			GameObject popup = View<Transform>(system.gameObject, "defaultPanel").gameObject;
 			system.pnlSelectPayment = View<UIPopupSelectPayment>(popup, "pnlSelectPayment").gameObject;
 			system.pnlEventReview = View<UIPopupEventReview>(popup, "pnlEventReview").gameObject;
+			// The special tab pages with the shop's own arrows (the popup's arrow handlers turn its
+			// pages while it shows; it shows and hides the arrows).
+			UISystemPopupSpecialShop special = View<UISystemPopupSpecialShop>(system.gameObject, "specialShop");
+			special.btnNext = system.btnNext = View<UIButton>(system.gameObject, "btnNext");
+			special.btnPrev = system.btnPrev = View<UIButton>(system.gameObject, "btnPrev");
 			Root<UIPopupPermission>("UIPopupPermission");
 			Root<LoadingCameraManager>("LoadingCameraManager");
 			Root<CameraManager>("CameraManager");
