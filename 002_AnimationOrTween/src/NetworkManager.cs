@@ -1463,6 +1463,17 @@ public class NetworkManager : MonoBehaviour
 			s.sendSetoption(optionId, value);
 	}
 
+	/// <summary>The push messages switch: the server's notification flags and the phone's push.</summary>
+	public void SendPushSet(bool enable)
+	{
+		LormevexOrgServer s = Request(false);
+		if (s == null)
+			return;
+		s.SendPushSet(enable);
+		if (PandoraManager.instance != null)
+			PandoraManager.instance.setPushServerEnable(enable);
+	}
+
 	/// <summary>Marks a popup as not to be shown again (the value is the popup's own).</summary>
 	public void SendNotanymore(string popupId, int value)
 	{
@@ -1640,7 +1651,8 @@ public class NetworkManager : MonoBehaviour
 			UISystemPopup.OpenPopup(string.Empty, msg, UISystemPopup.TYPE_OK);
 	}
 
-	/// <summary>The player's values and the menu's displays follow the server's data.</summary>
+	/// <summary>The player's values and the menu's displays follow the server's data; the
+	/// server's notices of the reply are shown.</summary>
 	private static void RefreshFromServer()
 	{
 		if (isGuest)
@@ -1650,6 +1662,21 @@ public class NetworkManager : MonoBehaviour
 			pi.RefreshFromServerDatas();
 		if (InMenu())
 			UIManager.GetInstance().RefreshAllInformations(true);
+		ShowNotices();
+	}
+
+	/// <summary>The reply's notices (C_NotifyMsgList), each as a system popup after its delay; a
+	/// notice that is a picture ("http...") shows as a picture notice.</summary>
+	private static void ShowNotices()
+	{
+		if (UISystemPopup.GetInstance() == null)
+			return;
+		foreach (P_Message msg in lormevex.GAME_DATA.notifyMsgList)
+		{
+			if (msg != null && !string.IsNullOrEmpty(msg.text))
+				UISystemPopup.OpenPopup(string.Empty, msg.text, UISystemPopup.TYPE_OK, (float)msg.delay);
+		}
+		lormevex.GAME_DATA.notifyMsgList.Clear();
 	}
 
 	private void OnServerReqComplete(string cmd)
@@ -1678,6 +1705,9 @@ public class NetworkManager : MonoBehaviour
 			return;
 		case "INIT":
 			isInit = true;
+			// The options kept on the server (sound, music, effects, clouds, item side, push).
+			if (Options.GetInstance() != null)
+				Options.GetInstance().RefreshDatas();
 			if (server != null)
 				server.isReceivePurchase = true;
 			UnlockShoesCheck();

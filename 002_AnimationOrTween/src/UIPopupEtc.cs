@@ -115,6 +115,7 @@ public class UIPopupEtc : UIPopupBase
 		}
 		options.SetPushEnable(!options.GetPushEnable());
 		SetCheck(chkPush, options.GetPushEnable());
+		NetworkManager.GetInstance().SendPushSet(options.GetPushEnable());
 	}
 
 	private void OnClickCloud(GameObject go)
