@@ -80,6 +80,13 @@ namespace GameStart
 			GameObject popup = View<Transform>(system.gameObject, "defaultPanel").gameObject;
 			system.pnlSelectPayment = View<UIPopupSelectPayment>(popup, "pnlSelectPayment").gameObject;
 			system.pnlEventReview = View<UIPopupEventReview>(popup, "pnlEventReview").gameObject;
+			// The picture notice scrolls in a clipped, draggable panel (the code lays it out only
+			// there): imgNotice.transform.parent.parent.
+			GameObject scroll = View<Transform>(system.gameObject, "[[[imgNotice]]]").gameObject;
+			scroll = View<UIPanel>(scroll, "[[imgNotice]]").gameObject;
+			scroll.AddComponent<UIDraggablePanel>();
+			scroll = View<Transform>(scroll, "[imgNotice]").gameObject;
+			system.imgNotice = View<NoticeDownloader>(scroll, "imgNotice");
 			// The special tab pages with the shop's own arrows (the popup's arrow handlers turn its
 			// pages while it shows; it shows and hides the arrows).
 			UISystemPopupSpecialShop special = View<UISystemPopupSpecialShop>(system.gameObject, "specialShop");

@@ -32,10 +32,10 @@ public class UIPopupEventsViewer : UIPopupBase
 	public NoticeDownloader imgEvent;
 
 	public GameObject pnlAttendance;
-	public EventSlot_Attendance[] attendanceSlots = new EventSlot_Attendance[0];
+	public EventSlot_Attendance[] attendanceSlots;
 
 	public GameObject pnlDistance;
-	public EventDistanceSlot[] distanceSlots = new EventDistanceSlot[0];
+	public EventDistanceSlot[] distanceSlots;
 	public UILabel lblDistance;
 
 	/// <summary>The tab of the bell (wind bell / songpyeon) collecting event.</summary>
@@ -43,8 +43,8 @@ public class UIPopupEventsViewer : UIPopupBase
 	public UILabel lblBellTab;
 
 	/// <summary>The long and short bars of the Taegukgi event's flag, lit as they are collected.</summary>
-	public UISprite[] sprTeagukgilong = new UISprite[0];
-	public UISprite[] sprTeagukgishot = new UISprite[0];
+	public UISprite[] sprTeagukgilong;
+	public UISprite[] sprTeagukgishot;
 
 	/// <summary>
 	/// The summer event's word, one letter each, and how many of that letter come before it: a

@@ -14,11 +14,11 @@ public class UIStartPackShopPopup : MonoBehaviour
 
 	public UIButton btnClose;
 
-	public UIButton[] btnBuys = new UIButton[0];
-	public UILabel[] lblNames = new UILabel[0];
-	public UILabel[] lblPrices = new UILabel[0];
+	public UIButton[] btnBuys;
+	public UILabel[] lblNames;
+	public UILabel[] lblPrices;
 	/// <summary>Shown over a product that is already bought.</summary>
-	public GameObject[] pnlBought = new GameObject[0];
+	public GameObject[] pnlBought;
 
 	public UILabel lblLeftTime;
 
