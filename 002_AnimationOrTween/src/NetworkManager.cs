@@ -1677,6 +1677,32 @@ public class NetworkManager : MonoBehaviour
 				UISystemPopup.OpenPopup(string.Empty, msg.text, UISystemPopup.TYPE_OK, (float)msg.delay);
 		}
 		lormevex.GAME_DATA.notifyMsgList.Clear();
+		ShowSystemAlerts();
+	}
+
+	/// <summary>The reply's system alerts (C_SystemAlertList, e.g. a friend's gift): each shows as a
+	/// system popup, and closing it answers the alert (SendSystemAlert), which may send the friend
+	/// a thank-you link message.</summary>
+	private static void ShowSystemAlerts()
+	{
+		Dictionary<string, P_Message> alerts = lormevex.GAME_DATA.systemAlertList;
+		if (alerts == null)
+			return;
+		lormevex.GAME_DATA.systemAlertList = null;
+		foreach (KeyValuePair<string, P_Message> alert in alerts)
+		{
+			string code = alert.Key;
+			string text = alert.Value != null ? alert.Value.text : string.Empty;
+			UISystemPopup.OpenPopup(string.Empty, text, UISystemPopup.TYPE_OK, () => GetInstance().SendSystemAlert(code));
+		}
+	}
+
+	/// <summary>Answers a system alert.</summary>
+	public void SendSystemAlert(string code)
+	{
+		LormevexOrgServer s = Request(false);
+		if (s != null)
+			s.SendSystemAlert(code);
 	}
 
 	private void OnServerReqComplete(string cmd)
