@@ -27,7 +27,11 @@ namespace GameStart
 				GameObject.Find("loadSceneObject").SetActive(false);
 			});
 			Engine.AddScene(TITLE, "Title", () => BuildTitle(serverUrl), SavedState.Arrange);
-			Engine.AddScene(PLAY, "Play", BuildPlay, SavedState.Arrange);
+			Engine.AddScene(PLAY, "Play", BuildPlay, () =>
+			{
+				SavedState.Arrange();
+				ArrangePlay();
+			});
 		}
 
 		static T Root<T>(string name) where T : Component
@@ -104,6 +108,17 @@ namespace GameStart
 			GameObject go = new GameObject(name);
 			go.transform.SetParent(holder.transform, false);
 			return go.GetComponent<T>() ?? go.AddComponent<T>();
+		}
+
+		/// <summary>Objects of the play scene that the code finds by name below a field's object.</summary>
+		static void ArrangePlay()
+		{
+			// The run info's tabs: each shows its selected or normal look (UIPopupRunInfo.CreateList).
+			UIPopupRunInfo info = GameObject.Find("UIManager").GetComponent<UIManager>().popupRuninfo;
+			foreach (UIButton tab in new[] { info.btnItem, info.btnObj, info.btnBoss })
+				foreach (string name in new[] { "SelectName", "BGSelect", "NormalName" })
+					if (tab.transform.Find(name) == null)
+						new GameObject(name).transform.SetParent(tab.transform, false);
 		}
 
 		/// <summary>The title: sign-in, consent and the connection to the server.</summary>
