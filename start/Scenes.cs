@@ -33,6 +33,7 @@ namespace GameStart
 				SavedState.Arrange();
 				SceneParts.Arrange();
 				SetMoneyViewers();
+				ArrangePlay();
 			});
 		}
 
@@ -93,10 +94,48 @@ namespace GameStart
 			Root<Options>("Options");
 			Root<SoundManager>("SoundManager");
 			// The system popup draws with a camera of its own, which it switches on while it shows.
-			Root<UISystemPopup>("UISystemPopup").gameObject.AddComponent<Camera>();
+			UISystemPopup system = Root<UISystemPopup>("UISystemPopup");
+			system.gameObject.AddComponent<Camera>();
+			// The panels of its default popup that show a view of their own (no code adds these
+			// views: the scene held them), inside the default popup that Close hides.
+			GameObject popup = View<Transform>(system.gameObject, "defaultPanel").gameObject;
+			system.pnlSelectPayment = View<UIPopupSelectPayment>(popup, "pnlSelectPayment").gameObject;
+			system.pnlEventReview = View<UIPopupEventReview>(popup, "pnlEventReview").gameObject;
+			// The picture notice scrolls in a clipped, draggable panel (the code lays it out only
+			// there): imgNotice.transform.parent.parent.
+			GameObject scroll = View<Transform>(system.gameObject, "[[[imgNotice]]]").gameObject;
+			scroll = View<UIPanel>(scroll, "[[imgNotice]]").gameObject;
+			scroll.AddComponent<UIDraggablePanel>();
+			scroll = View<Transform>(scroll, "[imgNotice]").gameObject;
+			system.imgNotice = View<NoticeDownloader>(scroll, "imgNotice");
+			// The special tab pages with the shop's own arrows (the popup's arrow handlers turn its
+			// pages while it shows; it shows and hides the arrows).
+			UISystemPopupSpecialShop special = View<UISystemPopupSpecialShop>(system.gameObject, "specialShop");
+			special.btnNext = system.btnNext = View<UIButton>(system.gameObject, "btnNext");
+			special.btnPrev = system.btnPrev = View<UIButton>(system.gameObject, "btnPrev");
 			Root<UIPopupPermission>("UIPopupPermission");
 			Root<LoadingCameraManager>("LoadingCameraManager");
 			Root<CameraManager>("CameraManager");
+		}
+
+		/// <summary>A component on a new child of that name (a field of the holder of that name, left
+		/// null, is then filled with that child).</summary>
+		static T View<T>(GameObject holder, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(holder.transform, false);
+			return go.GetComponent<T>() ?? go.AddComponent<T>();
+		}
+
+		/// <summary>Objects of the play scene that the code finds by name below a field's object.</summary>
+		static void ArrangePlay()
+		{
+			// The run info's tabs: each shows its selected or normal look (UIPopupRunInfo.CreateList).
+			UIPopupRunInfo info = GameObject.Find("UIManager").GetComponent<UIManager>().popupRuninfo;
+			foreach (UIButton tab in new[] { info.btnItem, info.btnObj, info.btnBoss })
+				foreach (string name in new[] { "SelectName", "BGSelect", "NormalName" })
+					if (tab.transform.Find(name) == null)
+						new GameObject(name).transform.SetParent(tab.transform, false);
 		}
 
 		/// <summary>The title: sign-in, consent and the connection to the server.</summary>
@@ -117,6 +156,13 @@ namespace GameStart
 			Root<Main>("gameplay");
 			Root<UIManager>("UIManager");
 			BuildShared();
+			// The run's camera (CameraManager.cameraForGame) with the camera post-effects: nothing in
+			// the code adds or enables them, so the scene held them there, running.
+			GameObject camera = View<c_tk2dGameCamera>(GameObject.Find("CameraManager"), "cameraForGame").gameObject;
+			camera.AddComponent<Camera>();
+			camera.AddComponent<GrayscaleEffect>();
+			camera.AddComponent<EdgeDetectEffect>();
+			camera.AddComponent<ColorCorrectionEffect>();
 			BuildScreens();
 			Root<PlayerInfo>("PlayerInfo");
 			Root<ShopDatas>("ShopDatas");

@@ -1158,10 +1158,27 @@ public class NetworkManager : MonoBehaviour
 		LormevexOrgServer s = Request(false);
 		if (item == null || s == null)
 			return;
+		WatchStoreFailure();
 		if (!string.IsNullOrEmpty(pendingGiftUserId))
 			s.giftItem(item.id, pendingGiftUserId);
 		else
 			s.buyItemByID(item.id);
+	}
+
+	/// <summary>The store's own refusal (cancelled, not paid) is told to the player; the server's
+	/// refusal comes as the error "paymentFail".</summary>
+	private void WatchStoreFailure()
+	{
+		if (PandoraManager.instance == null)
+			return;
+		PandoraManager.instance.onPurchaseFail -= OnPurchaseFail;
+		PandoraManager.instance.onPurchaseFail += OnPurchaseFail;
+	}
+
+	private void OnPurchaseFail(string msg)
+	{
+		Debug.Log("NetworkManager: the store did not pay: " + msg);
+		ShowMessage(TextDatas.PURCHASE_FAIL, null);
 	}
 
 	/// <summary>Pays outside the store: the payment page opens.</summary>
@@ -1195,6 +1212,7 @@ public class NetworkManager : MonoBehaviour
 		if (s == null)
 			return;
 		lormevex.GAME_DATA.productId = productId;
+		WatchStoreFailure();
 		s.buyItemByID(productId);
 	}
 
@@ -1202,8 +1220,10 @@ public class NetworkManager : MonoBehaviour
 	public void SpecialTabPayment(string productId)
 	{
 		LormevexOrgServer s = Request(false);
-		if (s != null)
-			s.buyItemByID(productId);
+		if (s == null)
+			return;
+		WatchStoreFailure();
+		s.buyItemByID(productId);
 	}
 
 	/// <summary>Pays the after-run product through the store.</summary>
@@ -1211,8 +1231,10 @@ public class NetworkManager : MonoBehaviour
 	{
 		P_FinishProduct product = lormevex.Shop.finishProduct;
 		LormevexOrgServer s = Request(false);
-		if (s != null && product != null)
-			s.buyItemByID(product.iapCode);
+		if (s == null || product == null)
+			return;
+		WatchStoreFailure();
+		s.buyItemByID(product.iapCode);
 	}
 
 	public void SendFinishShopBuy()
@@ -1455,6 +1477,17 @@ public class NetworkManager : MonoBehaviour
 			s.sendSetoption(optionId, value);
 	}
 
+	/// <summary>The push messages switch: the server's notification flags and the phone's push.</summary>
+	public void SendPushSet(bool enable)
+	{
+		LormevexOrgServer s = Request(false);
+		if (s == null)
+			return;
+		s.SendPushSet(enable);
+		if (PandoraManager.instance != null)
+			PandoraManager.instance.setPushServerEnable(enable);
+	}
+
 	/// <summary>Marks a popup as not to be shown again (the value is the popup's own).</summary>
 	public void SendNotanymore(string popupId, int value)
 	{
@@ -1632,7 +1665,8 @@ public class NetworkManager : MonoBehaviour
 			UISystemPopup.OpenPopup(string.Empty, msg, UISystemPopup.TYPE_OK);
 	}
 
-	/// <summary>The player's values and the menu's displays follow the server's data.</summary>
+	/// <summary>The player's values and the menu's displays follow the server's data; the
+	/// server's notices of the reply are shown.</summary>
 	private static void RefreshFromServer()
 	{
 		if (isGuest)
@@ -1642,6 +1676,47 @@ public class NetworkManager : MonoBehaviour
 			pi.RefreshFromServerDatas();
 		if (InMenu())
 			UIManager.GetInstance().RefreshAllInformations(true);
+		ShowNotices();
+	}
+
+	/// <summary>The reply's notices (C_NotifyMsgList), each as a system popup after its delay; a
+	/// notice that is a picture ("http...") shows as a picture notice.</summary>
+	private static void ShowNotices()
+	{
+		if (UISystemPopup.GetInstance() == null)
+			return;
+		foreach (P_Message msg in lormevex.GAME_DATA.notifyMsgList)
+		{
+			if (msg != null && !string.IsNullOrEmpty(msg.text))
+				UISystemPopup.OpenPopup(string.Empty, msg.text, UISystemPopup.TYPE_OK, (float)msg.delay);
+		}
+		lormevex.GAME_DATA.notifyMsgList.Clear();
+		ShowSystemAlerts();
+	}
+
+	/// <summary>The reply's system alerts (C_SystemAlertList, e.g. a friend's gift): each shows as a
+	/// system popup, and closing it answers the alert (SendSystemAlert), which may send the friend
+	/// a thank-you link message.</summary>
+	private static void ShowSystemAlerts()
+	{
+		Dictionary<string, P_Message> alerts = lormevex.GAME_DATA.systemAlertList;
+		if (alerts == null)
+			return;
+		lormevex.GAME_DATA.systemAlertList = null;
+		foreach (KeyValuePair<string, P_Message> alert in alerts)
+		{
+			string code = alert.Key;
+			string text = alert.Value != null ? alert.Value.text : string.Empty;
+			UISystemPopup.OpenPopup(string.Empty, text, UISystemPopup.TYPE_OK, () => GetInstance().SendSystemAlert(code));
+		}
+	}
+
+	/// <summary>Answers a system alert.</summary>
+	public void SendSystemAlert(string code)
+	{
+		LormevexOrgServer s = Request(false);
+		if (s != null)
+			s.SendSystemAlert(code);
 	}
 
 	private void OnServerReqComplete(string cmd)
@@ -1670,6 +1745,9 @@ public class NetworkManager : MonoBehaviour
 			return;
 		case "INIT":
 			isInit = true;
+			// The options kept on the server (sound, music, effects, clouds, item side, push).
+			if (Options.GetInstance() != null)
+				Options.GetInstance().RefreshDatas();
 			if (server != null)
 				server.isReceivePurchase = true;
 			// The texts INIT brings (GAME_DATA.textDatas) are the ones TextDatas.GetTextFromServer reads.
