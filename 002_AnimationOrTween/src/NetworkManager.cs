@@ -1138,6 +1138,10 @@ public class NetworkManager : MonoBehaviour
 
 	public void SendBuyGold(int index, string giftUserId, string giftUserName)
 	{
+		// The gift shop lists only the packs marked gift (UISystemPopup.ChangeToGiftShop), so its
+		// index counts those.
+		if (!string.IsNullOrEmpty(giftUserId))
+			index = GiftPackIndex(index);
 		ShopItemData item = ShopItem(ShopDatas.GetInstance().goldPriceMenu, index);
 		if (item == null)
 			return;
@@ -1154,10 +1158,27 @@ public class NetworkManager : MonoBehaviour
 		LormevexOrgServer s = Request(false);
 		if (item == null || s == null)
 			return;
+		WatchStoreFailure();
 		if (!string.IsNullOrEmpty(pendingGiftUserId))
 			s.giftItem(item.id, pendingGiftUserId);
 		else
 			s.buyItemByID(item.id);
+	}
+
+	/// <summary>The store's own refusal (cancelled, not paid) is told to the player; the server's
+	/// refusal comes as the error "paymentFail".</summary>
+	private void WatchStoreFailure()
+	{
+		if (PandoraManager.instance == null)
+			return;
+		PandoraManager.instance.onPurchaseFail -= OnPurchaseFail;
+		PandoraManager.instance.onPurchaseFail += OnPurchaseFail;
+	}
+
+	private void OnPurchaseFail(string msg)
+	{
+		Debug.Log("NetworkManager: the store did not pay: " + msg);
+		ShowMessage(TextDatas.PURCHASE_FAIL, null);
 	}
 
 	/// <summary>Pays outside the store: the payment page opens.</summary>
@@ -1191,6 +1212,7 @@ public class NetworkManager : MonoBehaviour
 		if (s == null)
 			return;
 		lormevex.GAME_DATA.productId = productId;
+		WatchStoreFailure();
 		s.buyItemByID(productId);
 	}
 
@@ -1198,8 +1220,10 @@ public class NetworkManager : MonoBehaviour
 	public void SpecialTabPayment(string productId)
 	{
 		LormevexOrgServer s = Request(false);
-		if (s != null)
-			s.buyItemByID(productId);
+		if (s == null)
+			return;
+		WatchStoreFailure();
+		s.buyItemByID(productId);
 	}
 
 	/// <summary>Pays the after-run product through the store.</summary>
@@ -1207,8 +1231,10 @@ public class NetworkManager : MonoBehaviour
 	{
 		P_FinishProduct product = lormevex.Shop.finishProduct;
 		LormevexOrgServer s = Request(false);
-		if (s != null && product != null)
-			s.buyItemByID(product.iapCode);
+		if (s == null || product == null)
+			return;
+		WatchStoreFailure();
+		s.buyItemByID(product.iapCode);
 	}
 
 	public void SendFinishShopBuy()
@@ -1266,6 +1292,16 @@ public class NetworkManager : MonoBehaviour
 	}
 
 	/// <summary>The shop place's item, or null (with no shop data nothing is bought).</summary>
+	/// <summary>The place in the ruby price list of the gift shop's n-th pack, or -1.</summary>
+	private static int GiftPackIndex(int giftIndex)
+	{
+		ShopItemData[] menu = ShopDatas.GetInstance().goldPriceMenu;
+		for (int i = 0; menu != null && i < menu.Length; i++)
+			if (menu[i].gift == "Y" && giftIndex-- == 0)
+				return i;
+		return -1;
+	}
+
 	private static ShopItemData ShopItem(ShopItemData[] menu, int index)
 	{
 		if (menu == null || index < 0 || index >= menu.Length)
@@ -1439,6 +1475,17 @@ public class NetworkManager : MonoBehaviour
 		LormevexOrgServer s = Request(false);
 		if (s != null)
 			s.sendSetoption(optionId, value);
+	}
+
+	/// <summary>The push messages switch: the server's notification flags and the phone's push.</summary>
+	public void SendPushSet(bool enable)
+	{
+		LormevexOrgServer s = Request(false);
+		if (s == null)
+			return;
+		s.SendPushSet(enable);
+		if (PandoraManager.instance != null)
+			PandoraManager.instance.setPushServerEnable(enable);
 	}
 
 	/// <summary>Marks a popup as not to be shown again (the value is the popup's own).</summary>
@@ -1618,7 +1665,8 @@ public class NetworkManager : MonoBehaviour
 			UISystemPopup.OpenPopup(string.Empty, msg, UISystemPopup.TYPE_OK);
 	}
 
-	/// <summary>The player's values and the menu's displays follow the server's data.</summary>
+	/// <summary>The player's values and the menu's displays follow the server's data; the
+	/// server's notices of the reply are shown.</summary>
 	private static void RefreshFromServer()
 	{
 		if (isGuest)
@@ -1628,6 +1676,47 @@ public class NetworkManager : MonoBehaviour
 			pi.RefreshFromServerDatas();
 		if (InMenu())
 			UIManager.GetInstance().RefreshAllInformations(true);
+		ShowNotices();
+	}
+
+	/// <summary>The reply's notices (C_NotifyMsgList), each as a system popup after its delay; a
+	/// notice that is a picture ("http...") shows as a picture notice.</summary>
+	private static void ShowNotices()
+	{
+		if (UISystemPopup.GetInstance() == null)
+			return;
+		foreach (P_Message msg in lormevex.GAME_DATA.notifyMsgList)
+		{
+			if (msg != null && !string.IsNullOrEmpty(msg.text))
+				UISystemPopup.OpenPopup(string.Empty, msg.text, UISystemPopup.TYPE_OK, (float)msg.delay);
+		}
+		lormevex.GAME_DATA.notifyMsgList.Clear();
+		ShowSystemAlerts();
+	}
+
+	/// <summary>The reply's system alerts (C_SystemAlertList, e.g. a friend's gift): each shows as a
+	/// system popup, and closing it answers the alert (SendSystemAlert), which may send the friend
+	/// a thank-you link message.</summary>
+	private static void ShowSystemAlerts()
+	{
+		Dictionary<string, P_Message> alerts = lormevex.GAME_DATA.systemAlertList;
+		if (alerts == null)
+			return;
+		lormevex.GAME_DATA.systemAlertList = null;
+		foreach (KeyValuePair<string, P_Message> alert in alerts)
+		{
+			string code = alert.Key;
+			string text = alert.Value != null ? alert.Value.text : string.Empty;
+			UISystemPopup.OpenPopup(string.Empty, text, UISystemPopup.TYPE_OK, () => GetInstance().SendSystemAlert(code));
+		}
+	}
+
+	/// <summary>Answers a system alert.</summary>
+	public void SendSystemAlert(string code)
+	{
+		LormevexOrgServer s = Request(false);
+		if (s != null)
+			s.SendSystemAlert(code);
 	}
 
 	private void OnServerReqComplete(string cmd)
@@ -1656,8 +1745,14 @@ public class NetworkManager : MonoBehaviour
 			return;
 		case "INIT":
 			isInit = true;
+			// The options kept on the server (sound, music, effects, clouds, item side, push).
+			if (Options.GetInstance() != null)
+				Options.GetInstance().RefreshDatas();
 			if (server != null)
 				server.isReceivePurchase = true;
+			// The texts INIT brings (GAME_DATA.textDatas) are the ones TextDatas.GetTextFromServer reads.
+			if (TextDatas.GetInstance() != null)
+				TextDatas.GetInstance().textDataFromSever = lormevex.GAME_DATA.textDatas;
 			UnlockShoesCheck();
 			if (SceneManager.GetInstance() != null)
 				SceneManager.GetInstance().GoMenuFirst();
@@ -1690,7 +1785,10 @@ public class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		RefreshFromServer();
+		// The menu's refresh closes a friend's preview (UIManager.RefreshMainMenu), which the
+		// detail reply is for.
+		if (cmd != "USERDETAILINFO")
+			RefreshFromServer();
 		if (cmd == "LIFETICK")
 		{
 			if (lormevex.GAME_DATA.getLifeTick() > 0)
