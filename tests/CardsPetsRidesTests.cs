@@ -12,13 +12,6 @@ public class CardsPetsRidesTests
 			return game.Server.Requests.Last(r => r.Command == command).Fields;
 	}
 
-	static void SignIn(GameRun game)
-	{
-		game.Wait(10);
-		game.Tap("btnLogin");
-		game.Wait(15);
-	}
-
 	[Fact]
 	public void CardsShowTheServersMainCardTakeARelayASkillAndOpenTheBook()
 	{
@@ -66,7 +59,7 @@ public class CardsPetsRidesTests
 			using (GameRun game = new GameRun().Consented().Launch())
 			{
 				game.Server.Data["player"]["totalPetSlot"] = 1;
-				SignIn(game);
+				game.SignIn();
 				game.Tap("UIPetSelectPanelInMain/btnSub2");
 				Assert.Contains("30루비", game.Shown("UISystemPopup/lblContent"));
 				game.Tap("UISystemPopup/btnOk");
@@ -127,7 +120,7 @@ public class CardsPetsRidesTests
 				JObject player = (JObject)game.Server.Data["player"];
 				player.Remove("C_EventDatas");
 				player["C_SpecialProduct"] = JObject.Parse("{'productType': 'SETITEM', 'productId': 'ride_pack', 'options': {}, 'priceText': ''}");
-				SignIn(game);
+				game.SignIn();
 				game.Tap("btnSpecialProduct");
 				game.Tap("popupSaleMarket/btnBuy");
 				game.Wait(2);

@@ -43,7 +43,13 @@ public sealed class GameRun : IDisposable
 	/// <summary>From a consented launch through sign-in, resources and INIT to the menu.</summary>
 	public GameRun ToMenu()
 	{
-		Consented().Launch();
+		return Consented().Launch().SignIn();
+	}
+
+	/// <summary>From the launched title through sign-in, resources and INIT to the menu (a test may
+	/// change the server's data between Launch and this).</summary>
+	public GameRun SignIn()
+	{
 		Wait(10);
 		Tap("btnLogin");
 		Wait(15);
