@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -20,7 +19,8 @@ namespace GameStart
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
 	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]) or
 	///   beside an array the code makes with a fixed length (slots[i] with codes[i], codes = new
-	///   string[3]); an array reached only through other indices gets ARRAY_LENGTH elements;
+	///   string[3]); an array reached only through other indices gets ARRAY_LENGTH elements; a list
+	///   of objects read at a constant index (slots[0]) gets enough elements for it;
 	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
 	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
 	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member);
@@ -41,6 +41,11 @@ namespace GameStart
 		static Dictionary<MemberInfo, HashSet<Type>> searched;
 		static HashSet<Type> showingThemselves;
 		static Dictionary<FieldInfo, int> arrayLengths;
+		// Fields the code fills with an array of a fixed size (new T[3]); the arrays each loop without
+		// a constant bound indexes (with the index's offset: arr[i + 3] is 3), and the array whose
+		// Length bounds it (i < F.Length), if any.
+		static Dictionary<FieldInfo, int> madeLengths;
+		static List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>> lengthLoops;
 		// Objects the code reaches through transform.parent (or parent.parent): they sit in that
 		// many groups of their own; a group the code shows waits hidden too.
 		static Dictionary<MemberInfo, int> groupDepth;
@@ -102,8 +107,6 @@ namespace GameStart
 			// the clans' grade bands (SCR_BND_0 to 5, sprites btn_csg_07 to 01)
 			{ "UIPopupClansReady.lblGradeScores", 6 },
 			{ "UIPopupClansReady.lblGradeRewards", 6 },
-			// the explore ride choice's pool of slots starts with one (StartCreateIcons clones it)
-			{ "UIPopupFindRuneStone_SelectRide.rideSlots", 1 },
 			// the difficulty rows: three levels (stageLevelInfo)
 			{ "UIAdventureDifficult.items", 3 },
 		};
@@ -112,6 +115,8 @@ namespace GameStart
 		// (obj.name.Substring(n)): {0} is the element's index, {1} the index + 1.
 		static Dictionary<string, string> savedNames = new Dictionary<string, string>
 		{
+			// the relic info's bless places (UIPopupRelicInfo.OnBtnBless: the place from 1, after 9 characters)
+			{ "UIPopupRelicInfo.btnMagic", "btnMagic_{1}" },
 			{ "UIAdventureReadyItem.checkItems", "checkBox{0}" },
 			{ "UIPopupClansReadyItem.checkItems", "checkBox{0}" },
 			// the clans' top-10 buttons, one a team, by team id (1 to 3)
@@ -128,7 +133,19 @@ namespace GameStart
 		// button: the code reads the slot from the tapped button's object).
 		static HashSet<string> savedSelf = new HashSet<string> { "RideSlot.btn" };
 
-		/// <summary>The length a null inspector array of the game gets (the engine's hook).</summary>
+		// Objects the scene saved shown although the code shows them too (class.field).
+		static HashSet<string> savedShown = new HashSet<string>
+		{
+			// hidden and shown again only around the chests; the rune stone result (Open) needs it
+			"UIPopupFindRuneStone_Result.btnClose",
+			// a relic slot shows itself when given an owned relic (SetData); these also show a book
+			// entry or a preview, which leaves the slot as it is
+			"UIPopupRelicInfo.runeStone",
+			"UIPopupMagicWeaponEnchant.reviewResultSlot",
+			"UIPopupAncientEnchant.reviewResultSlot",
+		};
+
+		/// <summary>The length a null inspector array (or empty list) of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
 		{
 			Read();
@@ -172,10 +189,16 @@ namespace GameStart
 								foreach (GameObject held in Below(f.GetValue(c), go))
 									Hold(held, f);
 							Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
-							Listed(c, f, t.Name + "." + f.Name);
 							Self(c, f, t.Name + "." + f.Name);
 						}
 					}
+			foreach (GameObject go in objects)
+				foreach (Component c in go.GetComponents<Component>())
+					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (savedShown.Contains(t.Name + "." + f.Name))
+								foreach (GameObject shown in Below(f.GetValue(c), go))
+									shown.SetActive(true);
 			foreach (GameObject go in objects)
 				if (go.GetComponent<FieldObject>() != null && go.GetComponent<BoxCollider>() == null)
 				{
@@ -219,26 +242,6 @@ namespace GameStart
 					if (parent != null && parent.Find(name) == null)
 						new GameObject(name).transform.SetParent(parent, false);
 				}
-		}
-
-		/// <summary>A list of components that the code starts with an element of (a pool it clones
-		/// from) holds the elements the scene saved in it, below the holder.</summary>
-		static void Listed(Component holder, FieldInfo f, string field)
-		{
-			int length;
-			IList list = f.GetValue(holder) as IList;
-			if (list == null || list.Count > 0 || !f.FieldType.IsGenericType || !savedLengths.TryGetValue(field, out length))
-				return;
-			Type type = f.FieldType.GetGenericArguments()[0];
-			for (int i = 0; i < length; i++)
-			{
-				GameObject go = new GameObject(f.Name + i);
-				go.transform.SetParent(holder.transform, false);
-				Component element = go.AddComponent(type);
-				list.Add(element);
-				foreach (FieldInfo own in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-					Self(element, own, type.Name + "." + own.Name);
-			}
 		}
 
 		/// <summary>A field that names a component on its holder's own object (savedSelf).</summary>
@@ -318,6 +321,8 @@ namespace GameStart
 			namedChildren = new Dictionary<MemberInfo, HashSet<string>>();
 			bodyIndexMax = 0;
 			arrayLengths = new Dictionary<FieldInfo, int>();
+			madeLengths = new Dictionary<FieldInfo, int>();
+			lengthLoops = new List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>>();
 			Type[] types;
 			try
 			{
@@ -329,25 +334,27 @@ namespace GameStart
 			}
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			aliases = new Dictionary<FieldInfo, FieldInfo>();
-			fixedLengths = new Dictionary<FieldInfo, int>();
-			unbounded = new List<List<FieldInfo>>();
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
-			// Arrays walked in a loop without a constant bound: as long as an array the code makes
-			// with a fixed length that the same loop walks (slots[i] beside codes[i], codes = new
-			// string[3]), else ARRAY_LENGTH.
-			Dictionary<FieldInfo, int> paired = new Dictionary<FieldInfo, int>();
-			foreach (List<FieldInfo> walked in unbounded)
+			// An array a loop indexes along with an array of a fixed size is that long (in all its
+			// loops); the others a loop without a bound reaches get ARRAY_LENGTH.
+			Dictionary<FieldInfo, int> tied = new Dictionary<FieldInfo, int>();
+			foreach (KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>> loop in lengthLoops)
 			{
-				int length = walked.Where(fixedLengths.ContainsKey).Select(w => fixedLengths[w]).DefaultIfEmpty(0).Max();
-				if (length > 0)
-					foreach (FieldInfo w in walked)
-						paired[w] = Math.Max(length, paired.ContainsKey(w) ? paired[w] : 0);
+				int made, bound = 0;
+				if (loop.Key != null && madeLengths.TryGetValue(loop.Key, out made))
+					bound = made;
+				foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+					if (madeLengths.TryGetValue(indexed.Key, out made))
+						bound = Math.Max(bound, made - indexed.Value);
+				if (bound > 0)
+					foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+						tied[indexed.Key] = Math.Max(bound + indexed.Value, tied.ContainsKey(indexed.Key) ? tied[indexed.Key] : 0);
 			}
-			foreach (List<FieldInfo> walked in unbounded)
-				foreach (FieldInfo w in walked)
-					Grow(w, paired.ContainsKey(w) ? paired[w] : ARRAY_LENGTH);
+			foreach (KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>> loop in lengthLoops)
+				foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+					Grow(indexed.Key, tied.ContainsKey(indexed.Key) ? tied[indexed.Key] : ARRAY_LENGTH);
 			// What the code reaches through a field that only keeps another field's transform was
 			// reached through that field.
 			foreach (KeyValuePair<FieldInfo, FieldInfo> alias in aliases)
@@ -366,16 +373,12 @@ namespace GameStart
 
 		// Private fields set to an inspector field's transform or object (tranX = x.transform).
 		static Dictionary<FieldInfo, FieldInfo> aliases;
-		// Arrays the code makes with a constant length (new string[3]), and the arrays each loop
-		// without a constant bound walks together.
-		static Dictionary<FieldInfo, int> fixedLengths;
-		static List<List<FieldInfo>> unbounded;
 
 		static void Read(MethodBase method)
 		{
 			List<Instruction> code = Decode(method);
 			MethodInfo setActive = typeof(GameObject).GetMethod("SetActive");
-			Dictionary<int, List<FieldInfo>> indexOf = new Dictionary<int, List<FieldInfo>>();
+			Dictionary<int, List<KeyValuePair<FieldInfo, int>>> indexOf = new Dictionary<int, List<KeyValuePair<FieldInfo, int>>>();
 			for (int i = 0; i < code.Count; i++)
 			{
 				if (IsCall(code[i]) && i >= 2 && code[i - 1].code == OpCodes.Ldc_I4_1 && Member(method, code[i].operand) as MethodInfo == setActive)
@@ -411,53 +414,71 @@ namespace GameStart
 				}
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);
-				if (code[i].code == OpCodes.Newarr && i >= 1 && Constant(code[i - 1], out index))
-					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr; k++)
-						if (code[k].code == OpCodes.Stfld)
+				int size;
+				if (code[i].code == OpCodes.Newarr && i > 0 && Constant(code[i - 1], out size))
+					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr && !code[k].code.Name.StartsWith("stloc"); k++)
+						if (code[k].code == OpCodes.Stfld || code[k].code == OpCodes.Stsfld)
 						{
 							FieldInfo made = Field(method, code[k].operand);
 							if (made != null)
-								fixedLengths[made] = index;
+								madeLengths[made] = size;
 							break;
 						}
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
 					continue;
 				FieldInfo f = Field(method, code[i].operand);
-				if (f == null || !f.FieldType.IsArray)
-					continue;
 				int constant;
 				int local;
+				// A list of objects read at a constant index (slots[0]): the scene gave it that many.
+				if (f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && i + 2 < code.Count
+					&& Constant(code[i + 1], out constant) && Name(method, code[i + 2]) == "get_Item")
+					Grow(f, constant + 1);
+				if (f == null || !f.FieldType.IsArray)
+					continue;
 				if (Constant(code[i + 1], out constant))
 					Grow(f, constant + 1);
 				else if (Local(code[i + 1], out local))
 				{
+					int offset;
+					if (!(i + 3 < code.Count && Constant(code[i + 2], out offset) && code[i + 3].code == OpCodes.Add))
+						offset = 0;
 					if (!indexOf.ContainsKey(local))
-						indexOf[local] = new List<FieldInfo>();
-					indexOf[local].Add(f);
+						indexOf[local] = new List<KeyValuePair<FieldInfo, int>>();
+					indexOf[local].Add(new KeyValuePair<FieldInfo, int>(f, offset));
 				}
 				else if (IndexedLater(code, i + 1))
 					Grow(f, ARRAY_LENGTH);
 			}
-			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt / bgt / ble (i <= N).
-			foreach (KeyValuePair<int, List<FieldInfo>> entry in indexOf)
+			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt, ldc 0, ceq / bgt / ble (i <= N);
+			// a bare cgt is a test (i > 0), not a bound.
+			foreach (KeyValuePair<int, List<KeyValuePair<FieldInfo, int>>> entry in indexOf)
 			{
 				int bound = 0;
+				FieldInfo lengthOf = null;
 				for (int i = 0; i + 2 < code.Count; i++)
 				{
-					int local, constant;
-					if (!Local(code[i], out local) || local != entry.Key || !Constant(code[i + 1], out constant))
+					int local, constant, zero;
+					if (!Local(code[i], out local) || local != entry.Key)
+						continue;
+					// i < F.Length: ldloc i, (ldarg), ldfld F, ldlen, conv.i4, clt / blt (not clt, ldc 0, ceq: i >= F.Length).
+					if (i + 5 < code.Count && code[i + 2].code == OpCodes.Ldfld && code[i + 3].code == OpCodes.Ldlen
+						&& (code[i + 5].code == OpCodes.Blt || code[i + 5].code == OpCodes.Blt_S
+							|| (code[i + 5].code == OpCodes.Clt && !(i + 7 < code.Count && Constant(code[i + 6], out zero) && zero == 0 && code[i + 7].code == OpCodes.Ceq))))
+						lengthOf = Field(method, code[i + 2].operand);
+					if (!Constant(code[i + 1], out constant))
 						continue;
 					OpCode compare = code[i + 2].code;
+					bool atMost = compare == OpCodes.Cgt && i + 4 < code.Count && Constant(code[i + 3], out zero) && zero == 0 && code[i + 4].code == OpCodes.Ceq;
 					if (compare == OpCodes.Clt || compare == OpCodes.Blt || compare == OpCodes.Blt_S || compare == OpCodes.Bge || compare == OpCodes.Bge_S)
 						bound = Math.Max(bound, constant);
-					else if (compare == OpCodes.Cgt || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
+					else if (atMost || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
 						bound = Math.Max(bound, constant + 1);
 				}
 				if (bound > 0)
-					foreach (FieldInfo f in entry.Value)
-						Grow(f, bound);
+					foreach (KeyValuePair<FieldInfo, int> indexed in entry.Value)
+						Grow(indexed.Key, bound + indexed.Value);
 				else
-					unbounded.Add(entry.Value);
+					lengthLoops.Add(new KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>(lengthOf, entry.Value));
 			}
 		}
 
