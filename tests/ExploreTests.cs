@@ -21,7 +21,7 @@ public class ExploreTests
 				game.Wait(1);
 				game.Tap("popupTutorialGuide/btnClose");
 				game.Tap("runeStoneFieldSlots0/btnExplore");
-				game.Tap("popupSelectRide/1");
+				game.Tap("[rideSlots]/1");
 				game.Tap("popupSelectRide/btnAccept");
 				game.Wait(1);
 				Assert.Contains("zoneCode=RSZ01 rides=[\"RIDE3\"]", Sent(game, "ToS_STARTEXPLOREZONE"));
