@@ -23,12 +23,15 @@ namespace GameStart
 	///   of objects read at a constant index (slots[0]) gets enough elements for it;
 	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
 	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
-	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member);
+	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member; with
+	///   GetComponentInChildren the component sits on a child and the object was saved active);
 	/// - bodies: a field object (FieldObject) holds the BoxColliders it reads as its collision
 	///   bodies, one for every body index the code selects (SetBodyIndex(6): seven), each the size of
 	///   its sprite's frame, centred on the object (the scene's own sizes and offsets are not known);
 	/// - named children: a child the code finds by a fixed name (field.transform.FindChild("x"),
 	///   or transform.parent.Find("x") for a sibling) exists below that object (or its parent).
+	/// Below them, tables of what the scene saved that the code does not tell (lengths, names,
+	/// first-only arrays, own-object fields, objects saved shown).
 	/// </summary>
 	public static class SavedState
 	{
