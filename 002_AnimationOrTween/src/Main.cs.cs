@@ -396,8 +396,10 @@ public class Main : MonoBehaviour
 		CLANS,
 		NORMAL,
 		EVENT,
-		CHAMPION_RANK,
-		SUBDUE
+		SUBDUE = 6,
+		// The result popup's name for the champion run (the one with the rankings, the gold dragon's
+		// treasure and the rank-up popup).
+		CHAMPION_RANK = CHAMPION
 	}
 
 	// playStatus values by name: the tutorial, and the final fall that ends the run.

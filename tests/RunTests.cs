@@ -1,0 +1,245 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Runs (JOBS B0-B9) from the menu's taps to their result.</summary>
+public class RunTests
+{
+	/// <summary>A player's thumb: taps the touch button before each gap of the map (and, with
+	/// shoot, double-jumps where no gap is near); the run goes on for that many seconds.</summary>
+	static void Play(GameRun game, float seconds, bool shoot = false)
+	{
+		Main m = Main.GetInstance();
+		for (int frame = 0; frame < seconds * 30 && m.playStatus != Main.STATUS_GAMEOVER; frame++)
+		{
+			Player p = m.player;
+			bool free = m.playStatus == Main.STATUS_PLAY && !(bool)p.isDied;
+			if (free && !(bool)p.isAir && (Gap(m, p.speed * 0.15f, p.speed * 0.15f) || shoot && frame % 20 == 0 && !Gap(m, 0f, 1800f)))
+				game.Tap("touchBtn");
+			else if (free && shoot && (bool)p.isAir && p.jumpCount == 1 && p.dy < 0)
+				game.Tap("touchBtn");
+			else
+				Engine.Frame();
+		}
+	}
+
+	static bool Gap(Main m, float from, float to)
+	{
+		for (float ahead = from; ahead <= to; ahead += 40f)
+		{
+			int tile = (int)(((float)m.distance + m.player.body_right + 120f + ahead) / Main._tileWidth) - m._mapRemoveCount;
+			if (tile >= 0 && tile < m.curvedMapData.Count && m.curvedMapData[tile][1] <= 0)
+				return true;
+		}
+		return false;
+	}
+
+	static string Field(GameRun game, string command, string field)
+	{
+		return game.Server.Requests.Last(r => r.Command == command).Fields[field].ToString();
+	}
+
+	/// <summary>Issue 4: the run's loop, set going through Main as the play scene holds it.</summary>
+	[Fact]
+	public void RunMovesThePlayerWhoTakesTheCoinsHeTouchesAndJumpsOnATap()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("goChampionReady");
+				game.Tap("btnStartWrInShop");
+				game.Wait(5);
+				Main m = Main.GetInstance();
+				Assert.Equal(Main.STATUS_PLAY, m.playStatus);
+				float distance = m.distance;
+				int money = GameData.GetGotMoney();
+				game.Wait(1);
+				Assert.True(m.distance > distance + 900f);
+				Assert.True(GameData.GetGotMoney() > money);
+				game.Tap("touchBtn");
+				game.Wait(0.2f);
+				Assert.True((bool)m.player.isAir && m.player.y > 250f);
+			}
+		});
+	}
+
+	/// <summary>B0, B1: a normal run ends in a gap, is sent with its score, shows its result with
+	/// the new best, and goes back to the menu; retry leads to the ready page.</summary>
+	[Fact]
+	public void NormalRunEndsInItsResultAndGoesBackToTheMenu()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Server.Data["commands"]["ToS_FINISHGAME"]["playResult"] = new Newtonsoft.Json.Linq.JArray("NEWBESTSCORE:N", "NEWWEEKSCORE:Y");
+				game.Server.Data["player"]["weekScore"] = 2000000;
+				game.Tap("btnOpenChampSetting");
+				game.Tap("cbxOptionJoinChamp");
+				game.Tap("popupChampSetting/btnCloseSubmit");
+				Assert.True(Options.GetInstance().GetNotJoinChamp());
+				game.Tap("goChampionReady");
+				game.Tap("btnStartWrInShop");
+				Assert.Equal(string.Empty, PlayerInfo.GetInstance().mapType);
+				game.Wait(20);
+				long total = GameData.GetTotalScoreWithClassBonus();
+				Assert.Equal(total.ToString(), Field(game, "ToS_FINISHGAME", "playScore"));
+				Assert.Contains("\"" + total + "점\"", game.Shown("popupResult/totalScore"));
+				Assert.NotNull(game.Shown("popupBestScore/btnOk"));
+				game.Tap("popupBestScore/btnOk");
+				game.Tap("popupResult/btnMain");
+				game.Wait(5);
+				Assert.Equal("menu", SceneManager.GetInstance().status);
+				Assert.Equal(2000000L, (long)PlayerInfo.GetInstance().weekScore);
+			}
+		});
+	}
+
+	/// <summary>B2: the champion settings (joining, nickname) and the top 100.</summary>
+	[Fact]
+	public void ChampionSettingsAreSavedAndTheTop100Opens()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("btnOpenChampSetting");
+				game.Tap("cbxOptionJoinChamp");
+				game.Type("iptNickname", "Runner");
+				game.Tap("popupChampSetting/btnCloseSubmit");
+				game.Wait(1);
+				Assert.Equal("1", Field(game, "ToS_SETGAMEOPTION", "onOff"));
+				Assert.True(Options.GetInstance().GetNotJoinChamp());
+				Assert.Contains("Runner", Field(game, "ToS_CHANGEOPTION", "gameOptions"));
+				game.Tap("btnTOP100");
+				game.Wait(1);
+				Assert.Contains("ToS_CHAMP_TOP100", game.Commands());
+				Assert.NotNull(game.Shown("popupTop100/btnOK"));
+			}
+		});
+	}
+
+	/// <summary>B5: a boss of a champion run is beaten by the player's shots; its score is in the
+	/// finish packet.</summary>
+	[Fact]
+	public void BossBeatenInARunCountsInTheFinish()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				// The boss's attacks are random: this run's dice let the player win.
+				UnityEngine.Random.seed = 5;
+				game.Tap("goChampionReady");
+				game.Tap("btnStartWrInShop");
+				game.Wait(4);
+				Main m = Main.GetInstance();
+				// The boss comes at 15 000 m; the debug menu's "boss view" brings it now.
+				typeof(FieldBossManager).GetField("showTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m.bossManager, Time.time);
+				for (int i = 0; i < 60 && m.bossManager.GetCurrentType() != FieldBossManager.TYPE.DESTROYBOSS; i++)
+					Play(game, 1, true);
+				Assert.True(GameData.GetBossScore() > 0);
+				game.Wait(15);
+				Assert.True(long.Parse(Field(game, "ToS_FINISHGAME", "playScore")) >= GameData.GetBossScore());
+			}
+		});
+	}
+
+	/// <summary>B6: a new player's tutorial from the welcome popup to the menu guide.</summary>
+	[Fact]
+	public void NewPlayerRunsTheTutorialThenTheGuideBegins()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun())
+			{
+				game.Consented().Launch();
+				game.Server.Data["player"]["statDatas"]["PLAYRECENT"] = "0";
+				game.Server.Data["player"]["C_EventDatas"]["EVT_NEWBATTENDANCE"]["ATTCNT"] = "1";
+				game.Server.Data["player"]["C_PriceList"]["gameGuideImgInfo"]["TUTORIALSTEP"] = "0";
+				game.Wait(10);
+				game.Tap("btnLogin");
+				game.Wait(15);
+				game.Tap("popupEventsViewer/btnCloseCancel");
+				game.Tap("popupTutorial/btnOk");
+				for (int i = 0; i < 200 && SceneManager.GetInstance().status != "menu"; i++)
+				{
+					game.Wait(0.5f);
+					game.Tap("touchBtn");
+				}
+				Assert.Equal(1, (int)PlayerInfo.GetInstance().tutorialStep);
+				game.Wait(4);
+				Assert.Equal(1, UISystemPopup.GetInstance().popupTutorialGuide.GetStep());
+				Assert.NotNull(game.Shown("popupTutorialGuide/goChampionReady(Clone)"));
+				Assert.DoesNotContain("ToS_PLAYGAME", game.Commands());
+			}
+		});
+	}
+
+	/// <summary>B7: a ride trial, its finish, and the day's last trial offering the ride.</summary>
+	[Fact]
+	public void RideTrialRunEndsWithTheRideOffered()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Server.Data["commands"]["ToS_FINISH_RIDE_EXPERIENCE"]["rideCount"] = 3;
+				game.Tap("btnChangeVehicle");
+				game.Wait(1);
+				game.Tap("popupChangeVehicle/btnNext");
+				game.Tap("vehicleSlots2/btnRideExperience");
+				game.Tap("UISystemPopup/btnOk");
+				game.Server.Data["commands"]["ToS_CHECK_RIDE_EXPERIENCE"]["rideCount"] = 3;
+				game.Wait(15);
+				Assert.Equal("RIDE7", Field(game, "ToS_START_RIDE_EXPERIENCE", "rideCode"));
+				Assert.Equal("RIDE7", Field(game, "ToS_FINISH_RIDE_EXPERIENCE", "rideCode"));
+				Assert.DoesNotContain("ToS_PLAYGAME", game.Commands());
+				game.Tap("popupResult/btnRideExperience");
+				game.Wait(4);
+				game.Tap("rewardPanel/btnBox");
+				game.Tap("rewardPanel/btnClose");
+				game.Tap("popupRideExperience/btnTry");
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(1);
+				Assert.Equal("RIDE7", Field(game, "ToS_RIDEUNLOCK_AFTER_EXPR", "rideCode"));
+			}
+		});
+	}
+
+	/// <summary>B9: pause and resume, the time-out alarm, going to the menu.</summary>
+	[Fact]
+	public void PauseResumesAndGoesBackToTheMenuAndTheTimeOutAlarmPausesTheRun()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("goChampionReady");
+				game.Tap("btnStartWrInShop");
+				game.Wait(5);
+				Main m = Main.GetInstance();
+				game.Tap("pauseBtn");
+				float distance = m.distance;
+				game.Wait(1);
+				Assert.Equal(distance, (float)m.distance);
+				game.Tap("popupPaused/btnResume");
+				Play(game, 1);
+				Assert.True(m.distance > distance);
+				typeof(Main).GetField("startTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m, DateTime.Now.AddHours(-4));
+				Engine.Frame();
+				Assert.Equal(0f, Time.timeScale);
+				game.Tap("UISystemPopup/btnOk");
+				Assert.Equal(1f, Time.timeScale);
+				game.Tap("pauseBtn");
+				game.Tap("btnGoMenu");
+				game.Wait(3);
+				Assert.Equal("menu", SceneManager.GetInstance().status);
+				Assert.DoesNotContain("ToS_FINISHGAME", game.Commands());
+			}
+		});
+	}
+}
