@@ -3,11 +3,15 @@
 // game's server settings at the stand-in, loads the logo scene and runs frames, reading a
 // player's touches from standard input:
 //   tap NAME          taps the active object of that name (or the end of its path, "popup/btnOk")
+//                     NAME#N takes the N-th of several objects of that name
 //   type NAME TEXT    puts TEXT into the input field of that name
 //   wait SECONDS      runs frames for that much time
 //   screen            prints what is on screen
+//   pause             the game goes to the background (the phone's home button)
+//   resume [LINK]     it comes back (through a messenger link, e.g. kakaoevent://..., when given)
 //   quit              ends (so does the end of the input)
-// Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept).
+// Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept),
+// GAME_SERVER_DATA (a player data file for the game server, laid out as its player.json).
 using System;
 
 namespace GameStart

@@ -17,9 +17,9 @@ namespace GameStart
 	///   as many group objects of its own ("[name]", "[[name]]"), the elements of an array in one
 	///   group together, so that hiding a group hides that object and not the one holding the field;
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
-	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]) or
-	///   beside an array the code makes with a fixed length (slots[i] with codes[i], codes = new
-	///   string[3]); an array reached only through other indices gets ARRAY_LENGTH elements;
+	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]); an
+	///   array reached only through other indices gets ARRAY_LENGTH elements; a list of objects read
+	///   at a constant index (slots[0]) gets enough elements for it;
 	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
 	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
 	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member);
@@ -36,6 +36,11 @@ namespace GameStart
 		static HashSet<FieldInfo> shownByCode;
 		static HashSet<Type> showingThemselves;
 		static Dictionary<FieldInfo, int> arrayLengths;
+		// Fields the code fills with an array of a fixed size (new T[3]); the arrays each loop without
+		// a constant bound indexes (with the index's offset: arr[i + 3] is 3), and the array whose
+		// Length bounds it (i < F.Length), if any.
+		static Dictionary<FieldInfo, int> madeLengths;
+		static List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>> lengthLoops;
 		// Objects the code reaches through transform.parent (or parent.parent): they sit in that
 		// many groups of their own; a group the code shows waits hidden too.
 		static Dictionary<MemberInfo, int> groupDepth;
@@ -53,6 +58,7 @@ namespace GameStart
 		// The highest body index the code selects with a constant.
 		static int bodyIndexMax;
 
+
 		static Dictionary<short, OpCode> opCodes = typeof(OpCodes)
 			.GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Select(f => (OpCode)f.GetValue(null))
@@ -66,7 +72,27 @@ namespace GameStart
 
 		static Assembly game { get { return typeof(Main).Assembly; } }
 
-		/// <summary>The length a null inspector array of the game gets (the engine's hook).</summary>
+		// The names the scene gave an array's elements where the code reads a number from the name
+		// (obj.name.Substring(n)): {0} is the element's index, {1} the index + 1.
+		static Dictionary<string, string> savedNames = new Dictionary<string, string>
+		{
+			// the relic info's bless places (UIPopupRelicInfo.OnBtnBless: the place from 1, after 9 characters)
+			{ "UIPopupRelicInfo.btnMagic", "btnMagic_{1}" },
+		};
+
+		// Objects the scene saved shown although the code shows them too (class.field).
+		static HashSet<string> savedShown = new HashSet<string>
+		{
+			// hidden and shown again only around the chests; the rune stone result (Open) needs it
+			"UIPopupFindRuneStone_Result.btnClose",
+			// a relic slot shows itself when given an owned relic (SetData); these also show a book
+			// entry or a preview, which leaves the slot as it is
+			"UIPopupRelicInfo.runeStone",
+			"UIPopupMagicWeaponEnchant.reviewResultSlot",
+			"UIPopupAncientEnchant.reviewResultSlot",
+		};
+
+		/// <summary>The length a null inspector array (or empty list) of the game gets (the engine's hook).</summary>
 		public static int ArrayLength(FieldInfo field)
 		{
 			Read();
@@ -74,8 +100,7 @@ namespace GameStart
 			return arrayLengths.TryGetValue(field, out length) ? length : 0;
 		}
 
-		/// <summary>Arranges the scene as it was saved (see above): hidden objects, groups, components,
-		/// named children and bodies.</summary>
+		/// <summary>Hides, below every component of the scene, the objects the code shows itself.</summary>
 		public static void Arrange()
 		{
 			Read();
@@ -107,8 +132,16 @@ namespace GameStart
 							if (shortcuts.ContainsKey(f) || namedChildren.ContainsKey(f))
 								foreach (GameObject held in Below(f.GetValue(c), go))
 									Hold(held, f);
+							Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
 						}
 					}
+			foreach (GameObject go in objects)
+				foreach (Component c in go.GetComponents<Component>())
+					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (savedShown.Contains(t.Name + "." + f.Name))
+								foreach (GameObject shown in Below(f.GetValue(c), go))
+									shown.SetActive(true);
 			foreach (GameObject go in objects)
 				if (go.GetComponent<FieldObject>() != null && go.GetComponent<BoxCollider>() == null)
 				{
@@ -118,7 +151,6 @@ namespace GameStart
 						go.AddComponent<BoxCollider>().size = new Vector3(frame.x, frame.y, 1f);
 				}
 		}
-
 		/// <summary>What an object reached through a field (or a component's own object) holds in the
 		/// scene: the components the code reaches by shortcut, the children it finds by name.</summary>
 		static void Hold(GameObject go, MemberInfo from)
@@ -142,6 +174,18 @@ namespace GameStart
 					if (parent != null && parent.Find(name) == null)
 						new GameObject(name).transform.SetParent(parent, false);
 				}
+		}
+
+
+		/// <summary>An array's elements as the scene saved them: their names.</summary>
+		static void Elements(Array array, string field)
+		{
+			string name;
+			if (array == null || array.Length == 0 || !(array.GetValue(0) is Component))
+				return;
+			if (savedNames.TryGetValue(field, out name))
+				for (int i = 0; i < array.Length; i++)
+					((Component)array.GetValue(i)).gameObject.name = string.Format(name, i, i + 1);
 		}
 
 		/// <summary>The objects a field's value names (an object, or each element) that lie below the
@@ -187,10 +231,13 @@ namespace GameStart
 			showingThemselves = new HashSet<Type>();
 			groupDepth = new Dictionary<MemberInfo, int>();
 			shownGroups = new HashSet<KeyValuePair<MemberInfo, int>>();
+			arrayLengths = new Dictionary<FieldInfo, int>();
+			madeLengths = new Dictionary<FieldInfo, int>();
+			lengthLoops = new List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>>();
 			shortcuts = new Dictionary<MemberInfo, HashSet<Type>>();
 			namedChildren = new Dictionary<MemberInfo, HashSet<string>>();
 			bodyIndexMax = 0;
-			arrayLengths = new Dictionary<FieldInfo, int>();
+			aliases = new Dictionary<FieldInfo, FieldInfo>();
 			Type[] types;
 			try
 			{
@@ -201,26 +248,27 @@ namespace GameStart
 				types = e.Types.Where(t => t != null).ToArray();
 			}
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-			aliases = new Dictionary<FieldInfo, FieldInfo>();
-			fixedLengths = new Dictionary<FieldInfo, int>();
-			unbounded = new List<List<FieldInfo>>();
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
-			// Arrays walked in a loop without a constant bound: as long as an array the code makes
-			// with a fixed length that the same loop walks (slots[i] beside codes[i], codes = new
-			// string[3]), else ARRAY_LENGTH.
-			Dictionary<FieldInfo, int> paired = new Dictionary<FieldInfo, int>();
-			foreach (List<FieldInfo> walked in unbounded)
+			// An array a loop indexes along with an array of a fixed size is that long (in all its
+			// loops); the others a loop without a bound reaches get ARRAY_LENGTH.
+			Dictionary<FieldInfo, int> tied = new Dictionary<FieldInfo, int>();
+			foreach (KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>> loop in lengthLoops)
 			{
-				int length = walked.Where(fixedLengths.ContainsKey).Select(w => fixedLengths[w]).DefaultIfEmpty(0).Max();
-				if (length > 0)
-					foreach (FieldInfo w in walked)
-						paired[w] = Math.Max(length, paired.ContainsKey(w) ? paired[w] : 0);
+				int made, bound = 0;
+				if (loop.Key != null && madeLengths.TryGetValue(loop.Key, out made))
+					bound = made;
+				foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+					if (madeLengths.TryGetValue(indexed.Key, out made))
+						bound = Math.Max(bound, made - indexed.Value);
+				if (bound > 0)
+					foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+						tied[indexed.Key] = Math.Max(bound + indexed.Value, tied.ContainsKey(indexed.Key) ? tied[indexed.Key] : 0);
 			}
-			foreach (List<FieldInfo> walked in unbounded)
-				foreach (FieldInfo w in walked)
-					Grow(w, paired.ContainsKey(w) ? paired[w] : ARRAY_LENGTH);
+			foreach (KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>> loop in lengthLoops)
+				foreach (KeyValuePair<FieldInfo, int> indexed in loop.Value)
+					Grow(indexed.Key, tied.ContainsKey(indexed.Key) ? tied[indexed.Key] : ARRAY_LENGTH);
 			// What the code reaches through a field that only keeps another field's transform was
 			// reached through that field.
 			foreach (KeyValuePair<FieldInfo, FieldInfo> alias in aliases)
@@ -239,16 +287,12 @@ namespace GameStart
 
 		// Private fields set to an inspector field's transform or object (tranX = x.transform).
 		static Dictionary<FieldInfo, FieldInfo> aliases;
-		// Arrays the code makes with a constant length (new string[3]), and the arrays each loop
-		// without a constant bound walks together.
-		static Dictionary<FieldInfo, int> fixedLengths;
-		static List<List<FieldInfo>> unbounded;
 
 		static void Read(MethodBase method)
 		{
 			List<Instruction> code = Decode(method);
 			MethodInfo setActive = typeof(GameObject).GetMethod("SetActive");
-			Dictionary<int, List<FieldInfo>> indexOf = new Dictionary<int, List<FieldInfo>>();
+			Dictionary<int, List<KeyValuePair<FieldInfo, int>>> indexOf = new Dictionary<int, List<KeyValuePair<FieldInfo, int>>>();
 			for (int i = 0; i < code.Count; i++)
 			{
 				if (IsCall(code[i]) && i >= 2 && code[i - 1].code == OpCodes.Ldc_I4_1 && Member(method, code[i].operand) as MethodInfo == setActive)
@@ -278,53 +322,71 @@ namespace GameStart
 				}
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);
-				if (code[i].code == OpCodes.Newarr && i >= 1 && Constant(code[i - 1], out index))
-					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr; k++)
-						if (code[k].code == OpCodes.Stfld)
+				int size;
+				if (code[i].code == OpCodes.Newarr && i > 0 && Constant(code[i - 1], out size))
+					for (int k = i + 1; k < code.Count && code[k].code != OpCodes.Newarr && !code[k].code.Name.StartsWith("stloc"); k++)
+						if (code[k].code == OpCodes.Stfld || code[k].code == OpCodes.Stsfld)
 						{
 							FieldInfo made = Field(method, code[k].operand);
 							if (made != null)
-								fixedLengths[made] = index;
+								madeLengths[made] = size;
 							break;
 						}
 				if (code[i].code != OpCodes.Ldfld || i + 1 >= code.Count)
 					continue;
 				FieldInfo f = Field(method, code[i].operand);
-				if (f == null || !f.FieldType.IsArray)
-					continue;
 				int constant;
 				int local;
+				// A list of objects read at a constant index (slots[0]): the scene gave it that many.
+				if (f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && i + 2 < code.Count
+					&& Constant(code[i + 1], out constant) && Name(method, code[i + 2]) == "get_Item")
+					Grow(f, constant + 1);
+				if (f == null || !f.FieldType.IsArray)
+					continue;
 				if (Constant(code[i + 1], out constant))
 					Grow(f, constant + 1);
 				else if (Local(code[i + 1], out local))
 				{
+					int offset;
+					if (!(i + 3 < code.Count && Constant(code[i + 2], out offset) && code[i + 3].code == OpCodes.Add))
+						offset = 0;
 					if (!indexOf.ContainsKey(local))
-						indexOf[local] = new List<FieldInfo>();
-					indexOf[local].Add(f);
+						indexOf[local] = new List<KeyValuePair<FieldInfo, int>>();
+					indexOf[local].Add(new KeyValuePair<FieldInfo, int>(f, offset));
 				}
 				else if (IndexedLater(code, i + 1))
 					Grow(f, ARRAY_LENGTH);
 			}
-			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt / bgt / ble (i <= N).
-			foreach (KeyValuePair<int, List<FieldInfo>> entry in indexOf)
+			// A loop's bound: ldloc i, ldc N, then clt / blt (i < N) or cgt, ldc 0, ceq / bgt / ble (i <= N);
+			// a bare cgt is a test (i > 0), not a bound.
+			foreach (KeyValuePair<int, List<KeyValuePair<FieldInfo, int>>> entry in indexOf)
 			{
 				int bound = 0;
+				FieldInfo lengthOf = null;
 				for (int i = 0; i + 2 < code.Count; i++)
 				{
-					int local, constant;
-					if (!Local(code[i], out local) || local != entry.Key || !Constant(code[i + 1], out constant))
+					int local, constant, zero;
+					if (!Local(code[i], out local) || local != entry.Key)
+						continue;
+					// i < F.Length: ldloc i, (ldarg), ldfld F, ldlen, conv.i4, clt / blt (not clt, ldc 0, ceq: i >= F.Length).
+					if (i + 5 < code.Count && code[i + 2].code == OpCodes.Ldfld && code[i + 3].code == OpCodes.Ldlen
+						&& (code[i + 5].code == OpCodes.Blt || code[i + 5].code == OpCodes.Blt_S
+							|| (code[i + 5].code == OpCodes.Clt && !(i + 7 < code.Count && Constant(code[i + 6], out zero) && zero == 0 && code[i + 7].code == OpCodes.Ceq))))
+						lengthOf = Field(method, code[i + 2].operand);
+					if (!Constant(code[i + 1], out constant))
 						continue;
 					OpCode compare = code[i + 2].code;
+					bool atMost = compare == OpCodes.Cgt && i + 4 < code.Count && Constant(code[i + 3], out zero) && zero == 0 && code[i + 4].code == OpCodes.Ceq;
 					if (compare == OpCodes.Clt || compare == OpCodes.Blt || compare == OpCodes.Blt_S || compare == OpCodes.Bge || compare == OpCodes.Bge_S)
 						bound = Math.Max(bound, constant);
-					else if (compare == OpCodes.Cgt || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
+					else if (atMost || compare == OpCodes.Bgt || compare == OpCodes.Bgt_S || compare == OpCodes.Ble || compare == OpCodes.Ble_S)
 						bound = Math.Max(bound, constant + 1);
 				}
 				if (bound > 0)
-					foreach (FieldInfo f in entry.Value)
-						Grow(f, bound);
+					foreach (KeyValuePair<FieldInfo, int> indexed in entry.Value)
+						Grow(indexed.Key, bound + indexed.Value);
 				else
-					unbounded.Add(entry.Value);
+					lengthLoops.Add(new KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>(lengthOf, entry.Value));
 			}
 		}
 

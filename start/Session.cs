@@ -13,11 +13,13 @@ namespace GameStart
 	{
 		public GameServer Server { get; private set; }
 
-		/// <summary>Starts the servers, registers the scenes and loads the logo scene.</summary>
+		/// <summary>Starts the servers (the game server with the data file GAME_SERVER_DATA names, else
+		/// the one it ships), registers the scenes and loads the logo scene.</summary>
 		public static Session Boot(int port)
 		{
 			Session session = new Session();
-			session.Server = GameServer.Start(port);
+			string data = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
+			session.Server = GameServer.Start(port, string.IsNullOrEmpty(data) ? null : data);
 			PointHostsAt(session.Server);
 			Phone.Install();
 			Scenes.Register(session.Server.BaseUrl);
@@ -72,23 +74,38 @@ namespace GameStart
 					foreach (string shown in Screen())
 						Console.WriteLine(shown);
 					return true;
+				case "pause":
+					Engine.Pause(true);
+					return true;
+				case "resume":
+					if (words.Length > 1)
+						Phone.Kakao.OpenLink(line.Trim().Substring(6).Trim());
+					Engine.Pause(false);
+					return true;
 				case "quit":
 					return false;
 				default:
-					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, quit)");
+					Console.WriteLine("unknown command: " + words[0] + " (tap, type, wait, screen, pause, resume, quit)");
 					return true;
 			}
 		}
 
-		/// <summary>The active object of that name, or null with the reason printed.</summary>
+		/// <summary>The active object of that name, or null with the reason printed. "NAME#N" takes
+		/// the N-th (from 1) of several objects of that name, in the order the screen lists them.</summary>
 		public static GameObject Find(string name)
 		{
+			int nth = 0;
+			int hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth))
+				name = name.Substring(0, hash);
 			List<GameObject> found = Engine.FindAll(name, false);
-			if (found.Count == 0)
+			if (found.Count < Math.Max(nth, 1))
 			{
-				Console.WriteLine("no active object '" + name + "' on screen");
+				Console.WriteLine("no active object '" + name + "'" + (nth > 1 ? " #" + nth : string.Empty) + " on screen");
 				return null;
 			}
+			if (nth > 0)
+				return found[nth - 1];
 			if (found.Count > 1)
 				Console.WriteLine("'" + name + "' is " + found.Count + " objects, the first is taken: " + string.Join(", ", found.Select(Engine.PathOf)));
 			return found[0];

@@ -160,9 +160,7 @@ public class RunTests
 				game.Server.Data["player"]["statDatas"]["PLAYRECENT"] = "0";
 				game.Server.Data["player"]["C_EventDatas"]["EVT_NEWBATTENDANCE"]["ATTCNT"] = "1";
 				game.Server.Data["player"]["C_PriceList"]["gameGuideImgInfo"]["TUTORIALSTEP"] = "0";
-				game.Wait(10);
-				game.Tap("btnLogin");
-				game.Wait(15);
+				game.SignIn();
 				game.Tap("popupEventsViewer/btnCloseCancel");
 				game.Tap("popupTutorial/btnOk");
 				for (int i = 0; i < 200 && SceneManager.GetInstance().status != "menu"; i++)
