@@ -1226,10 +1226,6 @@ public class PlayerInfo : MonoBehaviour
 		// it if it collides with the main character.
 		SelectRelayChar(relayReadyCharacter);
 
-		// A phone that kept no card of the player's (a new install) takes the main character the
-		// server keeps, as it takes the relay above.
-		if (GetCharacterData(type) == null && lormevex.GAME_DATA.lastOptions.ContainsKey("CHARACTER"))
-			type = lormevex.GAME_DATA.lastOptions["CHARACTER"];
 		SelectCharacter(type);
 		SelectVehicle(vehicle);
 		

@@ -268,15 +268,6 @@ public class UIPopupEventsViewer : UIPopupBase
 	}
 
 	/// <summary>
-	/// Closing hands over to the tutorial or the menu guide, as the last-week ranking popup does:
-	/// SceneManager.GoMenuFirst leaves them for later while this popup shows.
-	/// </summary>
-	public override void CloseEvent()
-	{
-		UISystemPopup.OpenTutorial(false);
-	}
-
-	/// <summary>
 	/// Claims the next reward of the distance event shown.
 	/// </summary>
 	public void SendEventReward()
