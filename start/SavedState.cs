@@ -17,10 +17,9 @@ namespace GameStart
 	///   as many group objects of its own ("[name]", "[[name]]"), the elements of an array in one
 	///   group together, so that hiding a group hides that object and not the one holding the field;
 	/// - the length of an inspector array: enough for every element the code reaches, by a constant
-	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]) or
-	///   beside an array the code makes with a fixed length (slots[i] with codes[i], codes = new
-	///   string[3]); an array reached only through other indices gets ARRAY_LENGTH elements; a list
-	///   of objects read at a constant index (slots[0]) gets enough elements for it;
+	///   index (btnTicket[10]) or in a loop with a constant bound (for i &lt; 4: checkItems[i]); an
+	///   array reached only through other indices gets ARRAY_LENGTH elements; a list of objects read
+	///   at a constant index (slots[0]) gets enough elements for it;
 	/// - components: an object whose animation, renderer or audio the code reaches (field.animation,
 	///   this.renderer) has that component (Animation, MeshRenderer, AudioSource), and so has one
 	///   whose component the code takes and uses at once (field.GetComponent&lt;T&gt;().member; with
@@ -65,6 +64,7 @@ namespace GameStart
 		static Dictionary<MemberInfo, HashSet<string>> namedChildren;
 		// The highest body index the code selects with a constant.
 		static int bodyIndexMax;
+
 
 		static Dictionary<short, OpCode> opCodes = typeof(OpCodes)
 			.GetFields(BindingFlags.Public | BindingFlags.Static)
@@ -158,8 +158,7 @@ namespace GameStart
 			return arrayLengths.TryGetValue(field, out length) ? length : 0;
 		}
 
-		/// <summary>Arranges the scene as it was saved (see above): hidden objects, groups, components,
-		/// named children and bodies.</summary>
+		/// <summary>Hides, below every component of the scene, the objects the code shows itself.</summary>
 		public static void Arrange()
 		{
 			Read();
@@ -211,7 +210,6 @@ namespace GameStart
 						go.AddComponent<BoxCollider>().size = new Vector3(frame.x, frame.y, 1f);
 				}
 		}
-
 		/// <summary>What an object reached through a field (or a component's own object) holds in the
 		/// scene: the components the code reaches by shortcut, the children it finds by name.</summary>
 		static void Hold(GameObject go, MemberInfo from)
@@ -320,12 +318,13 @@ namespace GameStart
 			showingThemselves = new HashSet<Type>();
 			groupDepth = new Dictionary<MemberInfo, int>();
 			shownGroups = new HashSet<KeyValuePair<MemberInfo, int>>();
-			shortcuts = new Dictionary<MemberInfo, HashSet<Type>>();
-			namedChildren = new Dictionary<MemberInfo, HashSet<string>>();
-			bodyIndexMax = 0;
 			arrayLengths = new Dictionary<FieldInfo, int>();
 			madeLengths = new Dictionary<FieldInfo, int>();
 			lengthLoops = new List<KeyValuePair<FieldInfo, List<KeyValuePair<FieldInfo, int>>>>();
+			shortcuts = new Dictionary<MemberInfo, HashSet<Type>>();
+			namedChildren = new Dictionary<MemberInfo, HashSet<string>>();
+			bodyIndexMax = 0;
+			aliases = new Dictionary<FieldInfo, FieldInfo>();
 			Type[] types;
 			try
 			{
@@ -336,7 +335,6 @@ namespace GameStart
 				types = e.Types.Where(t => t != null).ToArray();
 			}
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-			aliases = new Dictionary<FieldInfo, FieldInfo>();
 			foreach (Type type in types)
 				foreach (MethodBase method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
 					Read(method);
