@@ -98,7 +98,7 @@ namespace GameStart
 		/// <summary>The screens SceneManager switches between, as roots it finds by name.</summary>
 		static void BuildScreens()
 		{
-			foreach (string screen in new[] { "title", "menu", "gameui" })
+			foreach (string screen in new[] { "menu", "gameui" })
 				new GameObject(screen);
 		}
 
@@ -115,6 +115,21 @@ namespace GameStart
 			GameObject popup = View<Transform>(system.gameObject, "defaultPanel").gameObject;
 			system.pnlSelectPayment = View<UIPopupSelectPayment>(popup, "pnlSelectPayment").gameObject;
 			system.pnlEventReview = View<UIPopupEventReview>(popup, "pnlEventReview").gameObject;
+			// The coupon's, lucky energy's, shop's, starter pack's and reward's own widgets sit on the
+			// panel that the code shows for them.
+			GameObject coupon = system.popupCoupon = View<Transform>(system.gameObject, "popupCoupon").gameObject;
+			system.inputCoupon = View<UIInput>(coupon, "inputCoupon");
+			system.btnCouponOK = View<UIButton>(coupon, "btnCouponOK");
+			system.btnCouponCancel = View<UIButton>(coupon, "btnCouponCancel");
+			GameObject lucky = system.popupLuckyInfo = View<Transform>(system.gameObject, "popupLuckyInfo").gameObject;
+			system.btnLuckyInfoClose = View<UIButton>(lucky, "btnLuckyInfoClose");
+			system.luckyImage = View<NoticeDownloader>(lucky, "luckyImage");
+			system.shopPanel = View<Transform>(system.gameObject, "shopPanel").gameObject;
+			system.btnShopOk = View<UIButton>(system.shopPanel, "btnShopOk");
+			system.starterPackPanel = View<UIStartPackShopPopup>(system.gameObject, "starterPackPanel");
+			system.starterPackCloseBtn = View<UIButton>(system.starterPackPanel.gameObject, "starterPackCloseBtn");
+			system.rewardPanel = View<UISystemPopupReward>(system.gameObject, "rewardPanel");
+			system.pnlRewardTitleText = View<UISprite>(system.rewardPanel.gameObject, "pnlRewardTitleText");
 			// The picture notice scrolls in a clipped, draggable panel (the code lays it out only
 			// there): imgNotice.transform.parent.parent.
 			GameObject scroll = View<Transform>(system.gameObject, "[[[imgNotice]]]").gameObject;
@@ -127,7 +142,11 @@ namespace GameStart
 			UISystemPopupSpecialShop special = View<UISystemPopupSpecialShop>(system.gameObject, "specialShop");
 			special.btnNext = system.btnNext = View<UIButton>(system.gameObject, "btnNext");
 			special.btnPrev = system.btnPrev = View<UIButton>(system.gameObject, "btnPrev");
-			Root<UIPopupPermission>("UIPopupPermission");
+			// The permission notice's buttons sit on its panel (obj), which it shows and hides.
+			UIPopupPermission permission = Root<UIPopupPermission>("UIPopupPermission");
+			permission.obj = View<Transform>(permission.gameObject, "obj").gameObject;
+			permission.btnOk = View<UIButton>(permission.obj, "btnOk");
+			permission.btnDetail = View<UIButton>(permission.obj, "btnDetail");
 			Root<LoadingCameraManager>("LoadingCameraManager");
 			Root<CameraManager>("CameraManager");
 		}
@@ -161,7 +180,26 @@ namespace GameStart
 			new GameObject("gameplay");
 			// The sine tables and number masks every later scene reads from MathDatas' statics.
 			Root<MathDatas>("MathDatas");
-			Root<SceneManager>("SceneManager");
+			ArrangeTitle(Root<SceneManager>("SceneManager"));
+		}
+
+		/// <summary>The title's widgets sit on the title screen (SceneManager.title), the consent's on
+		/// its panel, so that closing the title hides them; those the code shows wait hidden.</summary>
+		static void ArrangeTitle(SceneManager scenes)
+		{
+			GameObject title = scenes.title = View<Transform>(scenes.gameObject, "title").gameObject;
+			scenes.pnlAgreement = View<Transform>(title, "pnlAgreement").gameObject;
+			scenes.lblPolicy1 = View<UILabel>(scenes.pnlAgreement, "lblPolicy1");
+			scenes.lblPolicy2 = View<UILabel>(scenes.pnlAgreement, "lblPolicy2");
+			scenes.cbxAgreement0 = View<UICheckbox>(scenes.pnlAgreement, "cbxAgreement0");
+			scenes.cbxAgreement1 = View<UICheckbox>(scenes.pnlAgreement, "cbxAgreement1");
+			scenes.lblPushText = View<UILabel>(scenes.pnlAgreement, "lblPushText");
+			scenes.btnPush = View<UIButton>(scenes.pnlAgreement, "btnPush");
+			scenes.btnLogin = View<UIButton>(title, "btnLogin");
+			scenes.btnGuest = View<UIButton>(title, "btnGuest");
+			scenes.btnSkipPreDownload = View<UIButton>(title, "btnSkipPreDownload");
+			scenes.loadingGuidMessageLabel = View<UILabel>(title, "loadingGuidMessageLabel");
+			scenes.lblVersion = View<UILabel>(title, "lblVersion");
 		}
 
 		/// <summary>The play scene: resources, the menu and the run. The network objects come with
@@ -197,7 +235,7 @@ namespace GameStart
 			// The menu's two pet buttons, found by type (NetworkManager redraws them).
 			Root<UIPetSelectPanelInMain>("UIPetSelectPanelInMain");
 			Root<ResourceManager>("ResourceManager");
-			Root<SceneManager>("SceneManager");
+			ArrangeTitle(Root<SceneManager>("SceneManager"));
 			Root<Starter_PlayScene>("Starter_PlayScene");
 			SceneParts.Build();
 		}

@@ -94,6 +94,11 @@ public class RunTests
 				game.Wait(5);
 				Assert.Equal("menu", SceneManager.GetInstance().status);
 				Assert.Equal(2000000L, (long)PlayerInfo.GetInstance().weekScore);
+				// Back from the run, the first-purchase offer opens once; the store does not pay.
+				Assert.Contains("첫 구매 패키지", game.Shown("starterPackPanel2/lblNames0"));
+				game.Tap("starterPackPanel2/btnBuys0");
+				Assert.False(Phone.Store.purchases.Single(p => p.itemId == "start_pack_1").paid);
+				Assert.Null(game.Shown("starterPackPanel2/btnBuys0"));
 			}
 		});
 	}

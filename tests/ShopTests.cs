@@ -125,4 +125,28 @@ public class ShopTests
 			}
 		});
 	}
+
+	/// <summary>C14: with a product on offer and no events, the special button opens the sale
+	/// market, whose gold-priced product is bought from the server.</summary>
+	[Fact]
+	public void SaleMarketBuysTheOfferedMoneyForItsRubies()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				Newtonsoft.Json.Linq.JObject player = (Newtonsoft.Json.Linq.JObject)game.Server.Data["player"];
+				player.Remove("C_EventDatas");
+				player["C_SpecialProduct"] = Newtonsoft.Json.Linq.JObject.Parse("{productType:'MONEY',productId:'120000',options:{PRICETYPE:'GOLD',PRICEVALUE:'100'},priceText:'http://images.example/res/sale.png'}");
+				game.SignIn();
+				game.Tap("btnSpecialProduct");
+				game.Tap("popupSaleMarket/btnBuy");
+				game.Wait(1);
+				GameServer.Request buy = Last(game, "ToS_BUYMONEY");
+				Assert.Equal(120000, (int)buy.Fields["moneyCount"]);
+				Assert.Equal(100, (int)buy.Fields["price"]);
+				Assert.Null(game.Shown("popupSaleMarket/btnBuy"));
+			}
+		});
+	}
 }

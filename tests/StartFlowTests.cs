@@ -22,7 +22,7 @@ public class StartFlowTests
 			using (GameRun game = new GameRun().Launch())
 			{
 				game.Wait(10);
-				game.Tap("UIPopupPermission/btnOk");
+				game.Tap("UIPopupPermission/obj/btnOk");
 				game.Wait(3);
 				game.Tap("cbxAgreement0");
 				Assert.Null(game.Shown("btnPush"));

@@ -136,8 +136,9 @@ public class UIStartPackShopPopup : MonoBehaviour
 			{
 				return;
 			}
-			// The store answers through PandoraManager, and the server then applies the product.
-			((LormevexOrgServer)LormevexServer.instance).buyItemByID(product.code);
+			// The store answers through PandoraManager (a refusal is told to the player), and the
+			// server then applies the product.
+			NetworkManager.GetInstance().SendBuyGoldNow(product.code);
 			Close();
 			return;
 		}

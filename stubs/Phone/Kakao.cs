@@ -22,7 +22,7 @@ public static partial class Phone
 			{
 				this.userId = userId;
 				this.nickname = nickname;
-				profileImageUrl = "http://127.0.0.1/kakao/profile/" + userId + ".jpg";
+				profileImageUrl = "http://images.example/res/profile/" + userId + ".jpg";
 			}
 		}
 
