@@ -74,21 +74,31 @@ public class SocialTests
 		});
 	}
 
+	/// <summary>C6 and C8: a run's result offers its reward box and, past a friend's week score,
+	/// the rank-up boast, which waits behind the box.</summary>
 	[Fact]
-	public void ARewardBoxOpensOnItsTap()
+	public void ARunsRewardBoxOpensAndTheRankUpBoastGoesToTheFriendPassed()
 	{
 		Fresh.Run(() =>
 		{
 			using (GameRun game = new GameRun().ToMenu())
 			{
-				// As the result popup offers a box for each reward a run brought.
-				UISystemPopup.OpenPopupReward("SOCIAL", string.Empty);
-				game.Wait(1);
-				Assert.Null(game.Shown("rewardPanel/lblItemQuentity"));
+				game.Server.Data["commands"]["ToS_FINISHGAME"]["playResult"] = new JArray("NEWBESTSCORE:N", "NEWWEEKSCORE:Y");
+				game.Server.Data["commands"]["ToS_FINISHGAME"]["weekScore"] = 2000000;
+				game.Tap("goChampionReady");
+				game.Tap("btnStartWrInShop");
+				game.Wait(25);
+				game.Tap("popupBestScore/btnOk");
+				game.Wait(2);
+				game.Tap("popupRankup/btnSendShoes");
 				game.Tap("rewardPanel/btnBox");
 				game.Wait(1);
-				Assert.Contains("ToS_OPENREWARDBOX", game.Commands());
 				Assert.Contains("\"+5\"", game.Shown("rewardPanel/lblItemQuentity"));
+				game.Tap("rewardPanel/btnClose");
+				Assert.Contains("FriendA", game.Shown("UISystemPopup/lblContent"));
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(2);
+				Assert.Contains("friendId=100000002 type=WIN", Sent(game, "ToS_SENDMESSAGE"));
 			}
 		});
 	}

@@ -1827,6 +1827,12 @@ public class NetworkManager : MonoBehaviour
 		case "FINISH_PRODUCT_FAIL":
 			ShowMessage(TextDatas.POPUP_NOT_BUY, null);
 			return;
+		// the reward box (also at a run's result)
+		case "OPENREWARDBOX":
+		case "OPENREWARDBOX_SOCIAL":
+			if (UISystemPopup.GetInstance() != null && PlayerInfo.GetInstance().rewardedItems != null && PlayerInfo.GetInstance().rewardedItems.Count > 0)
+				UISystemPopup.GetInstance().rewardPanel.ShowResult();
+			return;
 		}
 
 		if (!InMenu())
@@ -2020,11 +2026,6 @@ public class NetworkManager : MonoBehaviour
 			break;
 
 		// rewards and missions
-		case "OPENREWARDBOX":
-		case "OPENREWARDBOX_SOCIAL":
-			if (system != null && PlayerInfo.GetInstance().rewardedItems != null && PlayerInfo.GetInstance().rewardedItems.Count > 0)
-				system.rewardPanel.ShowResult();
-			break;
 		case "OPENREWARDBOX_MISSION":
 			if (PlayerInfo.GetInstance().rewardedItems != null && PlayerInfo.GetInstance().rewardedItems.Count > 0)
 				UISystemPopup.OpenPopupReward(UISystemPopup.REWARD_TYPE_MISSION, pendingMissionKey);
