@@ -232,8 +232,8 @@ namespace GameStart
 			Root<UICharAbilityDisplayer>("UICharAbilityDisplayer");
 			// The camera that clears the screen behind the UI; the run switches it on at its end.
 			Root<UIClearCamera>("UIClearCamera").gameObject.AddComponent<Camera>();
-			// The menu's two pet buttons, found by type (NetworkManager redraws them).
-			Root<UIPetSelectPanelInMain>("UIPetSelectPanelInMain");
+			// The menu's two pet buttons, found by type (NetworkManager redraws them), on the menu.
+			Root<UIPetSelectPanelInMain>("UIPetSelectPanelInMain").transform.SetParent(GameObject.Find("menu").transform, false);
 			Root<ResourceManager>("ResourceManager");
 			ArrangeTitle(Root<SceneManager>("SceneManager"));
 			Root<Starter_PlayScene>("Starter_PlayScene");
