@@ -1294,7 +1294,6 @@ public class NetworkManager : MonoBehaviour
 			s.sendWrPointBoxOpen(index);
 	}
 
-	/// <summary>The shop place's item, or null (with no shop data nothing is bought).</summary>
 	/// <summary>The place in the ruby price list of the gift shop's n-th pack, or -1.</summary>
 	private static int GiftPackIndex(int giftIndex)
 	{
@@ -1305,6 +1304,7 @@ public class NetworkManager : MonoBehaviour
 		return -1;
 	}
 
+	/// <summary>The shop place's item, or null (with no shop data nothing is bought).</summary>
 	private static ShopItemData ShopItem(ShopItemData[] menu, int index)
 	{
 		if (menu == null || index < 0 || index >= menu.Length)
