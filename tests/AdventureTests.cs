@@ -19,7 +19,7 @@ public class AdventureTests
 				game.Tap("BtnSilverBox");
 				game.Tap("popupDungeonbox/btnOpenBox");
 				game.Wait(1);
-				Assert.Contains("boxType=S useStagePoint=30", ExploreTests.Sent(game, "ToS_OPEN_STAGEBOX"));
+				Assert.Contains("boxType=S useStagePoint=30", game.Sent("ToS_OPEN_STAGEBOX"));
 				Assert.Contains("text_popup_dungeonchest", game.Shown("popupResult(Clone)/pnlTitle_stageBox"));
 
 				game.Tap("listItem2/BtnEnter");
@@ -36,14 +36,14 @@ public class AdventureTests
 				game.Tap("charList/slotPrefab(Clone)");
 				game.Tap("detail/btnEquip");
 				game.Wait(1);
-				Assert.Contains("dowKey=DOW3 partsInfo=C:1001", ExploreTests.Sent(game, "ToS_STAGE_SET_OPTS"));
+				Assert.Contains("dowKey=DOW3 partsInfo=C:1001", game.Sent("ToS_STAGE_SET_OPTS"));
 				game.Tap("popupAdventureSetting/btnClose");
 				game.Wait(1);
 				game.Tap("BtnAdventureStart");
-				for (int i = 0; i < 80 && ExploreTests.Sent(game, "ToS_FINISH_STAGE") == null; i++)
+				for (int i = 0; i < 80 && game.Last("ToS_FINISH_STAGE") == null; i++)
 					game.Wait(5);
-				Assert.Contains("dowKey=DOW3 stageLevel=1 characterCode=1001", ExploreTests.Sent(game, "ToS_PLAY_STAGE"));
-				Assert.Contains("playDistance=3000", ExploreTests.Sent(game, "ToS_FINISH_STAGE"));
+				Assert.Contains("dowKey=DOW3 stageLevel=1 characterCode=1001", game.Sent("ToS_PLAY_STAGE"));
+				Assert.Contains("playDistance=3000", game.Sent("ToS_FINISH_STAGE"));
 				game.Wait(2);
 				Assert.Contains("title_adventuremode", game.Shown("popupResult/ribbon"));
 			}

@@ -5,13 +5,6 @@ using Xunit;
 /// <summary>Characters, pets and rides (JOBS.md C1-C3), as a player runs them through the start.</summary>
 public class CardsPetsRidesTests
 {
-	/// <summary>The fields of the last request of that command the game server got.</summary>
-	static JObject Sent(GameRun game, string command)
-	{
-		lock (game.Server.Requests)
-			return game.Server.Requests.Last(r => r.Command == command).Fields;
-	}
-
 	[Fact]
 	public void CardsShowTheServersMainCardTakeARelayASkillAndOpenTheBook()
 	{
@@ -27,8 +20,8 @@ public class CardsPetsRidesTests
 
 				game.Tap("slotPrefab(Clone)#3");
 				game.Tap("btnSelectSub");
-				Assert.Equal("1003", (string)Sent(game, "ToS_EQUIPCHARACTER")["relay"]);
-				Assert.Equal("1001", (string)Sent(game, "ToS_EQUIPCHARACTER")["character"]);
+				Assert.Equal("1003", (string)game.Last("ToS_EQUIPCHARACTER").Fields["relay"]);
+				Assert.Equal("1001", (string)game.Last("ToS_EQUIPCHARACTER").Fields["character"]);
 
 				// The skill card 1005 goes to the main card's second slot; the result shows its skills.
 				game.Tap("slotPrefab(Clone)#6");
@@ -37,7 +30,7 @@ public class CardsPetsRidesTests
 				game.Tap("btnOpenAssignPopup");
 				game.Tap("btnAssignSubmit");
 				game.Wait(1);
-				JObject assign = Sent(game, "ToS_ASSIGN_CHAR_SKILL");
+				JObject assign = game.Last("ToS_ASSIGN_CHAR_SKILL").Fields;
 				Assert.Equal("1001 1005 2", assign["targetCharId"] + " " + assign["materialCardId"] + " " + assign["slotNum"]);
 				Assert.Contains("text_skillsuccess", game.Shown("charInfo/uiTitle"));
 				Assert.Contains("img_skillinfo1", game.Shown("charInfo/SprBgs3"));
@@ -73,14 +66,14 @@ public class CardsPetsRidesTests
 				game.Tap("slotField/slotPrefab(Clone)/btnSelectPet#3");
 				game.Tap("btnMagic2");
 				game.Wait(1);
-				Assert.Equal("2", (string)Sent(game, "ToS_ADDPETPERK")["ordinal"]);
+				Assert.Equal("2", (string)game.Last("ToS_ADDPETPERK").Fields["ordinal"]);
 				game.Tap("btnMagic1");
 				game.Tap("btnPerkRuby");
 				game.Wait(1);
 				Assert.Contains("별 보너스 3배", game.Shown("popupDetail/lblSelectPerk1"));
 				game.Tap("btnSelect2");
 				game.Wait(1);
-				JObject selected = Sent(game, "ToS_SELECTPETPERKCANDIDATE");
+				JObject selected = game.Last("ToS_SELECTPETPERKCANDIDATE").Fields;
 				Assert.Equal("2005 1 1", selected["petId"] + " " + selected["ordinal"] + " " + selected["selectedIndex"]);
 			}
 		});
@@ -98,13 +91,13 @@ public class CardsPetsRidesTests
 				game.Tap("vehicleSlots0/btnLevelUp");
 				game.Tap("popupChangeVehicle/btnLevelUP");
 				game.Wait(1);
-				Assert.Equal("RIDE2", (string)Sent(game, "ToS_RIDELEVELUP")["rideCode"]);
+				Assert.Equal("RIDE2", (string)game.Last("ToS_RIDELEVELUP").Fields["rideCode"]);
 
 				game.Tap("popupChangeVehicle/btnNext");
 				game.Tap("vehicleSlots0/btnSelect");
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(1);
-				JObject unlock = Sent(game, "ToS_RIDEUNLOCK");
+				JObject unlock = game.Last("ToS_RIDEUNLOCK").Fields;
 				Assert.Equal("RIDE8 G 50", unlock["rideCode"] + " " + unlock["type"] + " " + unlock["price"]);
 			}
 		});

@@ -24,7 +24,7 @@ public class ClansTests
 				game.Wait(1);
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(2);
-				Assert.Contains("teamId=2", ExploreTests.Sent(game, "ToS_CHOOSE_TEAM"));
+				Assert.Contains("teamId=2", game.Sent("ToS_CHOOSE_TEAM"));
 				Assert.Contains("icon_camp_2", game.Shown("ClansReady/sprClan"));
 				Assert.Contains("진영에 가입되었습니다", game.Shown("UISystemPopup/lblContent"));
 				game.Tap("UISystemPopup/btnOk");
@@ -38,7 +38,7 @@ public class ClansTests
 				UICamera.Tap(UnityEngine.Engine.FindAll("charList/slotPrefab(Clone)", false)[1]);
 				game.Tap("detail/btnEquip");
 				game.Wait(1);
-				Assert.Contains("reqEquip=1 bossType=1 partsInfo=C:1002", ExploreTests.Sent(game, "ToS_TEAM_SET_OPTS"));
+				Assert.Contains("reqEquip=1 bossType=1 partsInfo=C:1002", game.Sent("ToS_TEAM_SET_OPTS"));
 				game.Tap("popupAdventureSetting/btnClose");
 				game.Tap("btnCampTop_3");
 				game.Wait(1);
@@ -46,17 +46,17 @@ public class ClansTests
 				game.Tap("popupTop100/btnOK");
 				game.Tap("readyMisson/buttonReward");
 				game.Wait(1);
-				Assert.Contains("missionId=WEEKLY;TEAMBATTLE_1", ExploreTests.Sent(game, "ToS_MISSION_REWARD"));
+				Assert.Contains("missionId=WEEKLY;TEAMBATTLE_1", game.Sent("ToS_MISSION_REWARD"));
 				game.Tap("rewardPanel/btnClose");
 				game.Wait(1);
 				game.Tap("btnGoClansStart");
-				for (int i = 0; i < 600 && ExploreTests.Sent(game, "ToS_FINISH_TEAMBATTLE") == null; i++)
+				for (int i = 0; i < 600 && game.Last("ToS_FINISH_TEAMBATTLE") == null; i++)
 				{
 					game.Tap("touchBtn");
 					game.Wait(0.3f);
 				}
-				Assert.Contains("teamId=2", ExploreTests.Sent(game, "ToS_PLAY_TEAMBATTLE"));
-				long damage = long.Parse(Regex.Match(ExploreTests.Sent(game, "ToS_FINISH_TEAMBATTLE"), "playDamage=(\\d+)").Groups[1].Value);
+				Assert.Contains("teamId=2", game.Sent("ToS_PLAY_TEAMBATTLE"));
+				long damage = long.Parse(Regex.Match(game.Sent("ToS_FINISH_TEAMBATTLE"), "playDamage=(\\d+)").Groups[1].Value);
 				Assert.True(damage > 0);
 				game.Wait(2);
 				Assert.Contains("title_text_camp_result", game.Shown("popupResult/ribbonTitle"));

@@ -5,12 +5,6 @@ using Xunit;
 /// <summary>The menu's events, notices, guides and the camera's post-effects.</summary>
 public class EventTests
 {
-	static GameServer.Request Last(GameRun game, string command)
-	{
-		lock (game.Server.Requests)
-			return game.Server.Requests.LastOrDefault(r => r.Command == command);
-	}
-
 	[Fact]
 	public void EventRewardItsPictureNoticeNotTodayAndTheGiftAlertAnswered()
 	{
@@ -22,18 +16,18 @@ public class EventTests
 				game.Tap("btnOpenEvent");
 				game.Tap("distanceSlots1/btnSelect");
 				game.Wait(2);
-				GameServer.Request reward = Last(game, "ToS_EVENT");
+				GameServer.Request reward = game.Last("ToS_EVENT");
 				Assert.Equal("EVT_RUN_DISTANCE", (string)reward.Fields["eventCode"]);
 				Assert.Equal(2, (int)reward.Fields["eventValue"]);
 				game.Tap("btnImageNottoday");
 				game.Wait(1);
-				Assert.Equal("0:,1:event_reward.png", (string)Last(game, "ToS_DONOTSEE_TODAY").Fields["popupId"]);
+				Assert.Equal("0:,1:event_reward.png", (string)game.Last("ToS_DONOTSEE_TODAY").Fields["popupId"]);
 				game.Tap("btnImageOK");
 				game.Wait(1);
 				Assert.Contains("Friend A님이", game.Shown("UISystemPopup/lblContent"));
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(2);
-				Assert.Equal("100000002:GIFT", (string)Last(game, "ToS_SYSTEMALERT").Fields["systemAlertCode"]);
+				Assert.Equal("100000002:GIFT", (string)game.Last("ToS_SYSTEMALERT").Fields["systemAlertCode"]);
 				Phone.Kakao.SentMessage thanks = Assert.Single(Phone.Kakao.sentMessages);
 				Assert.Equal("100000002", thanks.receiver);
 				Assert.Equal("giftthanks", thanks.state);

@@ -3,13 +3,6 @@ using Xunit;
 
 public class ExploreTests
 {
-	/// <summary>The server's log line of the last request of that command, or null.</summary>
-	public static string Sent(GameRun game, string command)
-	{
-		lock (game.Server.Requests)
-			return game.Server.Requests.Where(r => r.Command == command).Select(r => r.Line).LastOrDefault();
-	}
-
 	[Fact]
 	public void ZonesExploreFinishAndUnlockFromTheShop()
 	{
@@ -24,16 +17,16 @@ public class ExploreTests
 				game.Tap("[rideSlots]/1");
 				game.Tap("popupSelectRide/btnAccept");
 				game.Wait(1);
-				Assert.Contains("zoneCode=RSZ01 rides=[\"RIDE3\"]", Sent(game, "ToS_STARTEXPLOREZONE"));
+				Assert.Contains("zoneCode=RSZ01 rides=[\"RIDE3\"]", game.Sent("ToS_STARTEXPLOREZONE"));
 
 				game.Tap("runeStoneFieldSlots1/btnInstantComplete");
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(1);
-				Assert.Contains("zoneCode=RSZ02 useGold=10", Sent(game, "ToS_INSTANTCOMPLETEZONE"));
+				Assert.Contains("zoneCode=RSZ02 useGold=10", game.Sent("ToS_INSTANTCOMPLETEZONE"));
 				game.Tap("runeStoneFieldSlots2/btnUnlock");
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(1);
-				Assert.Contains("zoneCode=RSZ03", Sent(game, "ToS_UNLOCKSTONEZONE"));
+				Assert.Contains("zoneCode=RSZ03", game.Sent("ToS_UNLOCKSTONEZONE"));
 
 				game.Tap("runeStoneFieldSlots3/btnFinish");
 				game.Wait(1);

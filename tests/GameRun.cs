@@ -89,6 +89,20 @@ public sealed class GameRun : IDisposable
 			return Server.Requests.Select(r => r.Command).ToList();
 	}
 
+	/// <summary>The last request of that command the game server got (null when none).</summary>
+	public GameServer.Request Last(string command)
+	{
+		lock (Server.Requests)
+			return Server.Requests.LastOrDefault(r => r.Command == command);
+	}
+
+	/// <summary>The log line of that command's last request ("" when none).</summary>
+	public string Sent(string command)
+	{
+		GameServer.Request request = Last(command);
+		return request == null ? string.Empty : request.Line;
+	}
+
 	public void Dispose()
 	{
 		if (session != null)

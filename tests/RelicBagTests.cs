@@ -24,13 +24,6 @@ public class RelicBagTests
 		}
 	}
 
-	/// <summary>The fields of the last request of that command.</summary>
-	static JObject Sent(GameRun game, string command)
-	{
-		lock (game.Server.Requests)
-			return game.Server.Requests.Last(r => r.Command == command).Fields;
-	}
-
 	[Fact]
 	public void AStoneIsEquippedToTheRelayAndTakenOffTheMain()
 	{
@@ -41,13 +34,13 @@ public class RelicBagTests
 				// The server's answer: the stone in the relay place.
 				game.Server.Data["player"]["C_EquippedRunes"]["R"] = "3003";
 				Taps(game, "slots0/btnClick", "btnEquipRelay");
-				Assert.Equal("R", (string)Sent(game, "ToS_EQUIPRUNESTONE")["characterType"]);
-				Assert.Equal("3003", (string)Sent(game, "ToS_EQUIPRUNESTONE")["runeStoneId"]);
+				Assert.Equal("R", (string)game.Last("ToS_EQUIPRUNESTONE").Fields["characterType"]);
+				Assert.Equal("3003", (string)game.Last("ToS_EQUIPRUNESTONE").Fields["runeStoneId"]);
 				Assert.Contains("\"RSTE3\"", game.Shown("equippedRelayRuneStone/pnlRuneStone"));
 
 				Taps(game, "equippedMainRuneStone/btnClick", "btnTakeOff");
-				Assert.Equal("M", (string)Sent(game, "ToS_EQUIPRUNESTONE")["characterType"]);
-				Assert.Equal("", (string)Sent(game, "ToS_EQUIPRUNESTONE")["runeStoneId"]);
+				Assert.Equal("M", (string)game.Last("ToS_EQUIPRUNESTONE").Fields["characterType"]);
+				Assert.Equal("", (string)game.Last("ToS_EQUIPRUNESTONE").Fields["runeStoneId"]);
 			}
 		});
 	}
@@ -61,8 +54,8 @@ public class RelicBagTests
 			{
 				// The list is a pool cloned from its first slot; each copy answers for its own stone.
 				Taps(game, "slots0/btnClick", "btnEnchantRunestone", "slots0/btnClick", "slots0(Clone)/btnClick", "btnStartEnchant");
-				Assert.Equal("3003", (string)Sent(game, "ToS_RUNESTONELEVELUP")["targetRunestoneId"]);
-				Assert.Equal("3004,3002", (string)Sent(game, "ToS_RUNESTONELEVELUP")["materialRunestoneIds"]);
+				Assert.Equal("3003", (string)game.Last("ToS_RUNESTONELEVELUP").Fields["targetRunestoneId"]);
+				Assert.Equal("3004,3002", (string)game.Last("ToS_RUNESTONELEVELUP").Fields["materialRunestoneIds"]);
 			}
 		});
 	}
@@ -76,8 +69,8 @@ public class RelicBagTests
 			{
 				Taps(game, "btnMagic", "slots0(Clone)/btnClick", "btnEnchantRunestone", "slots0/btnClick",
 					"popupMagicWeaponEnchant/BtnEnchant", "popupMagicWeaponEnchant/BtnEnchantStart", "UISystemPopup/btnOk");
-				Assert.Equal("5002", (string)Sent(game, "ToS_ENCHANTWEAPON")["targetWeaponId"]);
-				Assert.Equal("5003", (string)Sent(game, "ToS_ENCHANTWEAPON")["materialWeaponId"]);
+				Assert.Equal("5002", (string)game.Last("ToS_ENCHANTWEAPON").Fields["targetWeaponId"]);
+				Assert.Equal("5003", (string)game.Last("ToS_ENCHANTWEAPON").Fields["materialWeaponId"]);
 				// Left open, the review's start button would send again with no material.
 				UIPopupMagicWeaponEnchant enchant = UIManager.GetInstance().popupRelicBag.popupMagicWeaponEnchant;
 				Assert.False(enchant.popupEnchantReview.activeSelf);
@@ -99,7 +92,7 @@ public class RelicBagTests
 				Taps(game, "popupSellRelic/btnSell");
 				Assert.Contains("10개", game.Shown("UISystemPopup/lblContent"));
 				Taps(game, "UISystemPopup/btnOk");
-				Assert.Equal("4002", (string)Sent(game, "ToS_ACCESSORYTOPOWDER")["accessoryIds"]);
+				Assert.Equal("4002", (string)game.Last("ToS_ACCESSORYTOPOWDER").Fields["accessoryIds"]);
 				Assert.Contains("\"0\"", game.Shown("popupSellRelic/lblSell"));
 			}
 		});
@@ -113,15 +106,15 @@ public class RelicBagTests
 			using (GameRun game = Bag(new GameRun().ToMenu()))
 			{
 				Taps(game, "btnMagic", "equippedMainMagic/btnClick", "btnMagic_2");
-				Assert.Equal("5001", (string)Sent(game, "ToS_ADDWEAPONBLESS")["targetId"]);
-				Assert.Equal(2, (int)Sent(game, "ToS_ADDWEAPONBLESS")["ordinal"]);
+				Assert.Equal("5001", (string)game.Last("ToS_ADDWEAPONBLESS").Fields["targetId"]);
+				Assert.Equal(2, (int)game.Last("ToS_ADDWEAPONBLESS").Fields["ordinal"]);
 
 				Taps(game, "btnMagic_1", "btnSendCostP");
-				JObject draw = Sent(game, "ToS_GETWEAPONBLESSCANDIDATE");
+				JObject draw = game.Last("ToS_GETWEAPONBLESSCANDIDATE").Fields;
 				Assert.Equal("1|P|50|0", draw["ordinal"] + "|" + draw["priceType"] + "|" + draw["price"] + "|" + draw["redo"]);
 				Assert.NotNull(game.Shown("blessSelect/lblSel2"));
 				Taps(game, "btnSel1");
-				Assert.Equal(0, (int)Sent(game, "ToS_SELECTWEAPONBLESSCANDIDATE")["selectedIndex"]);
+				Assert.Equal(0, (int)game.Last("ToS_SELECTWEAPONBLESSCANDIDATE").Fields["selectedIndex"]);
 				Assert.Null(game.Shown("blessSelect/btnSel1"));
 			}
 		});
@@ -154,8 +147,8 @@ public class RelicBagTests
 			using (GameRun game = Bag(new GameRun().ToMenu()))
 			{
 				Taps(game, "btnRelicBuy", "UISystemPopup/btns0");
-				Assert.Equal("NORMAL", (string)Sent(game, "ToS_BUYRELIC")["type"]);
-				Assert.Equal(3000, (int)Sent(game, "ToS_BUYRELIC")["price"]);
+				Assert.Equal("NORMAL", (string)game.Last("ToS_BUYRELIC").Fields["type"]);
+				Assert.Equal(3000, (int)game.Last("ToS_BUYRELIC").Fields["price"]);
 				Assert.Contains("운명의 룬스톤", game.Shown("shopPanel/popupResult(Clone)/lblName"));
 				Taps(game, "popupResult(Clone)/btnClose");
 				Assert.Null(game.Shown("popupResult(Clone)/lblName"));

@@ -38,7 +38,7 @@ public class RunTests
 
 	static string Field(GameRun game, string command, string field)
 	{
-		return game.Server.Requests.Last(r => r.Command == command).Fields[field].ToString();
+		return game.Last(command).Fields[field].ToString();
 	}
 
 	/// <summary>Issue 4: the run's loop, set going through Main as the play scene holds it.</summary>

@@ -4,12 +4,6 @@ using Xunit;
 /// <summary>The menu's options, coupon, shops and payments, tapped as a player does.</summary>
 public class ShopTests
 {
-	static GameServer.Request Last(GameRun game, string command)
-	{
-		lock (game.Server.Requests)
-			return game.Server.Requests.LastOrDefault(r => r.Command == command);
-	}
-
 	[Fact]
 	public void OptionsAreSentAndThePushSwitchReachesServerAndPhone()
 	{
@@ -23,10 +17,10 @@ public class ShopTests
 				game.Tap("chkSound");
 				game.Tap("chkPush");
 				game.Wait(1);
-				GameServer.Request sound = Last(game, "ToS_SETGAMEOPTION");
+				GameServer.Request sound = game.Last("ToS_SETGAMEOPTION");
 				Assert.Equal("SEF", (string)sound.Fields["optionId"]);
 				Assert.Equal(0, (int)sound.Fields["onOff"]);
-				Assert.Equal("N", (string)Last(game, "ToS_SET_NOTIMSG").Fields["notifyYn"]);
+				Assert.Equal("N", (string)game.Last("ToS_SET_NOTIMSG").Fields["notifyYn"]);
 				Assert.False(Phone.Push.enabled);
 			}
 		});
@@ -68,7 +62,7 @@ public class ShopTests
 				game.Tap("btnShopTabs5");
 				game.Tap("UISystemPopup/btns0");
 				game.Wait(1);
-				GameServer.Request buy = Last(game, "ToS_BUYMONEY");
+				GameServer.Request buy = game.Last("ToS_BUYMONEY");
 				Assert.Equal(10000, (int)buy.Fields["moneyCount"]);
 				Assert.Equal(10, (int)buy.Fields["price"]);
 				game.Tap("goBuyCPShop");
@@ -101,7 +95,7 @@ public class ShopTests
 				game.Tap("btnSpecials0/m_btnBuy");
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(1);
-				Assert.Equal("SP001", (string)Last(game, "ToS_BUY_SPECIALTAB_PRODUCT").Fields["productId"]);
+				Assert.Equal("SP001", (string)game.Last("ToS_BUY_SPECIALTAB_PRODUCT").Fields["productId"]);
 			}
 		});
 	}
@@ -142,7 +136,7 @@ public class ShopTests
 				game.Tap("btnSpecialProduct");
 				game.Tap("popupSaleMarket/btnBuy");
 				game.Wait(1);
-				GameServer.Request buy = Last(game, "ToS_BUYMONEY");
+				GameServer.Request buy = game.Last("ToS_BUYMONEY");
 				Assert.Equal(120000, (int)buy.Fields["moneyCount"]);
 				Assert.Equal(100, (int)buy.Fields["price"]);
 				Assert.Null(game.Shown("popupSaleMarket/btnBuy"));

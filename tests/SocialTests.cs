@@ -6,13 +6,6 @@ using Xunit;
 /// rankings (JOBS.md C5-C10), tapped through the start.</summary>
 public class SocialTests
 {
-	/// <summary>The last request of that command, as the server logged it ("" when none).</summary>
-	static string Sent(GameRun game, string command)
-	{
-		lock (game.Server.Requests)
-			return game.Server.Requests.Where(r => r.Command == command).Select(r => r.Line).LastOrDefault() ?? string.Empty;
-	}
-
 	static bool OnScreen(GameRun game, string text)
 	{
 		return game.Screen().Any(l => l.Contains(text));
@@ -31,7 +24,7 @@ public class SocialTests
 				Assert.Contains("\"5/5\"", game.Shown("m_MissionSlot(Clone)/lblProgress"));
 				game.Tap("m_MissionSlot(Clone)/btnGetReward");
 				game.Wait(1);
-				Assert.Contains("missionId=EVENT;1", Sent(game, "ToS_MISSION_REWARD"));
+				Assert.Contains("missionId=EVENT;1", game.Sent("ToS_MISSION_REWARD"));
 				Assert.Contains("\"주말 이벤트\"", game.Shown("rewardPanel/lblMissionInfo"));
 
 				game.Tap("rewardPanel/btnClose");
@@ -39,7 +32,7 @@ public class SocialTests
 				game.Tap("popupAchievement/btnNormal");
 				game.Tap("m_AchievementSlot(Clone)/btnGetReward");
 				game.Wait(1);
-				Assert.Contains("achievementId=A002", Sent(game, "ToS_ACHIEVEMENT_REWARD"));
+				Assert.Contains("achievementId=A002", game.Sent("ToS_ACHIEVEMENT_REWARD"));
 				Assert.NotNull(game.Shown("rewardPanel/lblMissionItemQuentity"));
 			}
 		});
@@ -59,7 +52,7 @@ public class SocialTests
 				game.Tap("popupMission/btnMonthly");
 				game.Tap("m_MissionSlot(Clone)/btnGetReward");
 				game.Wait(1);
-				Assert.Contains("missionId=MONTHLY;1", Sent(game, "ToS_MISSION_REWARD"));
+				Assert.Contains("missionId=MONTHLY;1", game.Sent("ToS_MISSION_REWARD"));
 
 				game.Tap("rewardPanel/btnClose");
 				game.Server.Data["player"]["C_MissionDatas"]["MONTHLY;1"]["reward"] = "PET_R_001:1";
@@ -98,7 +91,7 @@ public class SocialTests
 				Assert.Contains("FriendA", game.Shown("UISystemPopup/lblContent"));
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(2);
-				Assert.Contains("friendId=100000002 type=WIN", Sent(game, "ToS_SENDMESSAGE"));
+				Assert.Contains("friendId=100000002 type=WIN", game.Sent("ToS_SENDMESSAGE"));
 			}
 		});
 	}
@@ -116,15 +109,15 @@ public class SocialTests
 				game.Tap("btnReceiveShoes#1");
 				game.Tap("btnReceiveAndSend");
 				game.Wait(2);
-				Assert.Contains("msgCode=100000002:1", Sent(game, "ToS_ACCEPTMESSAGE"));
-				Assert.Contains("friendId=100000002", Sent(game, "ToS_SENDMESSAGE"));
+				Assert.Contains("msgCode=100000002:1", game.Sent("ToS_ACCEPTMESSAGE"));
+				Assert.Contains("friendId=100000002", game.Sent("ToS_SENDMESSAGE"));
 				Assert.Contains("신발을 보냈습니다", game.Shown("UISystemPopup/lblContent"));
 
 				game.Tap("UISystemPopup/btnOk");
 				game.Tap("btnReceiveAll");
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(1);
-				Assert.Contains("msgCode=ALL", Sent(game, "ToS_ACCEPTMESSAGE"));
+				Assert.Contains("msgCode=ALL", game.Sent("ToS_ACCEPTMESSAGE"));
 			}
 		});
 	}
@@ -144,7 +137,7 @@ public class SocialTests
 				Assert.Contains("우정포인트 10점", game.Shown("UISystemPopup/lblContent"));
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(2);
-				Assert.Contains("friendIds=[\"100000002\",\"100000003\"]", Sent(game, "ToS_MULTI_SENDMESSAGE"));
+				Assert.Contains("friendIds=[\"100000002\",\"100000003\"]", game.Sent("ToS_MULTI_SENDMESSAGE"));
 				Assert.Equal(2, Phone.Kakao.sentMessages.Count);
 			}
 		});
@@ -159,7 +152,7 @@ public class SocialTests
 			{
 				game.Tap("listGrid/listItem(Clone)/btnPreview#1");
 				game.Wait(1);
-				Assert.Contains("friendId=100000002", Sent(game, "ToS_DETAILFRIENDDATA"));
+				Assert.Contains("friendId=100000002", game.Sent("ToS_DETAILFRIENDDATA"));
 				Assert.Contains("\"FriendA\"", game.Shown("previewPanel/lblName"));
 				Assert.Contains("180만", game.Shown("previewPanel/lblScoreChamp"));
 			}
@@ -211,7 +204,7 @@ public class SocialTests
 				game.Tap("[Item]/Item(Clone)#2");
 				game.Tap("popupMultiInvite/btnTake");
 				game.Wait(1);
-				Assert.Contains("friendIds=1000000", Sent(game, "ToS_MULTI_WAKEUP"));
+				Assert.Contains("friendIds=1000000", game.Sent("ToS_MULTI_WAKEUP"));
 
 				game.Tap("btnOpenInvite");
 				game.Wait(1);
@@ -219,7 +212,7 @@ public class SocialTests
 				game.Tap("inviteFriendListGrid/listItem(Clone)/shoesBtn");
 				game.Tap("UISystemPopup/btnOk");
 				game.Wait(1);
-				Assert.Contains("friendId=100000005", Sent(game, "ToS_INVITEFRIEND"));
+				Assert.Contains("friendId=100000005", game.Sent("ToS_INVITEFRIEND"));
 				// Invited once, the row's button no longer takes a tap.
 				Assert.False(game.Tap("inviteFriendListGrid/listItem(Clone)/shoesBtn"));
 			}
@@ -248,7 +241,7 @@ public class SocialTests
 				game.Tap("btnRankingSkin");
 				game.Tap("popupRankingSkin/table/listItem(Clone)/ButtonCheck#2");
 				game.Wait(1);
-				Assert.Contains("rankSkinId=SKIN1", Sent(game, "ToS_EQUIP_RANKSKIN"));
+				Assert.Contains("rankSkinId=SKIN1", game.Sent("ToS_EQUIP_RANKSKIN"));
 				Assert.Contains("\"camp_rankinglist_01\"", game.Shown("myBackPanel"));
 			}
 		});
