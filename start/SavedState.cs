@@ -163,44 +163,44 @@ namespace GameStart
 		{
 			Read();
 			List<GameObject> objects = Engine.allObjects().ToList();
-			foreach (GameObject go in objects)
-				foreach (Component c in go.GetComponents<Component>())
-					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
-					{
-						int depth;
-						if (groupDepth.TryGetValue(t, out depth) && go.transform.parent != null)
-							Group(new[] { go }, go.name, depth, t);
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (groupDepth.TryGetValue(f, out depth))
-								Group(Below(f.GetValue(c), go).ToArray(), f.Name, depth, f);
-					}
-			foreach (GameObject go in objects)
-				foreach (Component c in go.GetComponents<Component>())
-					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
-					{
-						if (showingThemselves.Contains(t) && go.transform.parent != null)
-							go.SetActive(false);
-						if (shortcuts.ContainsKey(t) || namedChildren.ContainsKey(t))
-							Hold(go, t);
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						{
-							if (shownByCode.Contains(f) && !searched.ContainsKey(f))
-								foreach (GameObject shown in Below(f.GetValue(c), go))
-									shown.SetActive(false);
-							if (shortcuts.ContainsKey(f) || namedChildren.ContainsKey(f))
-								foreach (GameObject held in Below(f.GetValue(c), go))
-									Hold(held, f);
-							Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
-							Self(c, f, t.Name + "." + f.Name);
-						}
-					}
-			foreach (GameObject go in objects)
-				foreach (Component c in go.GetComponents<Component>())
-					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (savedShown.Contains(t.Name + "." + f.Name))
-								foreach (GameObject shown in Below(f.GetValue(c), go))
-									shown.SetActive(true);
+			const BindingFlags declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (KeyValuePair<Component, Type> held in GameClasses(objects))
+			{
+				Component c = held.Key;
+				Type t = held.Value;
+				int depth;
+				if (groupDepth.TryGetValue(t, out depth) && c.transform.parent != null)
+					Group(new[] { c.gameObject }, c.gameObject.name, depth, t);
+				foreach (FieldInfo f in t.GetFields(declared))
+					if (groupDepth.TryGetValue(f, out depth))
+						Group(Below(f.GetValue(c), c.gameObject).ToArray(), f.Name, depth, f);
+			}
+			foreach (KeyValuePair<Component, Type> held in GameClasses(objects))
+			{
+				Component c = held.Key;
+				Type t = held.Value;
+				GameObject go = c.gameObject;
+				if (showingThemselves.Contains(t) && go.transform.parent != null)
+					go.SetActive(false);
+				if (shortcuts.ContainsKey(t) || namedChildren.ContainsKey(t))
+					Hold(go, t);
+				foreach (FieldInfo f in t.GetFields(declared))
+				{
+					if (shownByCode.Contains(f) && !searched.ContainsKey(f))
+						foreach (GameObject shown in Below(f.GetValue(c), go))
+							shown.SetActive(false);
+					if (shortcuts.ContainsKey(f) || namedChildren.ContainsKey(f))
+						foreach (GameObject below in Below(f.GetValue(c), go))
+							Hold(below, f);
+					Elements(f.GetValue(c) as Array, t.Name + "." + f.Name);
+					Self(c, f, t.Name + "." + f.Name);
+				}
+			}
+			foreach (KeyValuePair<Component, Type> held in GameClasses(objects))
+				foreach (FieldInfo f in held.Value.GetFields(declared))
+					if (savedShown.Contains(held.Value.Name + "." + f.Name))
+						foreach (GameObject shown in Below(f.GetValue(held.Key), held.Key.gameObject))
+							shown.SetActive(true);
 			foreach (GameObject go in objects)
 				if (go.GetComponent<FieldObject>() != null && go.GetComponent<BoxCollider>() == null)
 				{
@@ -210,6 +210,17 @@ namespace GameStart
 						go.AddComponent<BoxCollider>().size = new Vector3(frame.x, frame.y, 1f);
 				}
 		}
+
+		/// <summary>Each game class of each component of the objects (the component's own class, then
+		/// its bases), with the component.</summary>
+		static IEnumerable<KeyValuePair<Component, Type>> GameClasses(List<GameObject> objects)
+		{
+			foreach (GameObject go in objects)
+				foreach (Component c in go.GetComponents<Component>())
+					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						yield return new KeyValuePair<Component, Type>(c, t);
+		}
+
 		/// <summary>What an object reached through a field (or a component's own object) holds in the
 		/// scene: the components the code reaches by shortcut, the children it finds by name.</summary>
 		static void Hold(GameObject go, MemberInfo from)
