@@ -110,9 +110,15 @@ namespace GameStart
 			// The system popup draws with a camera of its own, which it switches on while it shows.
 			UISystemPopup system = Root<UISystemPopup>("UISystemPopup");
 			system.gameObject.AddComponent<Camera>();
-			// The panels of its default popup that show a view of their own (no code adds these
-			// views: the scene held them), inside the default popup that Close hides.
+			// Its default popup's title, text and buttons, and the panels of it that show a view of
+			// their own (no code adds these views: the scene held them), inside the default popup
+			// that Close hides.
 			GameObject popup = View<Transform>(system.gameObject, "defaultPanel").gameObject;
+			system.lblTitle = View<UILabel>(popup, "lblTitle");
+			system.lblContent = View<UILabel>(popup, "lblContent");
+			system.btnOk = View<UIButton>(popup, "btnOk");
+			system.btnCancel = View<UIButton>(popup, "btnCancel");
+			system.btnImageOK = View<UIButton>(popup, "btnImageOK");
 			system.pnlSelectPayment = View<UIPopupSelectPayment>(popup, "pnlSelectPayment").gameObject;
 			system.pnlEventReview = View<UIPopupEventReview>(popup, "pnlEventReview").gameObject;
 			// The coupon's, lucky energy's, shop's, starter pack's and reward's own widgets sit on the

@@ -32,7 +32,7 @@ public class AdventureTests
 				game.Wait(1);
 				// No character is set for today's dungeon yet: the game asks for one first.
 				game.Tap("BtnAdventureStart");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Tap("charList/slotPrefab(Clone)");
 				game.Tap("detail/btnEquip");
 				game.Wait(1);

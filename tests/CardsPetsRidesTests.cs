@@ -54,8 +54,8 @@ public class CardsPetsRidesTests
 				game.Server.Data["player"]["totalPetSlot"] = 1;
 				game.SignIn();
 				game.Tap("UIPetSelectPanelInMain/btnSub2");
-				Assert.Contains("30루비", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("30루비", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Contains("ToS_ADDPETSLOT", game.Commands());
 
@@ -95,7 +95,7 @@ public class CardsPetsRidesTests
 
 				game.Tap("popupChangeVehicle/btnNext");
 				game.Tap("vehicleSlots0/btnSelect");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				JObject unlock = game.Last("ToS_RIDEUNLOCK").Fields;
 				Assert.Equal("RIDE8 G 50", unlock["rideCode"] + " " + unlock["type"] + " " + unlock["price"]);
@@ -119,7 +119,7 @@ public class CardsPetsRidesTests
 				game.Wait(2);
 				Assert.False(Phone.Store.purchases.Single(p => p.itemId == "ride_pack").paid);
 				Assert.DoesNotContain("ToS_PAYMENT", game.Commands());
-				Assert.Contains(TextDatas.PURCHASE_FAIL.Replace("\n", "\\n"), game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains(TextDatas.PURCHASE_FAIL.Replace("\n", "\\n"), game.Shown("defaultPanel/lblContent"));
 			}
 		});
 	}

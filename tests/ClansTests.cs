@@ -22,12 +22,12 @@ public class ClansTests
 				game.Tap("popupClansSelect/btn1");
 				team["myTeamId"] = "2";
 				game.Wait(1);
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(2);
 				Assert.Contains("teamId=2", game.Sent("ToS_CHOOSE_TEAM"));
 				Assert.Contains("icon_camp_2", game.Shown("ClansReady/sprClan"));
-				Assert.Contains("진영에 가입되었습니다", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("진영에 가입되었습니다", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(2);
 				game.Tap("popupTutorialGuide/btnMsgPopupOK");
 

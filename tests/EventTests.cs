@@ -24,8 +24,8 @@ public class EventTests
 				Assert.Equal("0:,1:event_reward.png", (string)game.Last("ToS_DONOTSEE_TODAY").Fields["popupId"]);
 				game.Tap("btnImageOK");
 				game.Wait(1);
-				Assert.Contains("Friend A님이", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("Friend A님이", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(2);
 				Assert.Equal("100000002:GIFT", (string)game.Last("ToS_SYSTEMALERT").Fields["systemAlertCode"]);
 				Phone.Kakao.SentMessage thanks = Assert.Single(Phone.Kakao.sentMessages);

@@ -20,11 +20,11 @@ public class ExploreTests
 				Assert.Contains("zoneCode=RSZ01 rides=[\"RIDE3\"]", game.Sent("ToS_STARTEXPLOREZONE"));
 
 				game.Tap("runeStoneFieldSlots1/btnInstantComplete");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Contains("zoneCode=RSZ02 useGold=10", game.Sent("ToS_INSTANTCOMPLETEZONE"));
 				game.Tap("runeStoneFieldSlots2/btnUnlock");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Contains("zoneCode=RSZ03", game.Sent("ToS_UNLOCKSTONEZONE"));
 

@@ -68,7 +68,7 @@ public class RelicBagTests
 			using (GameRun game = Bag(new GameRun().ToMenu()))
 			{
 				Taps(game, "btnMagic", "slots0(Clone)/btnClick", "btnEnchantRunestone", "slots0/btnClick",
-					"popupMagicWeaponEnchant/BtnEnchant", "popupMagicWeaponEnchant/BtnEnchantStart", "UISystemPopup/btnOk");
+					"popupMagicWeaponEnchant/BtnEnchant", "popupMagicWeaponEnchant/BtnEnchantStart", "defaultPanel/btnOk");
 				Assert.Equal("5002", (string)game.Last("ToS_ENCHANTWEAPON").Fields["targetWeaponId"]);
 				Assert.Equal("5003", (string)game.Last("ToS_ENCHANTWEAPON").Fields["materialWeaponId"]);
 				// Left open, the review's start button would send again with no material.
@@ -90,8 +90,8 @@ public class RelicBagTests
 				Taps(game, "btnAccBagInfo", "slots0/btnClick", "btnDecomposeAcc");
 				Assert.Contains("\"10\"", game.Shown("popupSellRelic/lblSell"));
 				Taps(game, "popupSellRelic/btnSell");
-				Assert.Contains("10개", game.Shown("UISystemPopup/lblContent"));
-				Taps(game, "UISystemPopup/btnOk");
+				Assert.Contains("10개", game.Shown("defaultPanel/lblContent"));
+				Taps(game, "defaultPanel/btnOk");
 				Assert.Equal("4002", (string)game.Last("ToS_ACCESSORYTOPOWDER").Fields["accessoryIds"]);
 				Assert.Contains("\"0\"", game.Shown("popupSellRelic/lblSell"));
 			}

@@ -195,7 +195,7 @@ public class RunTests
 				game.Wait(1);
 				game.Tap("popupChangeVehicle/btnNext");
 				game.Tap("vehicleSlots2/btnRideExperience");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Server.Data["commands"]["ToS_CHECK_RIDE_EXPERIENCE"]["rideCount"] = 3;
 				game.Wait(15);
 				Assert.Equal("RIDE7", Field(game, "ToS_START_RIDE_EXPERIENCE", "rideCode"));
@@ -206,7 +206,7 @@ public class RunTests
 				game.Tap("rewardPanel/btnBox");
 				game.Tap("rewardPanel/btnClose");
 				game.Tap("popupRideExperience/btnTry");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Equal("RIDE7", Field(game, "ToS_RIDEUNLOCK_AFTER_EXPR", "rideCode"));
 			}
@@ -235,7 +235,7 @@ public class RunTests
 				typeof(Main).GetField("startTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m, DateTime.Now.AddHours(-4));
 				Engine.Frame();
 				Assert.Equal(0f, Time.timeScale);
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				Assert.Equal(1f, Time.timeScale);
 				game.Tap("pauseBtn");
 				game.Tap("btnGoMenu");

@@ -41,12 +41,12 @@ public class ShopTests
 				game.Type("inputCoupon", "BADCODE");
 				game.Tap("btnCouponOK");
 				game.Wait(1);
-				Assert.Contains("사용할 수 없는 쿠폰", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("사용할 수 없는 쿠폰", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Type("inputCoupon", "welcome");
 				game.Tap("btnCouponOK");
 				game.Wait(1);
-				Assert.Contains("쿠폰 보상이 우편함으로", game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains("쿠폰 보상이 우편함으로", game.Shown("defaultPanel/lblContent"));
 			}
 		});
 	}
@@ -69,7 +69,7 @@ public class ShopTests
 				game.Tap("UISystemPopup/btns4");
 				game.Wait(1);
 				Assert.DoesNotContain("ToS_BUY_CPSTORE", game.Commands());
-				Assert.Contains("CP가 부족하여", game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains("CP가 부족하여", game.Shown("defaultPanel/lblContent"));
 			}
 		});
 	}
@@ -89,11 +89,11 @@ public class ShopTests
 				Assert.Equal("gold_100", purchase.itemId);
 				Assert.False(purchase.paid);
 				Assert.DoesNotContain("ToS_PAYMENT", game.Commands());
-				Assert.Contains("결제가 실패", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("결제가 실패", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Tap("btnShopTabs0");
 				game.Tap("btnSpecials0/m_btnBuy");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Equal("SP001", (string)game.Last("ToS_BUY_SPECIALTAB_PRODUCT").Fields["productId"]);
 			}
@@ -113,7 +113,7 @@ public class ShopTests
 				game.Tap("btnGoogle");
 				game.Wait(2);
 				Assert.Contains("ToS_PAYMENT", game.Commands());
-				Assert.Contains("결제가 실패", game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains("결제가 실패", game.Shown("defaultPanel/lblContent"));
 				Assert.Contains("GPA.0001", Phone.Store.consumed);
 				Assert.Equal(350, (int)PlayerInfo.GetInstance().gold);
 			}

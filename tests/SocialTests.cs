@@ -62,7 +62,7 @@ public class SocialTests
 				game.Tap("m_MissionSlot(Clone)/btnGetReward");
 				game.Wait(1);
 				Assert.Single(game.Server.Requests, r => r.Command == "ToS_MISSION_REWARD");
-				Assert.Contains("보유 한도를 초과", game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains("보유 한도를 초과", game.Shown("defaultPanel/lblContent"));
 			}
 		});
 	}
@@ -88,8 +88,8 @@ public class SocialTests
 				game.Wait(1);
 				Assert.Contains("\"+5\"", game.Shown("rewardPanel/lblItemQuentity"));
 				game.Tap("rewardPanel/btnClose");
-				Assert.Contains("FriendA", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("FriendA", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(2);
 				Assert.Contains("friendId=100000002 type=WIN", game.Sent("ToS_SENDMESSAGE"));
 			}
@@ -111,11 +111,11 @@ public class SocialTests
 				game.Wait(2);
 				Assert.Contains("msgCode=100000002:1", game.Sent("ToS_ACCEPTMESSAGE"));
 				Assert.Contains("friendId=100000002", game.Sent("ToS_SENDMESSAGE"));
-				Assert.Contains("신발을 보냈습니다", game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains("신발을 보냈습니다", game.Shown("defaultPanel/lblContent"));
 
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Tap("btnReceiveAll");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Contains("msgCode=ALL", game.Sent("ToS_ACCEPTMESSAGE"));
 			}
@@ -134,8 +134,8 @@ public class SocialTests
 				game.Tap("popupShoesSendMulti/grid/listItem(Clone)/btnCheck#2");
 				Assert.Contains("\"2\"", game.Shown("popupShoesSendMulti/lblCount"));
 				game.Tap("ButtonSend");
-				Assert.Contains("우정포인트 10점", game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				Assert.Contains("우정포인트 10점", game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(2);
 				Assert.Contains("friendIds=[\"100000002\",\"100000003\"]", game.Sent("ToS_MULTI_SENDMESSAGE"));
 				Assert.Equal(2, Phone.Kakao.sentMessages.Count);
@@ -210,7 +210,7 @@ public class SocialTests
 				game.Wait(1);
 				Assert.Contains("'FriendD'", game.Shown("inviteFriendListGrid/listItem(Clone)/nameLabel"));
 				game.Tap("inviteFriendListGrid/listItem(Clone)/shoesBtn");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				Assert.Contains("friendId=100000005", game.Sent("ToS_INVITEFRIEND"));
 				// Invited once, the row's button no longer takes a tap.

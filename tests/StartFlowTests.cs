@@ -47,7 +47,7 @@ public class StartFlowTests
 				game.Server.Data["commands"]["ToS_START"]["noticeMode"] = "1";
 				game.Server.Data["commands"]["ToS_START"]["noticeMsg"] = "Maintenance tonight";
 				game.Wait(10);
-				Assert.Contains("Maintenance tonight", game.Shown("UISystemPopup/lblContent"));
+				Assert.Contains("Maintenance tonight", game.Shown("defaultPanel/lblContent"));
 				Assert.Equal("900000001", LormevexServer.instance.guestID);
 				Assert.Equal(game.Server.BaseUrl + "/res/", NetworkManager.GetInstance().setResUrl);
 			}
@@ -63,7 +63,7 @@ public class StartFlowTests
 			{
 				game.Wait(10);
 				game.Tap("btnGuest");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(15);
 				Assert.Equal("900000001", PlayerPrefs.GetString("GUESTMODE_ID"));
 				Assert.Contains(game.Server.Requests, r => r.Command == "ToS_AUTH" && (string)r.Fields["userId"] == "900000001");
@@ -85,14 +85,14 @@ public class StartFlowTests
 				PlayerPrefs.SetInt("GUEST_PLAY_DAY", DateTime.Now.Day);
 				game.Wait(10);
 				game.Tap("btnGuest");
-				game.Tap("UISystemPopup/btnOk");
-				Assert.Contains(TextDatas.POPUP_GUEST_MAX.Replace("\n", "\\n"), game.Shown("UISystemPopup/lblContent"));
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
+				Assert.Contains(TextDatas.POPUP_GUEST_MAX.Replace("\n", "\\n"), game.Shown("defaultPanel/lblContent"));
+				game.Tap("defaultPanel/btnOk");
 				Assert.Equal(5, PlayerPrefs.GetInt("GUEST_PLAY_NUM"));
 
 				PlayerPrefs.SetInt("GUEST_PLAY_DAY", DateTime.Now.Day % 28 + 1);
 				game.Tap("btnGuest");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(3);
 				Assert.Equal(1, PlayerPrefs.GetInt("GUEST_PLAY_NUM"));
 				Assert.True(NetworkManager.isGuest);
