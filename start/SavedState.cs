@@ -139,6 +139,9 @@ namespace GameStart
 		// Objects the scene saved shown although the code shows them too (class.field).
 		static HashSet<string> savedShown = new HashSet<string>
 		{
+			// hidden and shown again only around the ten-card reveal; the one-card result needs them
+			"UISystemPopup.btnclosePopup",
+			"UISystemPopup.btngoChar",
 			// hidden and shown again only around the chests; the rune stone result (Open) needs it
 			"UIPopupFindRuneStone_Result.btnClose",
 			// a relic slot shows itself when given an owned relic (SetData); these also show a book

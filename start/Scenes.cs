@@ -136,6 +136,16 @@ namespace GameStart
 			system.starterPackCloseBtn = View<UIButton>(system.starterPackPanel.gameObject, "starterPackCloseBtn");
 			system.rewardPanel = View<UISystemPopupReward>(system.gameObject, "rewardPanel");
 			system.pnlRewardTitleText = View<UISprite>(system.rewardPanel.gameObject, "pnlRewardTitleText");
+			// The card result's buttons and its one-card and ten-card panels, with their cards, sit on
+			// its panel, which its close hides (OnBtnClosePopup).
+			GameObject cards = (system.pnlPopup = View<UIPanel>(system.gameObject, "pnlPopup")).gameObject;
+			system.btngoChar = View<UIButton>(cards, "btngoChar");
+			system.btnclosePopup = View<UIButton>(cards, "btnclosePopup");
+			system.slot1 = View<CharSlotSpin>((system.pnlchar1 = View<UIPanel>(cards, "pnlchar1")).gameObject, "slot1");
+			system.pnlchar10 = View<UIPanel>(cards, "pnlchar10");
+			system.slot10 = new CharSlotSpin[SavedState.ArrayLength(typeof(UISystemPopup).GetField("slot10"))];
+			for (int i = 0; i < system.slot10.Length; i++)
+				system.slot10[i] = View<CharSlotSpin>(system.pnlchar10.gameObject, "slot10" + i);
 			// The picture notice scrolls in a clipped, draggable panel (the code lays it out only
 			// there): imgNotice.transform.parent.parent.
 			GameObject scroll = View<Transform>(system.gameObject, "[[[imgNotice]]]").gameObject;
