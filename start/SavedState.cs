@@ -112,10 +112,13 @@ namespace GameStart
 			{ "UIPopupClansReady.lblGradeRewards", 6 },
 			// the difficulty rows: three levels (stageLevelInfo)
 			{ "UIAdventureDifficult.items", 3 },
+			// the pet list's grades (setSpriteCheckGrade: eight)
+			{ "UIPopupChangePet.cbxTypes", 8 },
 		};
 
-		// The names the scene gave an array's elements where the code reads a number from the name
-		// (obj.name.Substring(n)): {0} is the element's index, {1} the index + 1.
+		// The names the scene gave an array's elements where the code reads a number or a letter from
+		// the name (obj.name.Substring(n)): {0} is the element's index, {1} the index + 1, {2} the
+		// index-th letter after the '|'.
 		static Dictionary<string, string> savedNames = new Dictionary<string, string>
 		{
 			// the relic info's bless places (UIPopupRelicInfo.OnBtnBless: the place from 1, after 9 characters)
@@ -126,6 +129,9 @@ namespace GameStart
 			{ "UIPopupClansReady.btnsTop50", "btnCampTop_{1}" },
 			// the three teams and random joining (CLANS_NAMES 1 to 4)
 			{ "UIPopupClansSelect.ButtonSelect", "btn{0}" },
+			// the pet list's grade tabs (OnCbxTypes reads the grade from the last letter, in the
+			// order of setSpriteCheckGrade)
+			{ "UIPopupChangePet.cbxTypes", "cbxTypes{2}|MPLSRUXT" },
 		};
 
 		// Arrays of which the scene holds the first element only: the code makes the others from it
@@ -279,7 +285,10 @@ namespace GameStart
 				return;
 			if (savedNames.TryGetValue(field, out name))
 				for (int i = 0; i < array.Length; i++)
-					((Component)array.GetValue(i)).gameObject.name = string.Format(name, i, i + 1);
+				{
+					string[] parts = name.Split('|');
+					((Component)array.GetValue(i)).gameObject.name = string.Format(parts[0], i, i + 1, parts.Length > 1 ? parts[1].Substring(i, 1) : null);
+				}
 			if (savedFirstOnly.Contains(field))
 				for (int i = 1; i < array.Length; i++)
 				{
