@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace GameStart
@@ -35,6 +37,7 @@ namespace GameStart
 				SetMoneyViewers();
 				ArrangePlay();
 				NamePlay();
+				ArrangeScreens();
 			});
 		}
 
@@ -185,6 +188,60 @@ namespace GameStart
 				foreach (string name in new[] { "SelectName", "BGSelect", "NormalName" })
 					if (tab.transform.Find(name) == null)
 						new GameObject(name).transform.SetParent(tab.transform, false);
+		}
+
+		// The screen each section of UIManager's fields (its [Header]) sits on; the other sections
+		// (ATLAS, MAIN POPUP) stay on UIManager, as do the popups (popup*), which their own Open and
+		// Close show and hide.
+		static Dictionary<string, string> sectionScreens = new Dictionary<string, string>
+		{
+			{ "", "menu" },
+			{ "INGAME UI", "gameui" },
+			{ "MAIN", "menu" },
+			{ "SHOP", "menu" },
+		};
+
+		/// <summary>The menu's and the run's widgets on their screens, which SceneManager shows (GoMenu,
+		/// GoGame) and hides (CloseAllScenes), so the scene holds them hidden: UIManager's by the
+		/// section of the field that holds them (sectionScreens), RankingManager's ranking lists on the
+		/// menu. The guide buttons sit in the screens that the menu guide points at them in
+		/// (UIPopupTutorialGuide 601, 401, 501; OnLinkGuideRELIC reads the open relic bag's page).
+		/// Call after SavedState.Arrange (which reads what lies below UIManager).</summary>
+		static void ArrangeScreens()
+		{
+			UIManager ui = UnityEngine.Object.FindObjectOfType<UIManager>();
+			GameObject menu = GameObject.Find("/menu");
+			GameObject gameui = GameObject.Find("/gameui");
+			string section = string.Empty;
+			foreach (FieldInfo f in typeof(UIManager).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).OrderBy(f => f.MetadataToken))
+			{
+				HeaderAttribute header = f.GetCustomAttribute<HeaderAttribute>();
+				if (header != null)
+					section = header.header;
+				string screen;
+				if (f.Name.StartsWith("popup") || !sectionScreens.TryGetValue(section, out screen))
+					continue;
+				object value = f.GetValue(ui);
+				foreach (object item in value is Array ? (Array)value : new[] { value })
+				{
+					GameObject go = item as GameObject ?? (item is Component ? ((Component)item).gameObject : null);
+					// The object itself, or the group SavedState put it in.
+					Transform top = go == null ? null : go.transform;
+					while (top != null && top.parent != ui.transform)
+						top = top.parent;
+					if (top != null)
+						top.SetParent((screen == "menu" ? menu : gameui).transform, false);
+				}
+			}
+			ui.btnGuideCHARACTER.transform.SetParent(ui.popupChangeChar.transform, false);
+			ui.btnGuidePET.transform.SetParent(ui.popupChangePet.transform, false);
+			ui.btnGuideRELIC.transform.SetParent(ui.popupRelicBag.transform, false);
+			ui.btnGuideFIND.transform.SetParent(ui.popupFindRuneStone.transform, false);
+			RankingManager ranking = UnityEngine.Object.FindObjectOfType<RankingManager>();
+			ranking.listGrid.transform.SetParent(menu.transform, false);
+			ranking.listGridWr.transform.SetParent(menu.transform, false);
+			menu.SetActive(false);
+			gameui.SetActive(false);
 		}
 
 		/// <summary>The title: sign-in, consent and the connection to the server.</summary>

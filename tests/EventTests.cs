@@ -45,7 +45,9 @@ public class EventTests
 				game.Tap("btnRunInfo");
 				Assert.Contains("가속보드", game.Shown("slotObj(Clone)/lblComment"));
 				game.Tap("popupRuninfo/btnCloseCancel");
-				game.Tap("btnGuidePET");
+				game.Tap("btnChangePet");
+				game.Wait(1);
+				game.Tap("popupChangePet/btnGuidePET");
 				Assert.Contains("http://images.example/guide/pet.html", Application.openedURLs);
 			}
 		});

@@ -229,6 +229,7 @@ public class RunTests
 				float distance = m.distance;
 				game.Wait(1);
 				Assert.Equal(distance, (float)m.distance);
+				Assert.False(game.Tap("btnStartWrInShop"));
 				game.Tap("popupPaused/btnResume");
 				Play(game, 1);
 				Assert.True(m.distance > distance);

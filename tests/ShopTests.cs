@@ -81,7 +81,7 @@ public class ShopTests
 		{
 			using (GameRun game = new GameRun().ToMenu())
 			{
-				game.Tap("UIManager/btnGoGoldShop");
+				game.Tap("menu/btnGoGoldShop");
 				game.Tap("UISystemPopup/btns0");
 				game.Tap("btnGoogle");
 				game.Wait(1);
@@ -108,7 +108,7 @@ public class ShopTests
 			using (GameRun game = new GameRun().ToMenu())
 			{
 				Phone.Store.PayNext("{\"orderId\":\"GPA.0001\",\"productId\":\"gold_100\",\"purchaseToken\":\"token\"}", "c2lnbmF0dXJl");
-				game.Tap("UIManager/btnGoGoldShop");
+				game.Tap("menu/btnGoGoldShop");
 				game.Tap("UISystemPopup/btns0");
 				game.Tap("btnGoogle");
 				game.Wait(2);

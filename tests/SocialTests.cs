@@ -166,7 +166,7 @@ public class SocialTests
 		{
 			using (GameRun game = new GameRun().ToMenu())
 			{
-				game.Tap("UIManager/btnGoGoldShop");
+				game.Tap("menu/btnGoGoldShop");
 				game.Tap("btnGiftSend");
 				game.Wait(1);
 				game.Tap("giftFriendListGrid/listItem(Clone)/btnGift#1");

@@ -384,7 +384,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HeaderAttribute : Attribute
 	{
-		public HeaderAttribute(string header) { }
+		public readonly string header;
+
+		public HeaderAttribute(string header) { this.header = header; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
