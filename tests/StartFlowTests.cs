@@ -107,8 +107,19 @@ public class StartFlowTests
 	{
 		Fresh.Run(() =>
 		{
-			using (GameRun game = new GameRun().ToMenu())
+			using (GameRun game = new GameRun().Consented().Launch())
 			{
+				game.Wait(10);
+				game.Tap("btnLogin");
+				// With the map and tips loaded the title offers to skip the rest (A6's skip button).
+				bool skipped = false;
+				for (int frame = 0; frame < 300 && !skipped; frame++)
+				{
+					game.Wait(0.03f);
+					skipped = game.Tap("btnSkipPreDownload");
+				}
+				Assert.True(skipped);
+				game.Wait(15);
 				var order = game.Commands();
 				int versions = order.IndexOf("/res/versions_650.txt"), map = order.IndexOf("/res/maps4pd_v1_a.unity3d"), tip = order.IndexOf("/res/tip_1_a.unity3d");
 				Assert.True(versions >= 0 && versions < map && map < tip && tip < order.IndexOf("ToS_INIT"));

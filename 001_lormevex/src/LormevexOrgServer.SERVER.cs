@@ -1,5 +1,6 @@
 // LormevexOrgServer.SERVER: the server targets that ServerInfo, ResourceManager, SceneManager and
-// the debug checks in the run name (LormevexOrgServer._targetServer, ServerInfo(SERVER)).
+// the debug checks in the run name (LormevexOrgServer._targetServer, ServerInfo(SERVER)). The real
+// server is named REAL (ResourceManager) and Real (SceneManager): one value under both names.
 public partial class LormevexOrgServer
 {
 	public enum SERVER
@@ -9,7 +10,7 @@ public partial class LormevexOrgServer
 		DEV,
 		LIVE,
 		REAL,
-		Real,
+		Real = REAL,
 		STAGE,
 		TEST
 	}
