@@ -69,6 +69,8 @@ public class StartFlowTests
 				Assert.Contains(game.Server.Requests, r => r.Command == "ToS_AUTH" && (string)r.Fields["userId"] == "900000001");
 				Assert.Contains("ToS_INIT", game.Commands());
 				Assert.NotNull(game.Shown("leftGold/lblValue"));
+				// A guest's AUTH named no friends: the ranking lists none.
+				Assert.Empty(lormevex.GAME_DATA.appFriendDic);
 			}
 		});
 	}

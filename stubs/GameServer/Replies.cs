@@ -1,10 +1,12 @@
 // Stand-in for the game server's command handling: turns a ToS_* packet into the JSON of the ToC_*
 // reply the client reads for it. A reply is filled field by field, by name, from (1) the data
 // file's entry for the command, (2) the player's state, (3) the request's own fields; on top of
-// that only protocol is done (the session token, the start key the client checks, the finish code
-// it sends back, coupon codes, unverifiable payments refused). No game rule is rebuilt.
+// that only protocol is done (the session token, INIT's friends as AUTH named them, the start key
+// the client checks, the finish code it sends back, coupon codes, unverifiable payments refused).
+// No game rule is rebuilt.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using Newtonsoft.Json;
@@ -24,6 +26,8 @@ class Replies
 	readonly Random random = new Random();
 	/// <summary>The start key of each player's run in progress, by user id.</summary>
 	readonly Dictionary<string, string> runKeys = new Dictionary<string, string>();
+	/// <summary>The friends each player's AUTH named, by user id.</summary>
+	readonly Dictionary<string, JArray> authFriends = new Dictionary<string, JArray>();
 
 	public Replies(GameServer server)
 	{
@@ -196,6 +200,20 @@ class Replies
 			case "ToS_AUTH":
 				// The token every later packet of this player carries.
 				reply["accessToken"] = Token(userId);
+				lock (authFriends)
+					authFriends[userId] = request["friends"] as JArray ?? new JArray();
+				break;
+
+			case "ToS_INIT":
+				// The player's friends are those the AUTH named (a guest names none).
+				JObject friendDatas = reply["friendDatas"] as JObject;
+				JArray named;
+				lock (authFriends)
+					authFriends.TryGetValue(userId, out named);
+				if (friendDatas != null)
+					foreach (JProperty friend in new List<JProperty>(friendDatas.Properties()))
+						if (named == null || !named.Values<string>().Contains(friend.Name))
+							friend.Remove();
 				break;
 
 			case "ToS_PLAYGAME":
