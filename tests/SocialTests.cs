@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -215,6 +217,45 @@ public class SocialTests
 				Assert.Contains("friendId=100000005", game.Sent("ToS_INVITEFRIEND"));
 				// Invited once, the row's button no longer takes a tap.
 				Assert.False(game.Tap("inviteFriendListGrid/listItem(Clone)/shoesBtn"));
+			}
+		});
+	}
+
+	/// <summary>C9: five friends who do not play (the sign-in's friends from the file
+	/// KAKAO_FRIENDS_DATA names) and the invite event: the menu offers to invite five at once.</summary>
+	[Fact]
+	public void FiveFriendsAreInvitedAtOnce()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented())
+			{
+				string file = Path.Combine(game.dataDir, "friends.json");
+				JArray friends = new JArray();
+				for (int id = 100000005; id <= 100000009; id++)
+					friends.Add(new JObject { ["userId"] = id, ["nickname"] = "Friend" + id });
+				File.WriteAllText(file, new JObject { ["appFriends"] = new JArray(), ["friends"] = friends }.ToString());
+				Environment.SetEnvironmentVariable("KAKAO_FRIENDS_DATA", file);
+				try
+				{
+					game.Launch();
+					((JObject)game.Server.Data["player"]["C_EventDatas"])["MULTI_INVITE"] = new JObject { ["RESETHOUR"] = "0" };
+					game.SignIn();
+					Assert.Contains("\"5\"", game.Shown("popupMultiInvite/lblCountMax"));
+					Assert.False(game.Tap("popupMultiInvite/btnTake"));
+					game.Tap("[Item]/Item");
+					for (int i = 1; i <= 4; i++)
+						game.Tap("[Item]/Item(Clone)#" + i);
+					game.Tap("popupMultiInvite/btnTake");
+					game.Wait(2);
+					Assert.Equal("100000005,100000006,100000007,100000008,100000009",
+						string.Join(",", ((string)game.Last("ToS_MULTI_INVITE").Fields["friendIds"]).Split(',').OrderBy(id => id)));
+					Assert.Equal(5, Phone.Kakao.sentMessages.Count(m => m.state == "invite"));
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("KAKAO_FRIENDS_DATA", null);
+				}
 			}
 		});
 	}

@@ -1,7 +1,9 @@
 // Stand-in for the Kakao sign-in SDK inside the phone's activity (login, login check, my info,
 // friends, agreement view, link messages, execute URL, logout, unregister): one local test account
-// and its friends. The sign-in is kept, as the SDK keeps its token on the phone, in a file beside
-// PlayerPrefs, so that a second launch finds the player logged in. Messages are recorded, not sent.
+// and its friends (friends.json, or the file KAKAO_FRIENDS_DATA names). The sign-in is kept, as the
+// SDK keeps its token on the phone, in a file beside PlayerPrefs, so that a second launch finds the
+// player logged in. Messages are recorded, not sent.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -73,8 +75,19 @@ public static partial class Phone
 		internal static void reset()
 		{
 			me = new Account(100000001, "Tester");
-			appFriends = new List<Account> { new Account(100000002, "Friend A"), new Account(100000003, "Friend B"), new Account(100000004, "Friend C") };
-			friends = new List<Account> { new Account(100000005, "Friend D") };
+			// The friends: from the file KAKAO_FRIENDS_DATA names, else the shipped friends.json.
+			string file = Environment.GetEnvironmentVariable("KAKAO_FRIENDS_DATA");
+			string json;
+			if (string.IsNullOrEmpty(file))
+			{
+				using (StreamReader reader = new StreamReader(typeof(Kakao).Assembly.GetManifestResourceStream("Phone.friends.json")))
+					json = reader.ReadToEnd();
+			}
+			else
+				json = File.ReadAllText(file);
+			Dictionary<string, List<Account>> lists = JsonConvert.DeserializeObject<Dictionary<string, List<Account>>>(json);
+			appFriends = lists["appFriends"];
+			friends = lists["friends"];
 			accessToken = "kakao-test-access-token-100000001";
 			executeURL = string.Empty;
 			initialized = false;
