@@ -213,6 +213,32 @@ public class RunTests
 		});
 	}
 
+	/// <summary>B8: INIT's try offer (TRYPLAY) opens on arriving at the menu; the try rides the
+	/// offered ride at level 25 and shows its result with no finish sent; it is not offered again.</summary>
+	[Fact]
+	public void TryOfferRunsItsRideAtLevel25AndShowsTheResultWithoutAFinish()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				Assert.Contains("유니콘을 25레벨로 타 보세요!", game.Shown("popupTry/lblTitle"));
+				Assert.Equal("RIDE2", UIManager.GetInstance().popupTry.charPreview.displayVehicle.ani.anim.name);
+				game.Tap("popupTry/btnTry");
+				game.Wait(3);
+				Assert.Equal("RIDE2", Field(game, "ToS_PLAYGAME", "rideCode"));
+				Assert.Contains("Lv.25", game.Shown("lblMissionTitle"));
+				game.Wait(20);
+				Assert.NotNull(game.Shown("popupResult/btnMain"));
+				Assert.DoesNotContain("ToS_FINISHGAME", game.Commands());
+				game.Tap("popupResult/btnMain");
+				game.Wait(5);
+				Assert.Equal("menu", SceneManager.GetInstance().status);
+				Assert.Null(game.Shown("popupTry/btnTry"));
+			}
+		});
+	}
+
 	/// <summary>B9: pause and resume, the time-out alarm, going to the menu.</summary>
 	[Fact]
 	public void PauseResumesAndGoesBackToTheMenuAndTheTimeOutAlarmPausesTheRun()

@@ -1010,6 +1010,8 @@ public class SceneManager : MonoBehaviour
 		{
 			UIManager.GetInstance().popupClansReward.Open();
 		}
+		// INIT's TRYPLAY offer (none when empty): the popup clears it once read.
+		UIManager.GetInstance().popupTry.Open(GAME_DATA.tryCode);
 		// These flags let other screens ask for a popup that opens on the next menu entry; each
 		// flag is cleared as it is used.
 		if (this.isReadyGiftShopOpen)

@@ -196,6 +196,7 @@ public class UIManager : MonoBehaviour {
 
 	public UIPopupRankingSkin popupRankingSkin;
 	public UIPopupClansReward popupClansReward;
+	public UIPopupTry popupTry;
 	public UIPopupShoesSnedMulti popupShoesSendMulti;
 	
 	[Header("SHOP")]
@@ -1464,6 +1465,7 @@ public class UIManager : MonoBehaviour {
 		popupClansSelect.gameObject.SetActive(false);
 		popupRankingSkin.gameObject.SetActive(false);
 		popupShoesSendMulti.gameObject.SetActive(false);
+		popupTry.gameObject.SetActive(false);
 	}
 	
 	/// <summary>
