@@ -103,6 +103,31 @@ public class StartFlowTests
 	}
 
 	[Fact]
+	public void ALocalGuestsRunPlaysAndEndsBackAtTheTitleWithNoResultSent()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().Consented().Launch())
+			{
+				game.Server.Data["commands"]["ToS_START"]["guestId"] = "0";
+				game.Wait(10);
+				game.Tap("btnGuest");
+				game.Tap("UISystemPopup/btnOk");
+				game.Wait(8);
+				// A guest may only resume a paused run.
+				game.Tap("pauseBtn");
+				Assert.False(game.Tap("popupPaused/btnGoMenu"));
+				game.Tap("popupPaused/btnResume");
+				for (int i = 0; i < 60 && game.Shown("btnGuest") == null; i++)
+					game.Wait(1);
+				Assert.NotNull(game.Shown("btnGuest"));
+				Assert.Equal(1, PlayerPrefs.GetInt("GUEST_PLAY_NUM"));
+				Assert.Equal(new[] { "ToS_START", "ToS_START" }, game.Commands().Where(c => c.StartsWith("ToS_")));
+			}
+		});
+	}
+
+	[Fact]
 	public void ResourcesLoadVersionsMapAndTipsBeforeInit()
 	{
 		Fresh.Run(() =>
