@@ -75,6 +75,32 @@ public class CardsPetsRidesTests
 				game.Wait(1);
 				JObject selected = game.Last("ToS_SELECTPETPERKCANDIDATE").Fields;
 				Assert.Equal("2005 1 1", selected["petId"] + " " + selected["ordinal"] + " " + selected["selectedIndex"]);
+
+			}
+		});
+	}
+
+	[Fact]
+	public void AnEnhanceWhoseReplyNoLongerHoldsTheMaterialOpensTheResultAndDropsItFromTheList()
+	{
+		Fresh.Run(() =>
+		{
+			using (GameRun game = new GameRun().ToMenu())
+			{
+				game.Tap("btnChangePet");
+				game.Wait(1);
+				game.Tap("popupTutorialGuide/btnClose");
+				// The legendary pet 2004 takes the rare pet 2002; the server consumes 2002.
+				game.Tap("slotField/slotPrefab(Clone)/btnSelectPet#1");
+				game.Tap("btnEnchant");
+				game.Tap("btnChkpetD#1");
+				((JObject)game.Server.Data["player"]["C_PetExDatas"]).Remove("2002");
+				game.Tap("btnCombineSend");
+				game.Wait(1);
+				JObject enhance = game.Last("ToS_ENHANCEPET").Fields;
+				Assert.Equal("2004 2002", enhance["targetPetId"] + " " + enhance["materialPetIds"][0]);
+				Assert.Contains(game.Screen(), l => l.Contains("popupChangePet/popupDetail/") && l.Contains("골드펠리컨"));
+				Assert.DoesNotContain(game.Screen(), l => l.Contains("블루와이번"));
 			}
 		});
 	}

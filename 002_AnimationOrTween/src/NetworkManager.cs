@@ -1906,13 +1906,19 @@ public class NetworkManager : MonoBehaviour
 			ui.popupChangePet.showPetList();
 			break;
 		case "COMBINEPET":
+			// The chosen materials are spent: the reply's pets no longer hold them, so the
+			// choice is emptied and the lists are made again.
+			ui.popupChangePet.selectPet.Clear();
 			ui.popupChangePet.CombineReflash();
+			ui.popupChangePet.isChangedMode = true;
 			ui.popupChangePet.RefreshMyPets();
 			if (!string.IsNullOrEmpty(pendingPetId))
 				PetDetail().OpenDetail(new string[] { pendingPetId }, false);
 			break;
 		case "UNSEALPET":
+			ui.popupChangePet.selectPet.Clear();
 			ui.popupChangePet.CombineReflash();
+			ui.popupChangePet.isChangedMode = true;
 			ui.popupChangePet.RefreshMyPets();
 			if (!string.IsNullOrEmpty(lormevex.GAME_DATA.unsealPetId))
 				PetDetail().OpenDetail(new string[] { lormevex.GAME_DATA.unsealPetId }, true);
