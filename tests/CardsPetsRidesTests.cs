@@ -76,6 +76,20 @@ public class CardsPetsRidesTests
 				JObject selected = game.Last("ToS_SELECTPETPERKCANDIDATE").Fields;
 				Assert.Equal("2005 1 1", selected["petId"] + " " + selected["ordinal"] + " " + selected["selectedIndex"]);
 
+				// A summon in the shop shows in the shop; once it and the shop are closed, a ticket
+				// summon shows in the pet list's popup.
+				game.Tap("btnPopupClose");
+				game.Tap("btnPetShop");
+				game.Tap("btns0");
+				game.Wait(1);
+				Assert.NotNull(game.Shown("popupDetail(Clone)/btnPopupCloseAmount10"));
+				game.Tap("popupDetail(Clone)/btnPopupCloseAmount10");
+				game.Tap("btnShopOk");
+				game.Tap("btnBuyPetTicket0");
+				game.Tap("btnTicket3");
+				game.Wait(1);
+				Assert.Contains("ticketCode=L", game.Sent("ToS_SUMMONPETWITHTICKET"));
+				Assert.NotNull(game.Shown("popupChangePet/popupDetail/btnPopupCloseAmount10"));
 			}
 		});
 	}

@@ -2174,11 +2174,11 @@ public class NetworkManager : MonoBehaviour
 			endShop.Close();
 	}
 
-	/// <summary>The summon/detail popup in use: the shop's while a shop purchase is open.</summary>
+	/// <summary>The summon/detail popup the player is in: the shop's while the shop shows, else the pet list's.</summary>
 	private static UIPopupPetDetailSummon PetDetail()
 	{
 		UISystemPopup system = UISystemPopup.GetInstance();
-		if (system != null && (UISystemPopup.isOpenShop || system.petSummon.gameObject.activeSelf))
+		if (system != null && UISystemPopup.IsPopupShop())
 			return system.petSummon;
 		return UIManager.GetInstance().popupChangePet.popupDetail;
 	}
