@@ -336,6 +336,7 @@ namespace GameStart
 			namedChildren = new Dictionary<MemberInfo, HashSet<string>>();
 			bodyIndexMax = 0;
 			aliases = new Dictionary<FieldInfo, FieldInfo>();
+			copies = new Dictionary<FieldInfo, FieldInfo>();
 			Type[] types;
 			try
 			{
@@ -381,10 +382,28 @@ namespace GameStart
 				foreach (KeyValuePair<MemberInfo, int> shown in shownGroups.Where(g => g.Key == alias.Key).ToList())
 					shownGroups.Add(new KeyValuePair<MemberInfo, int>(alias.Value, shown.Value));
 			}
+			// The engine's parts the code takes from a copy of a prefab (its particle system), the
+			// prefab holds.
+			foreach (KeyValuePair<FieldInfo, FieldInfo> copy in copies)
+			{
+				Merge(shortcuts, copy.Key, copy.Value);
+				Merge(searched, copy.Key, copy.Value);
+			}
+		}
+
+		static void Merge(Dictionary<MemberInfo, HashSet<Type>> known, MemberInfo from, MemberInfo to)
+		{
+			if (!known.ContainsKey(from) || from == to)
+				return;
+			if (!known.ContainsKey(to))
+				known[to] = new HashSet<Type>();
+			known[to].UnionWith(known[from].Where(t => t.Assembly != game));
 		}
 
 		// Private fields set to an inspector field's transform or object (tranX = x.transform).
 		static Dictionary<FieldInfo, FieldInfo> aliases;
+		// Fields set to a copy of a prefab field (goX = (GameObject)Instantiate(mgr.PrefabX)).
+		static Dictionary<FieldInfo, FieldInfo> copies;
 
 		static void Read(MethodBase method)
 		{
@@ -423,6 +442,14 @@ namespace GameStart
 					FieldInfo from = Field(method, code[i - 2].operand);
 					if (to != null && from != null && !to.IsPublic && !to.IsDefined(typeof(SerializeField), false))
 						aliases[to] = from;
+				}
+				int cast = i >= 1 && code[i - 1].code == OpCodes.Castclass ? 1 : 0;
+				if (code[i].code == OpCodes.Stfld && i >= 2 + cast && Name(method, code[i - 1 - cast]) == "Instantiate" && code[i - 2 - cast].code == OpCodes.Ldfld)
+				{
+					FieldInfo to = Field(method, code[i].operand);
+					FieldInfo from = Field(method, code[i - 2 - cast].operand);
+					if (to != null && from != null)
+						copies[to] = from;
 				}
 				if (IsCall(code[i]) && Name(method, code[i]) == "get_parent" && (i + 1 >= code.Count || Name(method, code[i + 1]) != "get_parent"))
 					Parent(method, code, i);

@@ -49,12 +49,26 @@ public class ClansTests
 				Assert.Contains("missionId=WEEKLY;TEAMBATTLE_1", game.Sent("ToS_MISSION_REWARD"));
 				game.Tap("rewardPanel/btnClose");
 				game.Wait(1);
+				// Seeded: this fight's attacks include the Kraken's charges.
+				UnityEngine.Random.seed = 1;
 				game.Tap("btnGoClansStart");
-				for (int i = 0; i < 600 && game.Last("ToS_FINISH_TEAMBATTLE") == null; i++)
+				System.IO.StringWriter log = new System.IO.StringWriter();
+				System.IO.TextWriter console = System.Console.Out;
+				System.Console.SetOut(log);
+				try
 				{
-					game.Tap("touchBtn");
-					game.Wait(0.3f);
+					for (int i = 0; i < 600 && game.Last("ToS_FINISH_TEAMBATTLE") == null; i++)
+					{
+						game.Tap("touchBtn");
+						game.Wait(0.3f);
+					}
 				}
+				finally
+				{
+					System.Console.SetOut(console);
+				}
+				// The Kraken's charge effect plays: no attack stops on it.
+				Assert.DoesNotContain("BossClansEffects", log.ToString());
 				Assert.Contains("teamId=2", game.Sent("ToS_PLAY_TEAMBATTLE"));
 				long damage = long.Parse(Regex.Match(game.Sent("ToS_FINISH_TEAMBATTLE"), "playDamage=(\\d+)").Groups[1].Value);
 				Assert.True(damage > 0);
