@@ -1906,13 +1906,19 @@ public class NetworkManager : MonoBehaviour
 			ui.popupChangePet.showPetList();
 			break;
 		case "COMBINEPET":
+			// The chosen materials are spent: the reply's pets no longer hold them, so the
+			// choice is emptied and the lists are made again.
+			ui.popupChangePet.selectPet.Clear();
 			ui.popupChangePet.CombineReflash();
+			ui.popupChangePet.isChangedMode = true;
 			ui.popupChangePet.RefreshMyPets();
 			if (!string.IsNullOrEmpty(pendingPetId))
 				PetDetail().OpenDetail(new string[] { pendingPetId }, false);
 			break;
 		case "UNSEALPET":
+			ui.popupChangePet.selectPet.Clear();
 			ui.popupChangePet.CombineReflash();
+			ui.popupChangePet.isChangedMode = true;
 			ui.popupChangePet.RefreshMyPets();
 			if (!string.IsNullOrEmpty(lormevex.GAME_DATA.unsealPetId))
 				PetDetail().OpenDetail(new string[] { lormevex.GAME_DATA.unsealPetId }, true);
@@ -2168,11 +2174,11 @@ public class NetworkManager : MonoBehaviour
 			endShop.Close();
 	}
 
-	/// <summary>The summon/detail popup in use: the shop's while a shop purchase is open.</summary>
+	/// <summary>The summon/detail popup the player is in: the shop's while the shop shows, else the pet list's.</summary>
 	private static UIPopupPetDetailSummon PetDetail()
 	{
 		UISystemPopup system = UISystemPopup.GetInstance();
-		if (system != null && (UISystemPopup.isOpenShop || system.petSummon.gameObject.activeSelf))
+		if (system != null && UISystemPopup.IsPopupShop())
 			return system.petSummon;
 		return UIManager.GetInstance().popupChangePet.popupDetail;
 	}
