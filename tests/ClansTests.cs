@@ -52,23 +52,16 @@ public class ClansTests
 				// Seeded: this fight's attacks include the Kraken's charges.
 				UnityEngine.Random.seed = 1;
 				game.Tap("btnGoClansStart");
-				System.IO.StringWriter log = new System.IO.StringWriter();
-				System.IO.TextWriter console = System.Console.Out;
-				System.Console.SetOut(log);
-				try
+				string log = GameRun.Logged(() =>
 				{
 					for (int i = 0; i < 600 && game.Last("ToS_FINISH_TEAMBATTLE") == null; i++)
 					{
 						game.Tap("touchBtn");
 						game.Wait(0.3f);
 					}
-				}
-				finally
-				{
-					System.Console.SetOut(console);
-				}
+				});
 				// The Kraken's charge effect plays: no attack stops on it.
-				Assert.DoesNotContain("BossClansEffects", log.ToString());
+				Assert.DoesNotContain("BossClansEffects", log);
 				Assert.Contains("teamId=2", game.Sent("ToS_PLAY_TEAMBATTLE"));
 				long damage = long.Parse(Regex.Match(game.Sent("ToS_FINISH_TEAMBATTLE"), "playDamage=(\\d+)").Groups[1].Value);
 				Assert.True(damage > 0);

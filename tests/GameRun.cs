@@ -103,6 +103,23 @@ public sealed class GameRun : IDisposable
 		return request == null ? string.Empty : request.Line;
 	}
 
+	/// <summary>What the game logs to standard output while body runs.</summary>
+	public static string Logged(Action body)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			body();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
 	public void Dispose()
 	{
 		if (session != null)

@@ -114,7 +114,7 @@ public class StartFlowTests
 				game.Server.Data["commands"]["ToS_START"]["guestId"] = "0";
 				game.Wait(10);
 				game.Tap("btnGuest");
-				game.Tap("UISystemPopup/btnOk");
+				game.Tap("defaultPanel/btnOk");
 				game.Wait(8);
 				// A guest may only resume a paused run.
 				game.Tap("pauseBtn");
