@@ -11,7 +11,8 @@
 //   resume [LINK]     it comes back (through a messenger link, e.g. kakaoevent://..., when given)
 //   quit              ends (so does the end of the input)
 // Settings: GAME_SERVER_PORT (default: a free port), GAME_DATA_DIR (where PlayerPrefs are kept),
-// GAME_SERVER_DATA (a player data file for the game server, laid out as its player.json).
+// GAME_SERVER_DATA (a player data file for the game server, laid out as its player.json),
+// KAKAO_FRIENDS_DATA (the sign-in account's friends, laid out as stubs/Phone/friends.json).
 using System;
 
 namespace GameStart
