@@ -114,6 +114,10 @@ namespace GameStart
 			{ "UIAdventureDifficult.items", 3 },
 			// the pet list's grades (setSpriteCheckGrade: eight)
 			{ "UIPopupChangePet.cbxTypes", 8 },
+			// the pets' trails, filled as they load, and the places they load into: Main.SetStartPet
+			// plays them by number, 0 to 36
+			{ "PetBase.particleTails", 37 },
+			{ "PetBase.TranTails", 37 },
 		};
 
 		// The names the scene gave an array's elements where the code reads a number or a letter from
@@ -139,8 +143,9 @@ namespace GameStart
 		static HashSet<string> savedFirstOnly = new HashSet<string> { "UIAdventureDifficult.items" };
 
 		// Fields that name a component on their holder's own object (the ride slot is its own
-		// button: the code reads the slot from the tapped button's object).
-		static HashSet<string> savedSelf = new HashSet<string> { "RideSlot.btn" };
+		// button: the code reads the slot from the tapped button's object; the ride list's slot is
+		// its own select button: the menu guide hands a tap on the slot to the slot's object).
+		static HashSet<string> savedSelf = new HashSet<string> { "RideSlot.btn", "VehicleSlot.btnSelect" };
 
 		// Objects the scene saved shown although the code shows them too (class.field).
 		static HashSet<string> savedShown = new HashSet<string>
@@ -429,7 +434,7 @@ namespace GameStart
 				Type shortcut;
 				if (IsCall(code[i]) && (shortcutTypes.TryGetValue(Name(method, code[i]) ?? "", out shortcut) || Taken(method, code, i, out shortcut)))
 				{
-					MemberInfo from = Source(method, code, i - 1);
+					MemberInfo from = Source(method, code, code[i - 1].code == OpCodes.Ldstr ? i - 2 : i - 1);
 					if (from != null)
 					{
 						if (!shortcuts.ContainsKey(from))
@@ -616,11 +621,17 @@ namespace GameStart
 
 		/// <summary>GetComponent&lt;T&gt;() (or GetComponentInChildren) whose result is used at once (not
 		/// tested, not kept but in a field), or taken from a fresh copy of a prefab
-		/// (Instantiate(X)).GetComponent&lt;T&gt;(): the object holds a T.</summary>
+		/// (Instantiate(X)).GetComponent&lt;T&gt;(): the object holds a T. So does one whose
+		/// GetComponent("T") is cast to T and used at once.</summary>
 		static bool Taken(MethodBase method, List<Instruction> code, int call, out Type type)
 		{
 			type = null;
 			MethodInfo m = Member(method, code[call].operand) as MethodInfo;
+			if (m != null && m.Name == "GetComponent" && !m.IsGenericMethod && call >= 1 && code[call - 1].code == OpCodes.Ldstr && call + 2 < code.Count && code[call + 1].code == OpCodes.Castclass)
+			{
+				type = Member(method, code[call + 1].operand) as Type;
+				return type != null && !type.IsAbstract && (IsCall(code[call + 2]) || code[call + 2].code == OpCodes.Ldstr);
+			}
 			if (m == null || (m.Name != "GetComponent" && m.Name != "GetComponentInChildren") || !m.IsGenericMethod || (m.DeclaringType != typeof(GameObject) && m.DeclaringType != typeof(Component)) || call + 1 >= code.Count)
 				return false;
 			Instruction next = code[call + 1];

@@ -161,6 +161,12 @@ namespace GameStart
 			UISystemPopupSpecialShop special = View<UISystemPopupSpecialShop>(system.gameObject, "specialShop");
 			special.btnNext = system.btnNext = View<UIButton>(system.gameObject, "btnNext");
 			special.btnPrev = system.btnPrev = View<UIButton>(system.gameObject, "btnPrev");
+			// The menu guide's purchase question and its OK sit on its message popup, which it shows at
+			// the steps that ask (6, 23, 34) and hides at the others.
+			UIPopupTutorialGuide guide = system.popupTutorialGuide = View<UIPopupTutorialGuide>(system.gameObject, "popupTutorialGuide");
+			guide.tranMsgPopup = View<Transform>(guide.gameObject, "tranMsgPopup").transform;
+			guide.lblmsgText = View<UILabel>(guide.tranMsgPopup.gameObject, "lblmsgText");
+			guide.btnMsgPopupOK = View<UIButton>(guide.tranMsgPopup.gameObject, "btnMsgPopupOK");
 			// The permission notice's buttons sit on its panel (obj), which it shows and hides.
 			UIPopupPermission permission = Root<UIPopupPermission>("UIPopupPermission");
 			permission.obj = View<Transform>(permission.gameObject, "obj").gameObject;

@@ -134,7 +134,7 @@ public class CardsPetsRidesTests
 				Assert.Equal("RIDE2", (string)game.Last("ToS_RIDELEVELUP").Fields["rideCode"]);
 
 				game.Tap("popupChangeVehicle/btnNext");
-				game.Tap("vehicleSlots0/btnSelect");
+				game.Tap("vehicleSlots0");
 				game.Tap("defaultPanel/btnOk");
 				game.Wait(1);
 				JObject unlock = game.Last("ToS_RIDEUNLOCK").Fields;

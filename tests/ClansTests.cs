@@ -29,7 +29,12 @@ public class ClansTests
 				Assert.Contains("진영에 가입되었습니다", game.Shown("defaultPanel/lblContent"));
 				game.Tap("defaultPanel/btnOk");
 				game.Wait(2);
-				game.Tap("popupTutorialGuide/btnMsgPopupOK");
+				// The clans guide's three steps (803 to 805), each by what it points at.
+				foreach (string name in new[] { "btnInfo(Clone)", "popupDungeonbox/btnClose", "popupTutorialGuide/btnClose", "btnTabGrades(Clone)" })
+				{
+					game.Tap(name);
+					game.Wait(1);
+				}
 
 				// The loadout opens on what the team's loadout lacks (an accessory); the second card
 				// goes in for the first.

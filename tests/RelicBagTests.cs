@@ -10,7 +10,7 @@ public class RelicBagTests
 	{
 		game.Tap("btnRuneStone");
 		game.Wait(1);
-		game.Tap("popupTutorialGuide/btnMsgPopupOK");
+		game.Tap("popupTutorialGuide/btnClose");
 		game.Wait(1);
 		return game;
 	}

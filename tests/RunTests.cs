@@ -52,6 +52,8 @@ public class RunTests
 				game.Tap("goChampionReady");
 				game.Tap("btnStartWrInShop");
 				game.Wait(5);
+				// The pets the server keeps for the player (INIT's lastOptions PET and PET2) run with him.
+				Assert.Equal("2001 2002", Field(game, "ToS_PLAYGAME", "petId") + " " + Field(game, "ToS_PLAYGAME", "petId2"));
 				Main m = Main.GetInstance();
 				Assert.Equal(Main.STATUS_PLAY, m.playStatus);
 				float distance = m.distance;
@@ -73,8 +75,12 @@ public class RunTests
 	{
 		Fresh.Run(() =>
 		{
-			using (GameRun game = new GameRun().ToMenu())
+			using (GameRun game = new GameRun().Consented().Launch())
 			{
+				// Without the ground pet: it goes on taking the stars it lands on after the run has
+				// ended and its score was sent.
+				((Newtonsoft.Json.Linq.JObject)game.Server.Data["commands"]["ToS_INIT"]["lastOptions"]).Remove("PET");
+				game.SignIn();
 				game.Server.Data["commands"]["ToS_FINISHGAME"]["playResult"] = new Newtonsoft.Json.Linq.JArray("NEWBESTSCORE:N", "NEWWEEKSCORE:Y");
 				game.Server.Data["player"]["weekScore"] = 2000000;
 				game.Tap("btnOpenChampSetting");
@@ -153,31 +159,80 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B6: a new player's tutorial from the welcome popup to the menu guide.</summary>
+	/// <summary>What a player taps at each step of the menu guide from step 3 to its last (38): the
+	/// guide's copy of the button it points at, or its purchase question's OK.</summary>
+	static readonly string[] GuideTaps =
+	{
+		"btnChangeCharacter(Clone)", "btnBuyChar(Clone)", "btns3(Clone)", "btnMsgPopupOK", "btnclosePopup(Clone)", "btnShopOk(Clone)",
+		"slotPrefab(Clone)(Clone)", "btnCRTenchant(Clone)", "slotPrefab(Clone)(Clone)", "btnEnchant(Clone)", "btnCloseInfo(Clone)",
+		"btnCardListOpenCompose(Clone)", "slotPrefab(Clone)(Clone)", "btnOpenComposePopup(Clone)", "btnCompose(Clone)", "btnCloseInfo(Clone)", "btnClose(Clone)",
+		"btnChangePet(Clone)", "btnPetShop(Clone)", "btns3(Clone)", "btnMsgPopupOK", "btnPopupGoPetAmount10(Clone)", "btnSelectPet(Clone)",
+		"btnEnchant(Clone)", "btnChkpetD(Clone)", "btnCombineSend(Clone)", "btnEvol(Clone)", "btnPopupSelect(Clone)", "btnCloseCancel(Clone)",
+		"btnChangeVehicle(Clone)", "vehicleSlots1(Clone)", "btnMsgPopupOK", "vehicleSlots1(Clone)", "btnCloseSubmit(Clone)",
+		"goChampionReady(Clone)", "btnStartWrInShop(Clone)",
+	};
+
+	/// <summary>B6: a new account (the shipped newplayer.json) plays the tutorial from the welcome
+	/// popup, then the whole menu guide: its first run, a card bought, levelled and composed, a pet
+	/// summoned, fed, evolved and chosen, a ride bought and chosen, and the run that ends it.</summary>
 	[Fact]
-	public void NewPlayerRunsTheTutorialThenTheGuideBegins()
+	public void NewPlayerRunsTheTutorialThenTheWholeMenuGuide()
 	{
 		Fresh.Run(() =>
 		{
 			using (GameRun game = new GameRun())
 			{
-				game.Consented().Launch();
-				game.Server.Data["player"]["statDatas"]["PLAYRECENT"] = "0";
-				game.Server.Data["player"]["C_EventDatas"]["EVT_NEWBATTENDANCE"]["ATTCNT"] = "1";
-				game.Server.Data["player"]["C_PriceList"]["gameGuideImgInfo"]["TUTORIALSTEP"] = "0";
-				game.SignIn();
-				game.Tap("popupEventsViewer/btnCloseCancel");
-				game.Tap("popupTutorial/btnOk");
-				for (int i = 0; i < 200 && SceneManager.GetInstance().status != "menu"; i++)
+				game.Consented();
+				Environment.SetEnvironmentVariable("GAME_SERVER_DATA", System.IO.Path.Combine(AppContext.BaseDirectory, "newplayer.json"));
+				try
 				{
-					game.Wait(0.5f);
-					game.Tap("touchBtn");
+					game.Launch();
 				}
-				Assert.Equal(1, (int)PlayerInfo.GetInstance().tutorialStep);
-				game.Wait(4);
-				Assert.Equal(1, UISystemPopup.GetInstance().popupTutorialGuide.GetStep());
-				Assert.NotNull(game.Shown("popupTutorialGuide/goChampionReady(Clone)"));
-				Assert.DoesNotContain("ToS_PLAYGAME", game.Commands());
+				finally
+				{
+					Environment.SetEnvironmentVariable("GAME_SERVER_DATA", null);
+				}
+				UIPopupTutorialGuide guide = null;
+				string log = GameRun.Logged(() =>
+				{
+					game.SignIn();
+					game.Tap("popupEventsViewer/btnCloseCancel");
+					game.Tap("popupTutorial/btnOk");
+					for (int i = 0; i < 200 && SceneManager.GetInstance().status != "menu"; i++)
+					{
+						game.Wait(0.5f);
+						game.Tap("touchBtn");
+					}
+					Assert.Equal(1, (int)PlayerInfo.GetInstance().tutorialStep);
+					Assert.DoesNotContain("ToS_PLAYGAME", game.Commands());
+					game.Wait(4);
+					guide = UISystemPopup.GetInstance().popupTutorialGuide;
+					Assert.Equal(1, guide.GetStep());
+					// Its purchase question's OK is offered only with the question (steps 6, 23, 34).
+					Assert.Null(game.Shown("btnMsgPopupOK"));
+					game.Tap("goChampionReady(Clone)");
+					game.Wait(1);
+					game.Tap("btnStartWrInShop(Clone)");
+					for (int i = 0; i < 100 && !game.Tap("rewardPanel/btnBox"); i++)
+						game.Wait(1);
+					game.Tap("rewardPanel/btnClose");
+					game.Tap("popupResult/btnMain");
+					for (int step = 3; step <= 38; step++)
+					{
+						bool tapped = false;
+						for (int i = 0; i < 20 && !tapped; i++)
+						{
+							game.Wait(0.5f);
+							tapped = guide.GetStep() == step && game.Tap(GuideTaps[step - 3]);
+						}
+						Assert.True(tapped, "step " + step + ": " + GuideTaps[step - 3]);
+					}
+				});
+				Assert.DoesNotContain("Exception", log);
+				Assert.Equal("1010 RIDE3 2101 2102", Field(game, "ToS_PLAYGAME", "characterCode") + " " + Field(game, "ToS_PLAYGAME", "rideCode") + " "
+					+ Field(game, "ToS_PLAYGAME", "petId") + " " + Field(game, "ToS_PLAYGAME", "petId2"));
+				Assert.Equal(38, guide.GetStep());
+				Assert.False(guide.gameObject.activeSelf);
 			}
 		});
 	}

@@ -1,7 +1,7 @@
 // LormevexServerConnecter: the game-server client's HTTP transport, through which every
 // LormevexOrgServer request goes (connecter.request), and the RequestComplete callback it answers.
 //
-// Wire format (kept plain; /work/notes/wire-format.md describes it for the server stand-in):
+// Wire format (kept plain):
 // - A request with a packet (a ToS_* object) is an HTTP POST to the given URL whose body is that
 //   object serialized by JsonFx.Json.JsonWriter (its public fields as one JSON object, UTF-8,
 //   Content-Type application/json). The packet's "cmd" field names it ("ToS_INIT", ...).

@@ -4,7 +4,6 @@
 // onServerCheck, onServerStart, onServerState, onEvent, onChangeMissionDatas), and each reply
 // runs what the game does next (the menu after INIT, the run after a start, the result popup after
 // a finish, the open popup's refresh after a purchase or an equip, a message after an error).
-// /work/notes/networkmanager.md keeps the table of commands, server calls and next steps.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -1757,6 +1756,13 @@ public class NetworkManager : MonoBehaviour
 			if (TextDatas.GetInstance() != null)
 				TextDatas.GetInstance().textDataFromSever = lormevex.GAME_DATA.textDatas;
 			UnlockShoesCheck();
+			// The pets kept on the server (PET, PET2); the menu's PlayerInfo.LoadLocalDatas drops an
+			// unknown one or one of the wrong kind for its slot, as it does the relay (RELAY).
+			if (PlayerInfo.GetInstance() != null && lormevex.GAME_DATA.lastOptions != null)
+			{
+				lormevex.GAME_DATA.lastOptions.TryGetValue("PET", out PlayerInfo.GetInstance().pet);
+				lormevex.GAME_DATA.lastOptions.TryGetValue("PET2", out PlayerInfo.GetInstance().pet2);
+			}
 			if (SceneManager.GetInstance() != null)
 				SceneManager.GetInstance().GoMenuFirst();
 			if (UIManager.GetInstance() != null)
@@ -1953,6 +1959,9 @@ public class NetworkManager : MonoBehaviour
 				ui.popupRideExperience.CloseEvent();
 			if (ui.popupChangeVehicle.gameObject.activeSelf)
 				ui.popupChangeVehicle.RefreshMyVehicle();
+			// The menu guide's ride purchase (step 34) goes on to choosing the ride.
+			if (cmd == "UNLOCK_RIDE")
+				UISystemPopup.GetInstance().popupTutorialGuide.CheckStep(34, 0);
 			break;
 		case "CHECK_RIDE_EXPERIENCE":
 			if (pendingRideCheck != null)

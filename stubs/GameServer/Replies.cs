@@ -1,6 +1,7 @@
 // Stand-in for the game server's command handling: turns a ToS_* packet into the JSON of the ToC_*
 // reply the client reads for it. A reply is filled field by field, by name, from (1) the data
-// file's entry for the command, (2) the player's state, (3) the request's own fields; on top of
+// file's entry for the command, (2) the player's state, (3) the request's own fields (an entry that
+// gives a part of the player's state leaves the player so); on top of
 // that only protocol is done (the session token, INIT's friends as AUTH named them, the start key
 // the client checks, the finish code it sends back, coupon codes, unverifiable payments refused).
 // No game rule is rebuilt.
@@ -85,6 +86,8 @@ class Replies
 
 		JObject reply = Fill(type, Entry(cmd), IsPacketBase(type) ? Player : null, request);
 		reply["cmd"] = type.Name;
+		if (IsPacketBase(type))
+			Keep(Entry(cmd));
 		Protocol(cmd, request, reply);
 
 		object typed;
@@ -158,6 +161,18 @@ class Replies
 				reply[field.Name] = WithBase(value.DeepClone());
 		}
 		return reply;
+	}
+
+	/// <summary>A command whose entry gives the player's state that every reply carries (a field of
+	/// ToC_PACKETBASE the player has: cards, pets, rides, ...) leaves the player so: later replies
+	/// carry what this one told.</summary>
+	void Keep(JObject entry)
+	{
+		if (entry == null)
+			return;
+		foreach (FieldInfo field in typeof(ToC_PACKETBASE).GetFields(BindingFlags.Public | BindingFlags.Instance))
+			if (entry[field.Name] != null && Player[field.Name] != null)
+				Player[field.Name] = entry[field.Name].DeepClone();
 	}
 
 	static bool Fits(JToken value, Type type)

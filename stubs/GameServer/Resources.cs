@@ -11,6 +11,9 @@ class Resources
 	static byte[] placeholder = Encoding.ASCII.GetBytes("UnityWeb placeholder");
 	/// <summary>A music bundle: its prefab is a sound the game plays (SoundObject on an AudioSource).</summary>
 	static byte[] music = Encoding.ASCII.GetBytes("UnityWeb placeholder\ncomponents: AudioSource SoundObject");
+	/// <summary>A pet's trail bundle (petsky00, petland00; not the trail objects petskyobj00): its prefab is
+	/// a particle system (PetBase.LoadCompleteParticleTail).</summary>
+	static byte[] trail = Encoding.ASCII.GetBytes("UnityWeb placeholder\ncomponents: ParticleSystem");
 
 	/// <summary>The file at a path under /res/, or null when there is none.</summary>
 	public byte[] Get(string path)
@@ -39,6 +42,8 @@ class Resources
 		// characters, rides, pets, backgrounds, lands, monsters, music, pictures.
 		if (name.StartsWith("bgm_") && name.EndsWith(".unity3d"))
 			return music;
+		if ((name.StartsWith("petsky") || name.StartsWith("petland")) && !name.Contains("obj") && name.EndsWith(".unity3d"))
+			return trail;
 		if (name.EndsWith(".unity3d") || name.EndsWith(".png") || name.EndsWith(".jpg"))
 			return placeholder;
 		return null;
