@@ -1,10 +1,9 @@
 // Stand-in for the game server's command handling: turns a ToS_* packet into the JSON of the ToC_*
 // reply the client reads for it. A reply is filled field by field, by name, from (1) the data
 // file's entry for the command, (2) the player's state, (3) the request's own fields (an entry that
-// gives a part of the player's state leaves the player so); on top of
-// that only protocol is done (the session token, INIT's friends as AUTH named them, the start key
-// the client checks, the finish code it sends back, coupon codes, unverifiable payments refused).
-// No game rule is rebuilt.
+// gives a part of the player's state leaves the player so); on top of that only protocol is done
+// (the session token, INIT's friends as AUTH named them, the start key the client checks, the
+// finish code it sends back, coupon codes, unverifiable payments refused). No game rule is rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,10 +83,11 @@ class Replies
 		if (!FinishMatchesStart(cmd, request))
 			return Error(logged, ERR_PLAY_RECORD, "게임 기록이 올바르지 않습니다.");
 
-		JObject reply = Fill(type, Entry(cmd), IsPacketBase(type) ? Player : null, request);
+		JObject entry = Entry(cmd);
+		JObject reply = Fill(type, entry, IsPacketBase(type) ? Player : null, request);
 		reply["cmd"] = type.Name;
 		if (IsPacketBase(type))
-			Keep(Entry(cmd));
+			Keep(entry);
 		Protocol(cmd, request, reply);
 
 		object typed;
