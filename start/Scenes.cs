@@ -137,8 +137,21 @@ namespace GameStart
 			system.btnShopOk = View<UIButton>(system.shopPanel, "btnShopOk");
 			system.starterPackPanel = View<UIStartPackShopPopup>(system.gameObject, "starterPackPanel");
 			system.starterPackCloseBtn = View<UIButton>(system.starterPackPanel.gameObject, "starterPackCloseBtn");
-			system.rewardPanel = View<UISystemPopupReward>(system.gameObject, "rewardPanel");
-			system.pnlRewardTitleText = View<UISprite>(system.rewardPanel.gameObject, "pnlRewardTitleText");
+			UISystemPopupReward reward = system.rewardPanel = View<UISystemPopupReward>(system.gameObject, "rewardPanel");
+			system.pnlRewardTitleText = View<UISprite>(reward.gameObject, "pnlRewardTitleText");
+			// The reward's box on pnlBox (ShowResult hides it), a box's result on pnlResult, a
+			// mission's on pnlMission; the got text, the pet and the close serve both.
+			reward.pnlBox = View<Transform>(reward.gameObject, "pnlBox").gameObject;
+			reward.btnBox = View<UIButton>(reward.pnlBox, "btnBox");
+			reward.pnlBox_original = View<UISprite>(reward.pnlBox, "pnlBox_original");
+			reward.pnlBox_level = View<UISprite>(reward.pnlBox, "pnlBox_level");
+			reward.pnlResult = View<Transform>(reward.gameObject, "pnlResult").gameObject;
+			reward.pnlItemIcon = View<UISprite>(reward.pnlResult, "pnlItemIcon");
+			reward.lblItemQuentity = View<UILabel>(reward.pnlResult, "lblItemQuentity");
+			reward.pnlMission = View<Transform>(reward.gameObject, "pnlMission").gameObject;
+			reward.pnlMissionItemIcon = View<UISprite>(reward.pnlMission, "pnlMissionItemIcon");
+			reward.lblMissionItemQuentity = View<UILabel>(reward.pnlMission, "lblMissionItemQuentity");
+			reward.lblMissionInfo = View<UILabel>(reward.pnlMission, "lblMissionInfo");
 			// The card result's buttons and its one-card and ten-card panels, with their cards, sit on
 			// its panel, which its close hides (OnBtnClosePopup).
 			GameObject cards = (system.pnlPopup = View<UIPanel>(system.gameObject, "pnlPopup")).gameObject;

@@ -213,7 +213,7 @@ public class RunTests
 					game.Tap("goChampionReady(Clone)");
 					game.Wait(1);
 					game.Tap("btnStartWrInShop(Clone)");
-					for (int i = 0; i < 100 && !game.Tap("rewardPanel/btnBox"); i++)
+					for (int i = 0; i < 100 && !game.Tap("rewardPanel/pnlBox/btnBox"); i++)
 						game.Wait(1);
 					game.Tap("rewardPanel/btnClose");
 					game.Tap("popupResult/btnMain");
@@ -258,7 +258,7 @@ public class RunTests
 				Assert.DoesNotContain("ToS_PLAYGAME", game.Commands());
 				game.Tap("popupResult/btnRideExperience");
 				game.Wait(4);
-				game.Tap("rewardPanel/btnBox");
+				game.Tap("rewardPanel/pnlBox/btnBox");
 				game.Tap("rewardPanel/btnClose");
 				game.Tap("popupRideExperience/btnTry");
 				game.Tap("defaultPanel/btnOk");

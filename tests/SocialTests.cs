@@ -27,7 +27,7 @@ public class SocialTests
 				game.Tap("m_MissionSlot(Clone)/btnGetReward");
 				game.Wait(1);
 				Assert.Contains("missionId=EVENT;1", game.Sent("ToS_MISSION_REWARD"));
-				Assert.Contains("\"주말 이벤트\"", game.Shown("rewardPanel/lblMissionInfo"));
+				Assert.Contains("\"주말 이벤트\"", game.Shown("rewardPanel/pnlMission/lblMissionInfo"));
 
 				game.Tap("rewardPanel/btnClose");
 				game.Tap("btnOpenFeat");
@@ -35,7 +35,7 @@ public class SocialTests
 				game.Tap("m_AchievementSlot(Clone)/btnGetReward");
 				game.Wait(1);
 				Assert.Contains("achievementId=A002", game.Sent("ToS_ACHIEVEMENT_REWARD"));
-				Assert.NotNull(game.Shown("rewardPanel/lblMissionItemQuentity"));
+				Assert.NotNull(game.Shown("rewardPanel/pnlMission/lblMissionItemQuentity"));
 			}
 		});
 	}
@@ -86,9 +86,11 @@ public class SocialTests
 				game.Tap("popupBestScore/btnOk");
 				game.Wait(2);
 				game.Tap("popupRankup/btnSendShoes");
-				game.Tap("rewardPanel/btnBox");
+				game.Tap("rewardPanel/pnlBox/btnBox");
 				game.Wait(1);
-				Assert.Contains("\"+5\"", game.Shown("rewardPanel/lblItemQuentity"));
+				Assert.Contains("\"+5\"", game.Shown("rewardPanel/pnlResult/lblItemQuentity"));
+				Assert.Null(game.Shown("rewardPanel/pnlBox/btnBox"));
+				Assert.Single(game.Commands(), "ToS_OPENREWARDBOX");
 				game.Tap("rewardPanel/btnClose");
 				Assert.Contains("FriendA", game.Shown("defaultPanel/lblContent"));
 				game.Tap("defaultPanel/btnOk");
