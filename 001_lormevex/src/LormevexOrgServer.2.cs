@@ -166,6 +166,8 @@ public partial class LormevexOrgServer : MonoBehaviour {
 
 		if(m.initOptions != null)
 			lormevex.GAME_DATA.initOptions = m.initOptions;
+		else
+			m.initOptions = new Dictionary<string, string>();
 
 
 
