@@ -766,7 +766,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.rideCode = rideCode_p;
         sender.petId = petCode_p;
         sender.petId2 = petCode2_p;
-        sender.mode = "WORLD";
+        sender.mode = mode_p;
         sender.relayChar = relayChar_p;
         sender.useItems = useItems;
         sender.relayRide = relayRide;
