@@ -25,11 +25,13 @@ public partial class LormevexOrgServer : MonoBehaviour {
 			// in missionDatas_.
 			if(lormevex.GAME_DATA.missionDatas_.TryGetValue(response.missionId, out missionData))
 			{
-				SetBoxRewards(missionData.reward);
+				if(!string.IsNullOrEmpty(missionData.reward))
+					SetBoxRewards(missionData.reward);
 			}
 			else
 			{
-				SetBoxRewards(strMissionReward);
+				if(!string.IsNullOrEmpty(strMissionReward))
+					SetBoxRewards(strMissionReward);
 			}
 		}
 		serverComplete(cmd);
