@@ -43,43 +43,27 @@ public partial class LormevexOrgServer : MonoBehaviour
         // 정보 갱신
         switch ( info.friendType )
         {
-            // The toggle is decided by the cache. A friend already cached is removed, otherwise
-            // the response is added. The same response therefore alternately stores and drops the
-            // entry.
+            // A friend already cached is replaced by the response, otherwise the response is
+            // added.
             case "FRIEND":
-                if ( lormevex.GAME_DATA.classicFriendDatas.ContainsKey(info.friendId) )
-                    lormevex.GAME_DATA.classicFriendDatas.Remove(info.friendId);
-                else
-                    lormevex.GAME_DATA.classicFriendDatas.Add(info.friendId, info);
+                lormevex.GAME_DATA.classicFriendDatas[info.friendId] = info;
                 break;
 
             case "STAGE":
-                if ( lormevex.GAME_DATA.stageFriendDatas.ContainsKey(info.friendId) )
-                    lormevex.GAME_DATA.stageFriendDatas.Remove(info.friendId);
-                else
-                    lormevex.GAME_DATA.stageFriendDatas.Add(info.friendId, info);
+                lormevex.GAME_DATA.stageFriendDatas[info.friendId] = info;
                 break;
 
             case "STAGE_DOW8":
-                if ( lormevex.GAME_DATA.stageDow8FriendDatas.ContainsKey(info.friendId) )
-                    lormevex.GAME_DATA.stageDow8FriendDatas.Remove(info.friendId);
-                else
-                    lormevex.GAME_DATA.stageDow8FriendDatas.Add(info.friendId, info);
+                lormevex.GAME_DATA.stageDow8FriendDatas[info.friendId] = info;
                 break;
 
             case "TEAMBATTLE":
-                if ( lormevex.GAME_DATA.clansFriendDatas.ContainsKey(info.friendId) )
-                    lormevex.GAME_DATA.clansFriendDatas.Remove(info.friendId);
-                else
-                    lormevex.GAME_DATA.clansFriendDatas.Add(info.friendId, info);
+                lormevex.GAME_DATA.clansFriendDatas[info.friendId] = info;
                 break;
 
             // Any type other than the four named ones lands in the champ cache.
             default:
-                if ( lormevex.GAME_DATA.champFriendDatas.ContainsKey(info.friendId) )
-                    lormevex.GAME_DATA.champFriendDatas.Remove(info.friendId);
-                else
-                    lormevex.GAME_DATA.champFriendDatas.Add(info.friendId, info);
+                lormevex.GAME_DATA.champFriendDatas[info.friendId] = info;
                 break;
         }
 
