@@ -25,6 +25,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 		}
 		foreach (string key in datas.Keys)
 		{
+			if(!datas[key])
+				continue;
 			switch(key)
 			{
 				case "CC_PROB_EVT":
