@@ -110,7 +110,7 @@ public class SecurityData
 			memStream = new MemoryStream(resultArray, 0, resultArray.Length);
 			
 			tdes = new TripleDESCryptoServiceProvider();
-			decryptor = tdes.CreateDecryptor(SecurityData.ConvertStringToByteArray(key), SecurityData.ConvertStringToByteArray(iv));
+			decryptor = tdes.CreateDecryptor(SecurityData.ConvertStringToByteArrayA(key), SecurityData.ConvertStringToByteArrayA(iv));
 			crptStream = new CryptoStream(memStream, decryptor, CryptoStreamMode.Read);
 			decryptReader = new StreamReader(crptStream);
 			
