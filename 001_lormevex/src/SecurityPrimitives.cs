@@ -45,12 +45,14 @@ public class Sfloat
 	}
 	public static bool operator ==(Sfloat s1, Sfloat s2)
 	{
+		if((object)s1 == null || (object)s2 == null) return (object)s1 == (object)s2;
 		float op1 = (float)s1;
 		float op2 = (float)s2;
 		return op1 == op2;
 	}
 	public static bool operator !=(Sfloat s1, Sfloat s2)
 	{
+		if((object)s1 == null || (object)s2 == null) return (object)s1 != (object)s2;
 		float op1 = (float)s1;
 		float op2 = (float)s2;
 		return !(op1 == op2);
@@ -125,12 +127,14 @@ public class Sint
 	}
 	public static bool operator ==(Sint s1, Sint s2)
 	{
+		if((object)s1 == null || (object)s2 == null) return (object)s1 == (object)s2;
 		int op1 = (int)s1;
 		int op2 = (int)s2;
 		return op1 == op2;
 	}
 	public static bool operator !=(Sint s1, Sint s2)
 	{
+		if((object)s1 == null || (object)s2 == null) return (object)s1 != (object)s2;
 		int op1 = (int)s1;
 		int op2 = (int)s2;
 		return !(op1 == op2);
@@ -205,12 +209,14 @@ public class Slong
 	}
 	public static bool operator ==(Slong s1, Slong s2)
 	{
+		if((object)s1 == null || (object)s2 == null) return (object)s1 == (object)s2;
 		long op1 = (long)s1;
 		long op2 = (long)s2;
 		return op1 == op2;
 	}
 	public static bool operator !=(Slong s1, Slong s2)
 	{
+		if((object)s1 == null || (object)s2 == null) return (object)s1 != (object)s2;
 		long op1 = (long)s1;
 		long op2 = (long)s2;
 		return !(op1 == op2);
