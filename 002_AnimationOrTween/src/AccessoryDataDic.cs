@@ -264,8 +264,7 @@ public class AccessoryDataDic : PerkDatasDic {
 	}
 
 	/// <summary>
-	/// The item's code must have an entry in accAGradeText. Codes 17 and 18 have none, and a
-	/// missing code throws KeyNotFoundException.
+	/// A code without an entry in accAGradeText, such as 17 or 18, gives an empty string.
 	/// </summary>
 	public string getAGradeText(string index)
 	{
@@ -274,13 +273,19 @@ public class AccessoryDataDic : PerkDatasDic {
 			return string.Empty;
 		}
 
+		string gradeText;
+		if(!accAGradeText.TryGetValue(dic[index].code, out gradeText))
+		{
+			return string.Empty;
+		}
+
 		// A zero explainValue means the text has no {0} to fill.
 		if(dic[index].explainValue != 0)
 		{
-				return  string.Format(accAGradeText[dic[index].code] , (dic[index].explainValue) );
+				return  string.Format(gradeText , (dic[index].explainValue) );
 		}
 
-		return accAGradeText[dic[index].code];
+		return gradeText;
 	}
 
 	
