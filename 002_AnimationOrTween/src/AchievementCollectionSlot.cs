@@ -245,9 +245,8 @@ public class AchievementCollectionSlot : MonoBehaviour {
 			start_x = -270;
 			end_x = 80;
 			// Other counts spread from -270 to 80: three goals give a step of 175; one goal
-			// divides by zero and gives an infinite step, so the only slot is placed at x = 0 *
-			// infinity, which is NaN.
-			interval = Mathf.Abs(start_x - end_x)/(float)(m_data.goals.Count - 1);
+			// uses a step of 0, so the only slot is placed at start_x.
+			interval = m_data.goals.Count > 1 ? Mathf.Abs(start_x - end_x)/(float)(m_data.goals.Count - 1) : 0f;
 		}
 
 		int idx = 0;
