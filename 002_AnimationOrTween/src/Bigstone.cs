@@ -93,7 +93,12 @@ public class Bigstone : FieldObject
 			// Land pieces are 79 wide and centred on their x. Past the centre the height blends
 			// toward the next piece, before it toward the previous one, e.g. rate 59.25 gives
 			// weight 0.25.
-			if(currentLandRate > 39.5f)
+			if(currentLandRate > 39.5f && currentLandIndex + 1 >= main.lands.Length)
+			{
+				footY = main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
+				landY = main.lands[currentLandIndex].y;
+			}
+			else if(currentLandRate > 39.5f)
 			{
 				footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex + 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ((currentLandRate - 39.5f) / 79) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
 				landY = (main.lands[currentLandIndex + 1].y - main.lands[currentLandIndex].y) * ((currentLandRate - 39.5f) / 79) + main.lands[currentLandIndex].y;
