@@ -332,7 +332,7 @@ public class BossClansAtk1Dash : BossClansNewObject
 	{
 		if(Main.GetInstance().m_runType != Main.RUNTYPE.CLANS)
 		{
-			base.DashMaster();
+			base.DashMaster(dir);
 		}
 		else
 		{
