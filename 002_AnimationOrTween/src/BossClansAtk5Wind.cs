@@ -80,8 +80,8 @@ public class BossClansAtk5Wind : BossClansAtk4Mini
                         }
                     }
 
-                    // Only the last digit of step is checked against loopCnt.
-                    if (step % 10 >= loopCnt)
+                    // The whole step count is checked against loopCnt.
+                    if (step >= loopCnt)
                     {
                         EndPhase(GetAbility(endwait));
                     }
