@@ -99,9 +99,9 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 			if (this.stateSub < this.loopCnt)
 			{
 				this.SetFireCurveAni(BossChamp.ANI_FIRE_DO_BACK);
-				// Going back to step 1 makes the next advance run case 1 again, which recharges
+				// Going back to step 0 makes the next advance run case 1 again, which recharges
 				// before the next volley.
-				this.step = 1;
+				this.step = 0;
 				this.nextTime = Time.time + this.GetAbility(inter, string.Empty);
 			}
 			else
