@@ -187,6 +187,7 @@ public class BossClansAtkOutReturn : BossClansIntro
 				}
 				if (y < basePosY - 200f)
 				{
+					isLandDown = false;
 					hpSlider.gameObject.SetActive(false);
 				}
 				// Once the player move is done and the boss is below dy, the Leviathan resurfaces
