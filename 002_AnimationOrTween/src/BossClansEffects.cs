@@ -241,7 +241,8 @@ public class BossClansEffects : BossClans {
 		for(int i=0; i<mgr.effPoisonPong.Length; ++i) {
 			if(!mgr.effPoisonPong[i].gameObject.activeSelf) {
 				mgr.effPoisonPong[i].gameObject.SetActive(true);
-				mgr.effPoisonPong[i].x = posX;
+				mgr.effPoisonPong[i].dy = main.distance;
+				mgr.effPoisonPong[i].dx = mgr.effPoisonPong[i].x = posX;
 				mgr.effPoisonPong[i].RenderPosition();
 				mgr.effPoisonPong[i].rotation = rot;
 				mgr.effPoisonPong[i].RenderRotation();
