@@ -132,9 +132,9 @@ public class Cloud : FieldObject {
         GameData.AddScoreRuneStoneBonus(_monsterScore, "RSTA3", true);
         _tmpFloat = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
         if(_tmpFloat > 1) {
-            GameData.AddBonus((int)(_tmpFloat - 1) * _monsterScore);
+            GameData.AddBonus((int)((_tmpFloat - 1) * (int)_monsterScore));
             main.CreateFieldLabel("+" + _monsterScore, body_center_x, body_center_y, "*" + _tmpFloat);
-            GameData.AddScoreRuneStoneBonus((int)(_tmpFloat - 1) * _monsterScore, "RSTA3", true);
+            GameData.AddScoreRuneStoneBonus((int)((_tmpFloat - 1) * (int)_monsterScore), "RSTA3", true);
         } else {
             main.CreateFieldLabel("+" + _monsterScore, body_center_x, body_center_y);
         }
