@@ -29,6 +29,8 @@ public class FaceDownLoadTexture : MonoBehaviour
 	public  Material 		mMat	= null;
 
     public static bool isStackDownload = false;
+
+    bool mDownloading = false;
     
     void Start() 
     {
@@ -176,8 +178,10 @@ public class FaceDownLoadTexture : MonoBehaviour
         
         // Marks the queue busy before the yield so other instances only enqueue.
         isStackDownload = true;
+        mDownloading = true;
         WWW www = new WWW(url);
         yield return www;
+        mDownloading = false;
 
 		// If the url changed during the download, the result is dropped and the current url is
 		// queued again.
@@ -215,10 +219,22 @@ public class FaceDownLoadTexture : MonoBehaviour
 		    nextDown();
 			
 		}
+		else
+		{
+			www.Dispose();
+			isStackDownload = false;
+			nextDown();
+		}
     }
 
     void OnDestroy()
     {
+		if (mDownloading) {
+			mDownloading = false;
+			isStackDownload = false;
+			nextDown();
+		}
+
 		if (mMat != null) {
 			DestroyImmediate(mMat);
 		}
