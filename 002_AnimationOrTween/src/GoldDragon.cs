@@ -357,7 +357,7 @@ public class GoldDragon : FieldObject
 					main.player.updateMonsterCount();
 					Die();
 				}
-				else if (main.itemStatusManager.isShieldOn == true || main.itemStatusManager.readyShieldNum >= 0)
+				else if (main.itemStatusManager.isShieldOn == true || main.itemStatusManager.readyShieldNum > 0)
 				{
 					main.itemStatusManager.StopShield();
 					PlayerPress();
