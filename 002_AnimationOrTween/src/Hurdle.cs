@@ -1419,14 +1419,14 @@ public class Hurdle : FieldObject
 			_tmpFloat = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 			if(_tmpFloat > 1f)
 			{
-				// The cast truncates the scale before subtracting: a scale of 1.5 gives (int)0.5 =
-				// 0 bonus, so only whole extra multiples add points.
-				GameData.AddBonus(((int)(_tmpFloat - 1f) * (int)_monsterScore));
+				// The extra part of the scale multiplies the score before the cast: a scale of 1.5
+				// gives half the score as bonus.
+				GameData.AddBonus((int)((_tmpFloat - 1f) * (int)_monsterScore));
 				main.CreateFieldLabel("+" + _monsterScore,
 					body_center_x,
 					body_center_y,
 					"*" + _tmpFloat);
-				GameData.AddScoreRuneStoneBonus(((int)(_tmpFloat - 1f) * (int)_monsterScore), "RSTA3", true);
+				GameData.AddScoreRuneStoneBonus((int)((_tmpFloat - 1f) * (int)_monsterScore), "RSTA3", true);
 			}
 			else
 			{
@@ -1453,17 +1453,17 @@ public class Hurdle : FieldObject
 			_tmpFloat = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 			if(_tmpFloat > 1f)
 			{
-				GameData.AddBonus( ( (int)(_tmpFloat - 1f) * (int)_monsterScore) );
+				GameData.AddBonus( (int)((_tmpFloat - 1f) * (int)_monsterScore) );
 				main.CreateFieldLabel("+" + _monsterScore,
 					body_center_x,
 					body_center_y,
 					"*" + _tmpFloat);
 				if(type2_2 != "1")
 				{
-					GameData.AddScoreRuneStoneBonus( ( (int)(_tmpFloat - 1f) * (int)_monsterScore) , "RSTA1", true);
+					GameData.AddScoreRuneStoneBonus( (int)((_tmpFloat - 1f) * (int)_monsterScore) , "RSTA1", true);
 				}
-				GameData.AddScoreRuneStoneBonus( ( (int)(_tmpFloat - 1f) * (int)_monsterScore) , "RSTA2", true);
-				GameData.AddScoreRuneStoneBonus( ( (int)(_tmpFloat - 1f) * (int)_monsterScore) , "RSTA3", true);
+				GameData.AddScoreRuneStoneBonus( (int)((_tmpFloat - 1f) * (int)_monsterScore) , "RSTA2", true);
+				GameData.AddScoreRuneStoneBonus( (int)((_tmpFloat - 1f) * (int)_monsterScore) , "RSTA3", true);
 			}
 			else
 			{
