@@ -296,13 +296,13 @@ public class Iceball : FieldObject
 
 		if (_tmpFloat > 1) {
 
-			// The scale minus 1 is cast to int before multiplying, so a scale of 1.5 adds 0 and
-			// 2.5 adds one times the score.
-			GameData.AddBonus( (int)((_tmpFloat - 1)) * (int) _tempmonsterScore );
+			// The scale minus 1 multiplies the score before the product is cast to int, so a
+			// scale of 1.5 adds half the score.
+			GameData.AddBonus( (int)((_tmpFloat - 1) * (int) _tempmonsterScore) );
 
 			main.CreateFieldLabel("+" + _tempmonsterScore, body_center_x, body_center_y, "*" + _tmpFloat);
 			
-			GameData.AddScoreRuneStoneBonus((int)((_tmpFloat - 1)) * (int) _tempmonsterScore, "RSTA3");
+			GameData.AddScoreRuneStoneBonus((int)((_tmpFloat - 1) * (int) _tempmonsterScore), "RSTA3");
 		} else {
 			main.CreateFieldLabel("+" + _tempmonsterScore, body_center_x, body_center_y);
 		}
