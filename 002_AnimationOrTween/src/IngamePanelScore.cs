@@ -165,7 +165,7 @@ public class IngamePanelScore : MonoBehaviour {
                              && this.list_c[this.tmpi].weekOptionsList.Count > 0
                              && !string.IsNullOrEmpty(this.list_c[this.tmpi].weekOptionsList[0])) {
 								
-								panel.imgURL = string.Format("http://cdn.example/res/champ_profiles/profile3_CHAR{0}.png", this.list_c[this.tmpi].weekOptionsList[8]);
+								panel.imgURL = this.list_c[this.tmpi].weekOptionsList.Count > 8 ? string.Format("http://cdn.example/res/champ_profiles/profile3_CHAR{0}.png", this.list_c[this.tmpi].weekOptionsList[8]) : string.Empty;
                                 // Value "29" uses its own "29N" image.
                                 if (this.list_c[this.tmpi].weekOptionsList.Count > 8 && this.list_c[this.tmpi].weekOptionsList[8] == "29") {
                                     panel.imgURL = "http://cdn.example/res/champ_profiles/profile3_CHAR" + "29N" + ".png";
