@@ -40,11 +40,11 @@ public class Lightning : FieldObject
 		this.x = _startX - (nowDistance_p - _startDistance);
 		
 		// Rotations are reset every frame before Rotate, so the angle never accumulates.
-		this.transform.localRotation = new Quaternion(0,0,0,0);
+		this.transform.localRotation = Quaternion.identity;
 		
 		
-		cloud0.transform.localRotation = new Quaternion(0,0,0,0);
-		cloud1.transform.localRotation = new Quaternion(0,0,0,0);
+		cloud0.transform.localRotation = Quaternion.identity;
+		cloud1.transform.localRotation = Quaternion.identity;
 		
 		lightning.transform.localScale = new Vector3(sizeScale, 1, 1);
 		this.transform.Rotate(new Vector3(0,0,this.rotate));
