@@ -114,7 +114,7 @@ public class LoadingCameraManager : MonoBehaviour {
 					pInfo.type,
 					lormevex.GAME_DATA.equippedMagics["M"],
 					lormevex.GAME_DATA.equippedAccessorys["M"],
-					lormevex.GAME_DATA.equippedAccessorys["M"],
+					lormevex.GAME_DATA.equippedAncients["M"],
 					itemString
 				);
 			} else if (Main.GetInstance().m_runType == Main.RUNTYPE.ADVENTURE) {
