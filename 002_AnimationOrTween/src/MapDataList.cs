@@ -369,28 +369,29 @@ public class MapDataList : MonoBehaviour {
 	
 	private IEnumerator DoLoadingMakeMapData(Main.RUNTYPE runType)
 	{
+		Dictionary<float, Dictionary<string, Dictionary<string, List<CurvedMapDataBlock>>>> localMapDataDic;
 		// 커브 맵 읽기
 		if (runType == Main.RUNTYPE.ADVENTURE)
 		{
-			tmpCurvedMapDataDic = adventureCurvedMapDataDic;	
+			localMapDataDic = adventureCurvedMapDataDic;	
 		}else									{
-			tmpCurvedMapDataDic = curvedMapDataDic;
+			localMapDataDic = curvedMapDataDic;
 		}
-		retData = new MapDataArray();
+		MapDataArray localRetData = new MapDataArray();
 		// The float speed keys are cast to int by foreach and converted back for the lookup. This
 		// only works while every speed in the data is a whole number; a speed such as 150.5 would
 		// be looked up as 150 and not be found.
-		foreach (int speedInt in tmpCurvedMapDataDic.Keys)	// 100 , 200 , 300
+		foreach (int speedInt in localMapDataDic.Keys)	// 100 , 200 , 300
 		{
 			// Random.Range with int arguments excludes the maximum, so this is a valid index into
 			// the key array. An empty group dictionary for a speed would make it fail.
-			grKey = tmpCurvedMapDataDic[speedInt].Keys.ToArray<string>()[UnityEngine.Random.Range(0, tmpCurvedMapDataDic[speedInt].Keys.Count)];
+			string localGrKey = localMapDataDic[speedInt].Keys.ToArray<string>()[UnityEngine.Random.Range(0, localMapDataDic[speedInt].Keys.Count)];
 			// 랜덤으로 하나를 골라낸다
-			curvedMapSpeedDic = tmpCurvedMapDataDic[speedInt][grKey];
+			Dictionary<string, List<CurvedMapDataBlock>> localSpeedDic = localMapDataDic[speedInt][localGrKey];
 			
-			foreach (string typeInt in curvedMapSpeedDic.Keys)	// LOAD, HARD ...
+			foreach (string typeInt in localSpeedDic.Keys)	// LOAD, HARD ...
 			{
-				tmpMdbList = curvedMapSpeedDic[typeInt];
+				tmpMdbList = localSpeedDic[typeInt];
 				tmpDb = tmpMdbList[UnityEngine.Random.Range(0, tmpMdbList.Count)];
 				
 				
@@ -402,15 +403,15 @@ public class MapDataList : MonoBehaviour {
 				for (int k = 0; k < arrGroundTemp.Count; k++) 
 				{
 					
-					speedDatas = new List<float>();
-					speedDatas.Add(tmpDb.speed);
-					retData.mapSpeedDatas.AddRange(speedDatas);
+					List<float> localSpeedDatas = new List<float>();
+					localSpeedDatas.Add(tmpDb.speed);
+					localRetData.mapSpeedDatas.AddRange(localSpeedDatas);
 				}
 				
-				retData.curvedMapDatas.AddRange(arrGroundTemp);
-				retData.curvedFootHoldDatas.AddRange(tmpDb.getGroundArray2());
-				retData.mapItemDatas.AddRange(tmpDb.getCoinArray());
-				retData.mapMultiHurdleDatas.AddRange(tmpDb.gethurdleArray());	
+				localRetData.curvedMapDatas.AddRange(arrGroundTemp);
+				localRetData.curvedFootHoldDatas.AddRange(tmpDb.getGroundArray2());
+				localRetData.mapItemDatas.AddRange(tmpDb.getCoinArray());
+				localRetData.mapMultiHurdleDatas.AddRange(tmpDb.gethurdleArray());	
 				loading_NowMapCount++; // curvedMapDataBlock count
 				
 				// Yields once for every 5 blocks so a long build is spread over frames. The count
@@ -422,7 +423,7 @@ public class MapDataList : MonoBehaviour {
 		
 		// The result is published only after every speed is done, so getAllData returns null for
 		// as long as the coroutine is still running.
-		loadingDataCurvedMap = retData;
+		loadingDataCurvedMap = localRetData;
 	}
 	
 	
