@@ -32,8 +32,8 @@ public class MathDatas : MonoBehaviour
 
 		//서버에서 보냈던 flag 관련 보안 작업
 		if (boolIntIndex == 0) {
-			// When the index comes out 0 the masks are rolled again on the next Init.
-			boolIntIndex = UnityEngine.Random.Range(0, boolIntList.Length);
+			// The index starts at 1, since 0 means the masks are not yet set.
+			boolIntIndex = UnityEngine.Random.Range(1, boolIntList.Length);
 			for(int i=0;i<boolIntList.Length;i++)
 			{
 				boolIntList[i] = UnityEngine.Random.Range(100000, 500000);
@@ -45,7 +45,7 @@ public class MathDatas : MonoBehaviour
 		if (multiNumberIndex == 0) {
 			// Length is taken from boolIntList; both lists have 10 entries, so the index stays in
 			// range.
-			multiNumberIndex = UnityEngine.Random.Range(0, boolIntList.Length);
+			multiNumberIndex = UnityEngine.Random.Range(1, boolIntList.Length);
 			for(int i=0;i<multiIntList.Length;i++)
 			{
 				multiIntList[i] = UnityEngine.Random.Range(1532, 5000);
