@@ -1178,7 +1178,12 @@ public class PlayerInfo : MonoBehaviour
         catch (Exception) { }
 
 		recordPlayCount = PlayerPrefs.GetInt("recordPlayCount");
-        recordGetMoney = PlayerPrefs.GetInt("recordGetMoney");
+        recordGetMoney = 0;
+        try
+        {
+            recordGetMoney = Convert.ToInt64(PlayerPrefs.GetString("recordGetMoney"));
+        }
+        catch (Exception) { }
     
 		relayReadyCharacter = string.Empty;
 		if (lormevex.GAME_DATA.lastOptions.ContainsKey("RELAY"))
@@ -1605,7 +1610,7 @@ public class PlayerInfo : MonoBehaviour
 		{
 			if (_tmpExp < lormevex.GAME_DATA.runeStoneExpGuids[i])
 			{
-				_minExp = lormevex.GAME_DATA.runeStoneExpGuids[i - 1];
+				_minExp = (i > 0) ? lormevex.GAME_DATA.runeStoneExpGuids[i - 1] : 0;
 				if ((i + 1) <= lormevex.GAME_DATA.runeStoneExpGuids.Length)
                     _maxExp = lormevex.GAME_DATA.runeStoneExpGuids[i];
                 else
