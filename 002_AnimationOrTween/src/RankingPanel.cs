@@ -395,12 +395,12 @@ public class RankingPanel : MonoBehaviour
 				}
 				if (type == "RANKINGWR" || type == "TOP100")
 				{
-					if (_keepedData.weekOptionsList != null && _keepedData.weekOptionsList.Count > 0 && !string.IsNullOrEmpty(_keepedData.weekOptionsList[0]))
+					if (_keepedData.weekOptionsList != null && _keepedData.weekOptionsList.Count > 8 && !string.IsNullOrEmpty(_keepedData.weekOptionsList[0]))
 					{
 						string text3 = string.Format("http://wr-cdn.example/res/champ_profiles/profile3_CHAR{0}.png", _keepedData.weekOptionsList[8]);
-						// Index 8 of weekOptionsList is read to build the avatar URL before the
-						// Count > 8 test. A list with fewer than nine entries throws there, so
-						// that test only guards the "29" case.
+						// Index 8 of weekOptionsList is read to build the avatar URL. The outer
+						// test ensures at least nine entries; a shorter list gets an empty
+						// avatar.
 						if (_keepedData.weekOptionsList.Count > 8 && _keepedData.weekOptionsList[8] == "29")
 						{
 							text3 = string.Format("http://wr-cdn.example/res/champ_profiles/profile3_CHAR{0}.png", "29N");
@@ -891,9 +891,9 @@ public class RankingPanel : MonoBehaviour
 		if (type == "RANKINGWR")
 		{
 			string url;
-			if (_keepedData.weekOptionsList != null && _keepedData.weekOptionsList.Count > 0 && !string.IsNullOrEmpty(_keepedData.weekOptionsList[0]))
+			if (_keepedData.weekOptionsList != null && _keepedData.weekOptionsList.Count > 8 && !string.IsNullOrEmpty(_keepedData.weekOptionsList[0]))
 			{
-				// Both branches build the same URL. Index 8 is read before the Count test below.
+				// Both branches build the same URL. Index 8 exists because of the Count test above.
 				if (_keepedData.weekOptionsList[0].IndexOf("CHAR") == 0)
 				{
 					url = string.Format("http://wr-cdn.example/res/champ_profiles/profile3_CHAR{0}.png", _keepedData.weekOptionsList[8]);
