@@ -232,6 +232,10 @@ public class ResourceManager : MonoBehaviour
             string[] verStr2 = verStr.Split('\r');
             for (int i = 0; i < verStr2.Length; i++)
             {
+                if (verStr2[i].Trim().Length == 0)
+                {
+                    continue;
+                }
                 string[] verInfo = verStr2[i].Split(':');
 
                 switch (verInfo[0])
