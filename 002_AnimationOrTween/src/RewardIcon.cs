@@ -204,17 +204,19 @@ public class RewardIcon : MonoBehaviour
 			pnlPetPremium.gameObject.SetActive (true);
 			break;
 		case "CHARACTER":
-			// "92_A" sets the special sprite but then also reaches the character slot branch
-			// below, because only "93_S" is tested with else.
+			// "92_A" and "93_S" set the special sprite; any other value uses the character slot.
 			if (pnlCharLevelupSP != null && value_p == "92_A") {
 				pnlCharLevelupSP.gameObject.SetActive (true);
 				pnlCharLevelupSP.spriteName = "icon_attendance_01";
-				lblQuentity.text = string.Empty;
-			}
-			if (pnlCharLevelupSP != null && value_p == "93_S") {
+				if (lblQuentity != null) {
+					lblQuentity.text = string.Empty;
+				}
+			} else if (pnlCharLevelupSP != null && value_p == "93_S") {
 				pnlCharLevelupSP.gameObject.SetActive (true);
 				pnlCharLevelupSP.spriteName = "icon_attendance_04";
-				lblQuentity.text = string.Empty;
+				if (lblQuentity != null) {
+					lblQuentity.text = string.Empty;
+				}
 			} else if (charSlot != null) {
 				charSlot.gameObject.SetActive (true);
 				charSlot.RefreshIconSmall (value_p, "D");
@@ -391,7 +393,9 @@ public class RewardIcon : MonoBehaviour
 
 		// Runs after every branch that returns normally, since several branches change the random
 		// panel's sprite.
-		pnlRandom.MakePixelPerfect ();
+		if (pnlRandom != null) {
+			pnlRandom.MakePixelPerfect ();
+		}
 
 	}
 
