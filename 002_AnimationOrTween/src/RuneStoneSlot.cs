@@ -406,8 +406,10 @@ public class RuneStoneSlot : MonoBehaviour
         switch (type_relic_p) 
         {
             case UIPopupRelicBook.TYPE_LIST_ALL_RUNESTONE:
-                // POWER and SUPER are special rune stone types. They get fixed icons and no
-                // _dataRuneStone, so in the book they have no type data for the detail popup.
+                // POWER and SUPER are special rune stone types. They get fixed icons instead of
+                // their type name as the sprite.
+                _dataRuneStone = new P_RuneStoneData();
+                _dataRuneStone.type = type_p;
                 if (type_p == "POWER")
                 {
                     pnlRuneStone.spriteName = "RST_M1";
@@ -418,8 +420,6 @@ public class RuneStoneSlot : MonoBehaviour
                 }
                 else
                 {
-                    _dataRuneStone = new P_RuneStoneData();
-                    _dataRuneStone.type = type_p;
                     pnlRuneStone.spriteName = type_p;
                 }
                 
