@@ -669,10 +669,10 @@ public class SceneManager : MonoBehaviour
 		// Placeholder prefix shown while the policy texts download; it is replaced once both
 		// downloads finish.
 		this.lblPolicy1.text = "[FF0000][광고성 정보 수신동의 포함]\n[-]" + this.lblPolicy1.text;
-		// Without a network connection the coroutine ends here, before DoTitle, so the title
-		// screen is never set up and the buttons stay hidden.
+		// Without a network connection the downloads are skipped and the title is set up at once.
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
+			this.DoTitle();
 			yield break;
 		}
 		if (this.lblPolicy1 != null)
@@ -701,13 +701,21 @@ public class SceneManager : MonoBehaviour
 				this.btnLogin.gameObject.SetActive(true);
 			}
 			// Substring(2) drops the first two characters of each downloaded text; the second of
-			// those characters is also read as a marker below. A response shorter than two
-			// characters throws here and the coroutine stops before DoTitle runs.
-			this.lblPolicy1.text = "[FF0000][광고성 정보 수신동의 포함]\n[-]" + www1.text.Substring(2);
-			this.lblPolicy2.text = www2.text.Substring(2);
+			// those characters is also read as a marker below. A failed download or a response
+			// shorter than two characters leaves the label as it is.
+			bool ok1 = string.IsNullOrEmpty(www1.error) && www1.text != null && www1.text.Length >= 2;
+			bool ok2 = string.IsNullOrEmpty(www2.error) && www2.text != null && www2.text.Length >= 2;
+			if (ok1)
+			{
+				this.lblPolicy1.text = "[FF0000][광고성 정보 수신동의 포함]\n[-]" + www1.text.Substring(2);
+			}
+			if (ok2)
+			{
+				this.lblPolicy2.text = www2.text.Substring(2);
+			}
 			// When the marker is "J", the consent key gets a "J" suffix, so consent saved under
 			// the plain key does not count and the panel is shown.
-			if (www1.text.Substring(1, 1) == "J")
+			if (ok1 && www1.text.Substring(1, 1) == "J")
 			{
 				SceneManager.IS_AGREE += "J";
 			}
