@@ -107,7 +107,7 @@ public class ScenePermitionCheck
         // even if the request is then refused.
         PlayerPrefs.SetInt(PERMISSION, 1);
 
-        if (deninedPermissions.Length <= 0)
+        if (deninedPermissions == null || deninedPermissions.Length <= 0)
         {
             fncNext();
             return;
