@@ -31,14 +31,15 @@ public class AchievementCollectionData : AchievementBase
     }
 
     /// <summary>
-    /// Iterates goals without a null check, so this getter throws when goals is null even though
-    /// totalCount allows it.
+    /// Counts goals whose flag is true; a null goals dictionary counts as 0, matching totalCount.
     /// </summary>
     private int progress
     {
         get
         {
             int num = 0;
+            if ( this.goals == null )
+                return num;
             foreach ( bool flag in this.goals.Values )
             {
                 if ( flag )
