@@ -155,9 +155,9 @@ public class UIAdventureReadyItem : MonoBehaviour {
 			}
 		}
 
-		// Second pass, once both totals are known: every unowned price is drawn in red if the
-		// checked total can't be afforded. If money and gold are both short, the gold price wins
-		// because it is written last.
+		// Second pass, once both totals are known: an unowned price in the currency whose checked
+		// total can't be afforded is drawn in red. If money and gold are both short, the gold
+		// price wins because it is written last.
 		for(int i=0; i<lblPrices.Length; i++) {
 			if(lblPrices[i] == null)
 				continue;
@@ -168,10 +168,10 @@ public class UIAdventureReadyItem : MonoBehaviour {
 			priceInfo = Shop.itemStagePriceList[i];
 			
 			string errorColor = "[FF0000]";
-			if(totalMoney > 0 &&  PlayerInfo.GetInstance().money < totalMoney)
+			if(priceInfo.money > 0 && totalMoney > 0 &&  PlayerInfo.GetInstance().money < totalMoney)
 				lblPrices[i].text = errorColor + UIManager.GetCommaScore(priceInfo.money);
 			
-			if(totalGold > 0 &&  PlayerInfo.GetInstance().gold < totalGold)
+			if(priceInfo.gold > 0 && totalGold > 0 &&  PlayerInfo.GetInstance().gold < totalGold)
 				lblPrices[i].text = errorColor + UIManager.GetCommaScore(priceInfo.gold);
 				
 		}
