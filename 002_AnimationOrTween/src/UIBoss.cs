@@ -995,7 +995,7 @@ public class UIBoss : MonoBehaviour
 			return;
 
 		if (Main.GetInstance().curvedMapData == null
-			|| Main.GetInstance().curvedMapData.Count < (int)Main.GetInstance().mapStartIndex + main_i)
+			|| Main.GetInstance().curvedMapData.Count <= (int)Main.GetInstance().mapStartIndex + main_i)
 			return;
 
 		// Outside sinking-land stages the requested clip is just played.
