@@ -59,9 +59,14 @@ public class UIPopupEndGameShop : MonoBehaviour
 		
 	public void PressBuy(GameObject go)
 	{
-		// The price is checked against the player's balance here. When it is short, the matching
-		// top-up shop is offered instead of the buy request.
-		if(lormevex.Shop.finishProduct.type == "GOLD")
+		// An in-app product goes to the store at once. For other products the price is checked
+		// against the player's balance here. When it is short, the matching top-up shop is
+		// offered instead of the buy request.
+		if(string.IsNullOrEmpty(lormevex.Shop.finishProduct.iapCode) == false)
+		{
+			SendBuy();
+		}
+		else if(lormevex.Shop.finishProduct.type == "GOLD")
 		{
 			if(int.Parse (lormevex.Shop.finishProduct.price) > PlayerInfo.GetInstance().gold)
 			{
@@ -87,8 +92,7 @@ public class UIPopupEndGameShop : MonoBehaviour
 		}
 		else
 		{
-			// Types other than GOLD and MONEY, which includes in-app products, skip the
-			// confirmation and buy at once.
+			// Types other than GOLD and MONEY skip the confirmation and buy at once.
 			SendBuy();
 		}
 	}
