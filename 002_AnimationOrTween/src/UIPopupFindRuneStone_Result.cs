@@ -69,9 +69,9 @@ public class UIPopupFindRuneStone_Result : MonoBehaviour
 		{
 			return;
 		}
-		// A stage box whose first result has an empty type shows nothing; this indexes [0], which
-		// the check above guarantees exists here.
-		if (isStageBox && lormevex.GAME_DATA.adventureResult[0].type == string.Empty)
+		// A stage box whose first result has an empty type shows nothing; [0] is only read when
+		// the list has at least one result.
+		if (isStageBox && lormevex.GAME_DATA.adventureResult.Count > 0 && lormevex.GAME_DATA.adventureResult[0].type == string.Empty)
 		{
 			return;
 		}
@@ -372,9 +372,10 @@ public class UIPopupFindRuneStone_Result : MonoBehaviour
 				break;
 			case "RIDE":
 			case "LP":
-				// Removing while iterating by index shifts the next result into this index, and
-				// the loop then moves past it, so that result is skipped.
+				// Removing while iterating by index shifts the next result into this index, so
+				// the index is stepped back to visit that result next.
 				lormevex.GAME_DATA.adventureResult.Remove(lormevex.GAME_DATA.adventureResult[i]);
+				i--;
 				continue;
 			case "ACC":
 				atRuneSlot[i].SetData(val, "TYPE_LIST_ALL_ACC");
