@@ -191,8 +191,8 @@ public class UIPopupFindRuneStone_SelectRide : MonoBehaviour {
         ButtonPrev.gameObject.SetActive(!(spage == 0));
         ButtonPrev2.gameObject.SetActive(!(apage == 0));
         // Next is offered only when the row holds more than nine rides.
-        ButtonNext.gameObject.SetActive(spage < Mathf.CeilToInt((listGrade[0].Count / 9)) && listGrade[0].Count > 9);
-        ButtonNext2.gameObject.SetActive(apage < Mathf.CeilToInt((listGrade[1].Count / 9)) && listGrade[1].Count > 9);
+        ButtonNext.gameObject.SetActive(spage < Mathf.CeilToInt(((listGrade[0].Count - 1) / 9)) && listGrade[0].Count > 9);
+        ButtonNext2.gameObject.SetActive(apage < Mathf.CeilToInt(((listGrade[1].Count - 1) / 9)) && listGrade[1].Count > 9);
 
         for (int i = 0; i < rideSlots.Count; i++) {
             rideSlots[i].gameObject.SetActive(false);
@@ -265,13 +265,13 @@ public class UIPopupFindRuneStone_SelectRide : MonoBehaviour {
             UIEventListener.Get(tmpSlot.btn.gameObject).onClick -= this.OnClickSlot;
             UIEventListener.Get(tmpSlot.btn.gameObject).onClick += this.OnClickSlot;
             if (tidx == 0) {
-                if ((spage + 1) * 10 <= cCnt[tidx] || spage * 10 > cCnt[tidx]) {
+                if ((spage + 1) * 9 < cCnt[tidx] || spage * 9 >= cCnt[tidx]) {
                     tmpSlot.gameObject.SetActive(false);
                 }
             }
 
             if (tidx == 1) {
-                if ((apage + 1) * 10 <= cCnt[tidx] || apage * 10 > cCnt[tidx]) {
+                if ((apage + 1) * 9 < cCnt[tidx] || apage * 9 >= cCnt[tidx]) {
                     tmpSlot.gameObject.SetActive(false);
                 }
             }
