@@ -162,15 +162,16 @@ public class UIPopupMultiInvite : MonoBehaviour
     {
         int i = 0;
 
-        // Slots are built once and reused, so the count is fixed by the pool size of the first
-        // open (at most 10).
-        if (Items == null)
+        // Slots are reused across opens and resized to the pool size of the current open (at
+        // most 10).
+        int iMax = 10;
+        if (iMax > fList.Count)
         {
-            int iMax = 10;
-            if (iMax > fList.Count)
-            {
-                iMax = fList.Count;
-            }
+            iMax = fList.Count;
+        }
+        if (Items == null || Items.Length != iMax)
+        {
+            UIPopupMultiInviteItem[] oldItems = Items;
             Items = new UIPopupMultiInviteItem[iMax];
             // The template item itself is slot 0; only slots 1 and up are clones.
             Items[0] = Item;
@@ -179,6 +180,11 @@ public class UIPopupMultiInvite : MonoBehaviour
 
             for (i = 1; i < iMax; i++)
             {
+                if (oldItems != null && i < oldItems.Length && oldItems[i])
+                {
+                    Items[i] = oldItems[i];
+                    continue;
+                }
                 Items[i] = (Instantiate(Item.gameObject) as GameObject).GetComponent<UIPopupMultiInviteItem>();
                 Items[i].idx = i;
                 Items[i].transform.parent = Item.transform.parent;
@@ -187,6 +193,17 @@ public class UIPopupMultiInvite : MonoBehaviour
                 Items[i].transform.localPosition = new Vector3((i % 5) * 172 + Item.transform.localPosition.x,
                     Mathf.FloorToInt((float) (i / 5)) * -184 + Item.transform.localPosition.y, i * -.1f - 100f);
                 UIEventListener.Get(Items[i].btn.gameObject).onClick = OnPressItem;
+            }
+
+            if (oldItems != null)
+            {
+                for (i = iMax; i < oldItems.Length; i++)
+                {
+                    if (oldItems[i])
+                    {
+                        Destroy(oldItems[i].gameObject);
+                    }
+                }
             }
         }
 
