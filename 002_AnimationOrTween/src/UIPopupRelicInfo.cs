@@ -1231,12 +1231,12 @@ public class UIPopupRelicInfo : MonoBehaviour {
 		case TYPE.runestone :
 			if (GAME_DATA.equippedRunes != null)
 			{
-				if( GAME_DATA.equippedRunes["M"] == runeStone._relicId)
+				if( GAME_DATA.equippedRunes.ContainsKey("M") && GAME_DATA.equippedRunes["M"] == runeStone._relicId)
 				{
 					NetworkManager.GetInstance().SendEquipRuneStone("M", string.Empty);
 				}
 
-				if( GAME_DATA.equippedRunes["R"] == runeStone._relicId)
+				if( GAME_DATA.equippedRunes.ContainsKey("R") && GAME_DATA.equippedRunes["R"] == runeStone._relicId)
 				{
 					NetworkManager.GetInstance().SendEquipRuneStone("R", string.Empty);
 				}
@@ -1245,12 +1245,12 @@ public class UIPopupRelicInfo : MonoBehaviour {
 		case TYPE.accessory :
 			if (GAME_DATA.equippedAccessorys != null)
 			{
-				if( GAME_DATA.equippedAccessorys["M"] == runeStone._relicId)
+				if( GAME_DATA.equippedAccessorys.ContainsKey("M") && GAME_DATA.equippedAccessorys["M"] == runeStone._relicId)
 				{
 					NetworkManager.GetInstance().SendEquipAccessory("M", string.Empty);
 				}
 
-				if( GAME_DATA.equippedAccessorys["R"] == runeStone._relicId)
+				if( GAME_DATA.equippedAccessorys.ContainsKey("R") && GAME_DATA.equippedAccessorys["R"] == runeStone._relicId)
 				{
 					NetworkManager.GetInstance().SendEquipAccessory("R", string.Empty);
 				}
@@ -1259,12 +1259,12 @@ public class UIPopupRelicInfo : MonoBehaviour {
 		case TYPE.magic :
 			if (GAME_DATA.equippedMagics != null)
 			{
-				if( GAME_DATA.equippedMagics["M"] == _targetMagicData.magicID)
+				if( GAME_DATA.equippedMagics.ContainsKey("M") && GAME_DATA.equippedMagics["M"] == _targetMagicData.magicID)
 				{
 					NetworkManager.GetInstance().SendMagicWeaponEquip("M", string.Empty);
 				}
 				
-				if( GAME_DATA.equippedMagics["R"] == _targetMagicData.magicID)
+				if( GAME_DATA.equippedMagics.ContainsKey("R") && GAME_DATA.equippedMagics["R"] == _targetMagicData.magicID)
 				{
 					NetworkManager.GetInstance().SendMagicWeaponEquip("R", string.Empty);
 				}
@@ -1273,12 +1273,12 @@ public class UIPopupRelicInfo : MonoBehaviour {
 		case TYPE.ancient :
 			if (GAME_DATA.equippedAncients != null)
 			{
-				if( GAME_DATA.equippedAncients["M"] == _targetMagicData.magicID)
+				if( GAME_DATA.equippedAncients.ContainsKey("M") && GAME_DATA.equippedAncients["M"] == _targetMagicData.magicID)
 				{
 					NetworkManager.GetInstance().SendAncientEquip("M", string.Empty);
 				}
 				
-				if( GAME_DATA.equippedAncients["R"] == _targetMagicData.magicID)
+				if( GAME_DATA.equippedAncients.ContainsKey("R") && GAME_DATA.equippedAncients["R"] == _targetMagicData.magicID)
 				{
 					NetworkManager.GetInstance().SendAncientEquip("R", string.Empty);
 				}
