@@ -840,7 +840,7 @@ public class UIPopupResult2 : MonoBehaviour
 		}
         else
         {
-            if (GAME_DATA.adventureResult.Count > 0 
+            if (!this.isDragonGet && GAME_DATA.adventureResult.Count > 0 
                 && (Main.GetInstance().m_runType == Main.RUNTYPE.CHAMPION_RANK 
                     || Main.GetInstance().m_runType == Main.RUNTYPE.CLANS))
             {
