@@ -282,9 +282,9 @@ public class UIRankingListTitle : MonoBehaviour
 		// the previous count and do not re-read the shop or event data.
 		if(BannerPanel != null)	return bannerCnt != 0;
 
-		// The banner list has ten slots and every added source takes the next one. The sources can
-		// add more than ten entries in total, and each one past the tenth would throw here.
-		startPackGU = new GameUser[10];
+		// The banner list has one slot for every entry the sources below can add (1 + 1 + 1 + 4 +
+		// 1 + 10), and every added source takes the next one.
+		startPackGU = new GameUser[18];
 
 		bannerCnt = 0;
 
@@ -502,8 +502,8 @@ public class UIRankingListTitle : MonoBehaviour
 	void SetDataBanner(int plane_idx, int data_idx)
 	{
 		// setData is skipped when the panel already shows this userID. Several entries share the
-		// userID "CASH_PRODUCT", so two neighbouring ones of that kind are not refreshed.
-		if(BannerPanel[plane_idx].bannerID == startPackGU[data_idx].userID)	return;
+		// userID "CASH_PRODUCT", so those are always refreshed.
+		if(BannerPanel[plane_idx].bannerID == startPackGU[data_idx].userID && startPackGU[data_idx].userID != "CASH_PRODUCT")	return;
 		BannerPanel[plane_idx].setData(startPackGU[data_idx]);
 	}
 
