@@ -65,8 +65,8 @@ public class UIRuneStoneListForAdventure : MonoBehaviour
 
 		m_pageType = _pageType;
 
-		// With isFirstPage false the current page is kept, so a list that shrank may leave _page
-		// past the last page until the player moves.
+		// With isFirstPage false the current page is kept, pulled back to the last page if the
+		// list shrank.
 		if( isFirstPage )
 			_page = 0;
 
@@ -75,6 +75,9 @@ public class UIRuneStoneListForAdventure : MonoBehaviour
 
 	public void Refresh() {
 		setRuneStoneListInHave();
+		int lastPage = (int)(Mathf.Ceil ((float)listRuneStone.Count / 8) - 1f);
+		if (_page > lastPage)
+			_page = Mathf.Max (lastPage, 0);
 		drawRuneStoneList();
 	}
 
