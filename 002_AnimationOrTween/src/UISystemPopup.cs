@@ -928,10 +928,11 @@ public class UISystemPopup : MonoBehaviour
         {
             _nowPopupData = popupDatas[0];
             // An entry with null content is dropped without being shown. The entry behind it is
-            // not opened by this call.
+            // opened in its place.
             if (_nowPopupData.content == null)
             {
                 popupDatas.RemoveAt(0);
+                Open();
                 return;
             }
             OnClosePopup = _nowPopupData.OnClosePopup;
@@ -1214,7 +1215,7 @@ public class UISystemPopup : MonoBehaviour
                             {
                                 // The second field counts as a link only if it starts with "http".
                                 // This check keeps any other text from becoming the detail target.
-                                if ((strs.Length > 1) && strs[1] != string.Empty && (strs[1].Substring(0, 4) == "http"))
+                                if ((strs.Length > 1) && strs[1] != string.Empty && strs[1].Length >= 4 && (strs[1].Substring(0, 4) == "http"))
                                 {
                                     btnGoDetail.gameObject.SetActive(true);
                                     _nowPopupData.link = strs[1];
@@ -2465,9 +2466,9 @@ public class UISystemPopup : MonoBehaviour
             }
 
             btnPrev.gameObject.SetActive(_page > 0);
-            // Integer division sets the last page. For example 9 items give 9 / 4 = 2, so Next
-            // shows on pages 0 and 1 and page 2 holds item 8.
-            btnNext.gameObject.SetActive(itemListMenu.Length > 4 && _page < Mathf.RoundToInt(itemListMenu.Length / 4));
+            // Integer division sets the last page. For example 9 items give (9 - 1) / 4 = 2, so
+            // Next shows on pages 0 and 1 and page 2 holds item 8; 8 items give 7 / 4 = 1.
+            btnNext.gameObject.SetActive(itemListMenu.Length > 4 && _page < Mathf.RoundToInt((itemListMenu.Length - 1) / 4));
             for (int j = 0; j < 4; j++)
             {
                 // Slot j on page p shows item p * 4 + j; slots past the end of the list are
