@@ -77,6 +77,7 @@ public class UISystemPopupReward : MonoBehaviour
 			// Guests skip the mission text, so lblMissionInfo keeps whatever text it last had.
 			if(!NetworkManager.isGuest)
 			{
+				lblMissionInfo.gameObject.SetActive(true);
 				if (UIManager.GetInstance().ClansReady.gameObject.activeSelf)
 				{
 					// When the clan ready screen is showing, its mission key replaces the one set
@@ -270,7 +271,7 @@ public class UISystemPopupReward : MonoBehaviour
 					
 					PetData pd = PlayerInfo.GetInstance().GetPetData(PlayerInfo.GetInstance().rewardedItems[0]);
 					if(pd == null)
-						PlayerInfo.GetInstance().GetPetDataforType(PlayerInfo.GetInstance().rewardedItems[0]);
+						pd = PlayerInfo.GetInstance().GetPetDataforType(PlayerInfo.GetInstance().rewardedItems[0]);
 
 					if(pd != null)
 						petSlot.SetSlotData(pd);
@@ -390,5 +391,6 @@ public class UISystemPopupReward : MonoBehaviour
 				break;
 
 		}
+		itemGotLb.text = lblItemGot.text;
 	}
 }
