@@ -265,9 +265,9 @@ public class VehicleSlot : MonoBehaviour
 				if (MyUserData.GAME_DATA.localUser.items.ContainsKey(hybridItemName)) {
 					itemCount = MyUserData.GAME_DATA.localUser.items[hybridItemName];
 				}
-				// The cost is looked up with player.vehicle, the currently ridden vehicle, while
-				// the level comes from this slot's code.
-				int		neededMoney		= ShopDatas.GetInstance().GetLevelUpPrice(player.vehicle, player.GetVehicleLevel(code), true, false);
+				// The cost is looked up with this slot's code, and the level also comes from this
+				// slot's code.
+				int		neededMoney		= ShopDatas.GetInstance().GetLevelUpPrice(code, player.GetVehicleLevel(code), true, false);
 				if (neededMoney <= itemCount) {
 					lblPrice.text		= UIManager.GetCommaScore( neededMoney );
 				} else {
