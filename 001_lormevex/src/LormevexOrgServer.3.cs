@@ -968,7 +968,8 @@ public partial class LormevexOrgServer : MonoBehaviour
         lormevex.GAME_DATA.rewardedItems.Clear();
         lormevex.GAME_DATA.rewardedCounts.Clear();
 
-        SetBoxRewards(json_data.reward);
+        if ( !string.IsNullOrEmpty(json_data.reward) )
+            SetBoxRewards(json_data.reward);
 
         serverComplete(cmd);
     }
