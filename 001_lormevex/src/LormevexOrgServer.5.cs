@@ -1077,10 +1077,11 @@ public partial class LormevexOrgServer : MonoBehaviour
         if ( datas == null )
             return;
 
-        // Only the presence of a key matters. The bool value is never read, so a key mapped to
-        // false still turns its sale on.
+        // A key mapped to false leaves its sale off.
         foreach ( string key in datas.Keys )
         {
+            if ( !datas[key] )
+                continue;
             switch ( key )
             {
                 case "CHARCARD_DC":
