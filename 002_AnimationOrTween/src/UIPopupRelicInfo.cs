@@ -962,7 +962,7 @@ public class UIPopupRelicInfo : MonoBehaviour {
 
 		if ( code == NONE )
 		{
-			abiltiyStr = abiltiyStr + charName + " 점수 보너스 (1~10%)\n" + string.Format(PlayerInfo.GetInstance().accessoryDataDic.accAGradeText[ad.code], ad.explainValue) + "\n" + charName + " 추가 공격력 (" + PlayerInfo.GetInstance().accessoryDataDic.atkChar[0] + "~" + PlayerInfo.GetInstance().accessoryDataDic.atkChar[2] + ")\n\n[-]추가 능력\n랜덤 1종";
+			abiltiyStr = abiltiyStr + charName + " 점수 보너스 (1~10%)\n" + (PlayerInfo.GetInstance().accessoryDataDic.accAGradeText.ContainsKey(ad.code) ? string.Format(PlayerInfo.GetInstance().accessoryDataDic.accAGradeText[ad.code], ad.explainValue) : string.Empty) + "\n" + charName + " 추가 공격력 (" + PlayerInfo.GetInstance().accessoryDataDic.atkChar[0] + "~" + PlayerInfo.GetInstance().accessoryDataDic.atkChar[2] + ")\n\n[-]추가 능력\n랜덤 1종";
 			
 			return abiltiyStr;
 		}
