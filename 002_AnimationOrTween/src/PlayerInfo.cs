@@ -1168,12 +1168,12 @@ public class PlayerInfo : MonoBehaviour
         }
         catch (Exception) { }
         
-		recordDistance = PlayerPrefs.GetInt("recordDistance");
+		recordDistance = (long)PlayerPrefs.GetFloat("recordDistance");
 
         recordScoreSub = 0;
         try
         {
-            recordScoreSub = Convert.ToInt64(PlayerPrefs.GetInt("recordScoreSub"));
+            recordScoreSub = Convert.ToInt64(PlayerPrefs.GetString("recordScoreSub"));
         }
         catch (Exception) { }
 
