@@ -771,12 +771,11 @@ public class RankingPanel : MonoBehaviour
 				SetSkin();
 				if (!isAdventure && !isClans)
 				{
-					if (_keepedData.weekScore > 0)
+					if (_keepedData.weekScore > 0 && _keepedData.weekOptionsList != null && _keepedData.weekOptionsList.Count > 9)
 					{
 						vehicleIcon.gameObject.SetActive(false);
 						charIcon.gameObject.SetActive(true);
-						// Index 8 and 9 of weekOptionsList are read whenever weekScore > 0. The
-						// list must then hold at least ten entries.
+						// Index 8 and 9 of weekOptionsList exist because of the Count test above.
 						charIcon.RefreshIconSmall(_keepedData.weekOptionsList[8], _keepedData.weekOptionsList[9]);
 					}
 					else
