@@ -212,10 +212,10 @@ public class BasePlayerWeapon : FieldObject {
 		
 		float bonus = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 		if (bonus > 1) {
-		    // Uses the integer part of the bonus scale, e.g. 2.9 adds 1 x 50.
-		    GameData.AddBonus(((int)(bonus - 1)) * tmp);
+		    // Uses the bonus scale minus 1, e.g. 2.9 adds 1.9 x 50.
+		    GameData.AddBonus((int)((bonus - 1) * tmp));
 		    main.CreateFieldLabel("+" + tmp, x - 200, y - 50, "*" + bonus);
-			GameData.AddScoreRuneStoneBonus(((int)(bonus - 1)) * tmp, "RSTA3");
+			GameData.AddScoreRuneStoneBonus((int)((bonus - 1) * tmp), "RSTA3");
 		} else {
 		    main.CreateFieldLabel("+" + tmp, x - 200, y - 50);
 		}

@@ -312,9 +312,9 @@ public class Bigstone : FieldObject
 		float	fTemp = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 		if(fTemp > 1)
 		{
-			GameData.AddBonus((int)(fTemp - 1) * addedScore);
+			GameData.AddBonus((int)((fTemp - 1) * addedScore));
 			main.CreateFieldLabel("+" + addedScore, body_center_x, body_center_y, "*" + fTemp);
-			GameData.AddScoreRuneStoneBonus((int)(fTemp - 1) * addedScore, "RSTA3", true);
+			GameData.AddScoreRuneStoneBonus((int)((fTemp - 1) * addedScore), "RSTA3", true);
 		}
 		else
 		{

@@ -595,13 +595,13 @@ public class MiniBoss : FieldObject {
 
 		float bonus = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 		if (bonus > 1) {
-			// Bonus uses the integer part of scale minus one, e.g. scale 2.5 gives 1 x 50 extra
+			// Bonus is scale minus one times the score, e.g. scale 2.5 gives 1.5 x 50 extra
 			// points.
-			GameData.AddBonus(((int)(bonus - 1)) * tmp);
+			GameData.AddBonus((int)((bonus - 1) * tmp));
 			main.CreateFieldLabel("+" + tmp, body_center_x, body_center_y, "*" + bonus);
-			GameData.AddScoreRuneStoneBonus(((int)(bonus - 1)) * tmp, "RSTA1");
-			GameData.AddScoreRuneStoneBonus(((int)(bonus - 1)) * tmp, "RSTA2");
-			GameData.AddScoreRuneStoneBonus(((int)(bonus - 1)) * tmp, "RSTA3");
+			GameData.AddScoreRuneStoneBonus((int)((bonus - 1) * tmp), "RSTA1");
+			GameData.AddScoreRuneStoneBonus((int)((bonus - 1) * tmp), "RSTA2");
+			GameData.AddScoreRuneStoneBonus((int)((bonus - 1) * tmp), "RSTA3");
 		} else {
 			main.CreateFieldLabel("+" + tmp, body_center_x, body_center_y);
 		}

@@ -239,11 +239,11 @@ public class OddCloud : FieldObject
 		float tmpFloat = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 
 		if (tmpFloat > 1) {
-			// Bonus uses the integer part of the scale minus 1, as in Iceball.
-			GameData.AddBonus( (int)((tmpFloat - 1)) * (int) tmpscore );
+			// Bonus is the scale minus 1 times the score, as in Iceball.
+			GameData.AddBonus( (int)((tmpFloat - 1) * (int) tmpscore) );
 			
 			main.CreateFieldLabel("+" + tmpscore, x - 200f, y - 50f, "*" + tmpFloat);
-			GameData.AddScoreRuneStoneBonus((int)((tmpFloat - 1)) * (int) tmpscore, "RSTA3");
+			GameData.AddScoreRuneStoneBonus((int)((tmpFloat - 1) * (int) tmpscore), "RSTA3");
 		} else {
 			main.CreateFieldLabel("+" + tmpscore, x - 200f, y - 50f);
 		}
