@@ -120,7 +120,7 @@ public class IntroManager : MonoBehaviour {
 					_devilStopY = instance.devil.y;
                     _introStep = 4;
 
-                    train.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    train.transform.localRotation = Quaternion.identity;
 
 				} else {
 					instance.devil.x = instance.devil.x + instance.devil.dx * Time.smoothDeltaTime;
