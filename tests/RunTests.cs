@@ -91,6 +91,7 @@ public class RunTests
 				game.Tap("btnStartWrInShop");
 				Assert.Equal(string.Empty, PlayerInfo.GetInstance().mapType);
 				game.Wait(20);
+				Assert.Equal(string.Empty, Field(game, "ToS_PLAYGAME", "mode"));
 				long total = GameData.GetTotalScoreWithClassBonus();
 				Assert.Equal(total.ToString(), Field(game, "ToS_FINISHGAME", "playScore"));
 				Assert.Contains("\"" + total + "점\"", game.Shown("popupResult/totalScore"));

@@ -36,6 +36,15 @@ public class SocialTests
 				game.Wait(1);
 				Assert.Contains("achievementId=A002", game.Sent("ToS_ACHIEVEMENT_REWARD"));
 				Assert.NotNull(game.Shown("rewardPanel/pnlMission/lblMissionItemQuentity"));
+
+				// A mission's reward after an achievement's shows the mission's text again.
+				game.Tap("rewardPanel/btnClose");
+				game.Tap("btnOpenMission");
+				game.Wait(1);
+				game.Tap("popupMission/btnDaily");
+				game.Tap("m_MissionSlot(Clone)/btnGetReward");
+				game.Wait(1);
+				Assert.Contains("\"친구 사랑\"", game.Shown("rewardPanel/pnlMission/lblMissionInfo"));
 			}
 		});
 	}
