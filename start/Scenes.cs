@@ -140,7 +140,7 @@ namespace GameStart
 			UISystemPopupReward reward = system.rewardPanel = View<UISystemPopupReward>(system.gameObject, "rewardPanel");
 			system.pnlRewardTitleText = View<UISprite>(reward.gameObject, "pnlRewardTitleText");
 			// The reward's box on pnlBox (ShowResult hides it), a box's result on pnlResult, a
-			// mission's on pnlMission; the got text, the pet and the close serve both.
+			// mission's on pnlMission, each with its got text; the pet and the close serve both.
 			reward.pnlBox = View<Transform>(reward.gameObject, "pnlBox").gameObject;
 			reward.btnBox = View<UIButton>(reward.pnlBox, "btnBox");
 			reward.pnlBox_original = View<UISprite>(reward.pnlBox, "pnlBox_original");
@@ -148,10 +148,12 @@ namespace GameStart
 			reward.pnlResult = View<Transform>(reward.gameObject, "pnlResult").gameObject;
 			reward.pnlItemIcon = View<UISprite>(reward.pnlResult, "pnlItemIcon");
 			reward.lblItemQuentity = View<UILabel>(reward.pnlResult, "lblItemQuentity");
+			reward.lblItemGot = View<UILabel>(reward.pnlResult, "lblItemGot");
 			reward.pnlMission = View<Transform>(reward.gameObject, "pnlMission").gameObject;
 			reward.pnlMissionItemIcon = View<UISprite>(reward.pnlMission, "pnlMissionItemIcon");
 			reward.lblMissionItemQuentity = View<UILabel>(reward.pnlMission, "lblMissionItemQuentity");
 			reward.lblMissionInfo = View<UILabel>(reward.pnlMission, "lblMissionInfo");
+			reward.lblMissionItemGot = View<UILabel>(reward.pnlMission, "lblMissionItemGot");
 			// The card result's buttons and its one-card and ten-card panels, with their cards, sit on
 			// its panel, which its close hides (OnBtnClosePopup).
 			GameObject cards = (system.pnlPopup = View<UIPanel>(system.gameObject, "pnlPopup")).gameObject;
