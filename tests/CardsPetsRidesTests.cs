@@ -2,7 +2,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-/// <summary>Characters, pets and rides (JOBS.md C1-C3), as a player runs them through the start.</summary>
+/// <summary>Characters, pets and rides, as a player runs them through the start.</summary>
 public class CardsPetsRidesTests
 {
 	[Fact]

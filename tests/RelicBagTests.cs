@@ -2,7 +2,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-/// <summary>The relic bag's jobs (JOBS.md C4), tapped from the shop panel's relic button.</summary>
+/// <summary>What the relic bag does, tapped from the shop panel's relic button.</summary>
 public class RelicBagTests
 {
 	/// <summary>The menu, then the bag; its first-visit guide is closed (it holds the system popups back).</summary>

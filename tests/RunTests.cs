@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Runs (JOBS B0-B9) from the menu's taps to their result.</summary>
+/// <summary>Runs from the menu's taps to their result.</summary>
 public class RunTests
 {
 	/// <summary>A player's thumb: taps the touch button before each gap of the map (and, with
@@ -41,7 +41,7 @@ public class RunTests
 		return game.Last(command).Fields[field].ToString();
 	}
 
-	/// <summary>Issue 4: the run's loop, set going through Main as the play scene holds it.</summary>
+	/// <summary>The run's loop, set going through Main as the play scene holds it.</summary>
 	[Fact]
 	public void RunMovesThePlayerWhoTakesTheCoinsHeTouchesAndJumpsOnATap()
 	{
@@ -68,7 +68,7 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B0, B1: a normal run ends in a gap, is sent with its score, shows its result with
+	/// <summary>A normal run ends in a gap, is sent with its score, shows its result with
 	/// the new best, and goes back to the menu; retry leads to the ready page.</summary>
 	[Fact]
 	public void NormalRunEndsInItsResultAndGoesBackToTheMenu()
@@ -100,7 +100,7 @@ public class RunTests
 				game.Tap("popupResult/btnMain");
 				game.Wait(5);
 				Assert.Equal("menu", SceneManager.GetInstance().status);
-				Assert.Equal(2000000L, (long)PlayerInfo.GetInstance().weekScore);
+				Assert.Equal(2000000L, PlayerInfo.GetInstance().weekScore);
 				// Back from the run, the first-purchase offer opens once; the store does not pay.
 				Assert.Contains("첫 구매 패키지", game.Shown("starterPackPanel2/lblNames0"));
 				game.Tap("starterPackPanel2/btnBuys0");
@@ -110,7 +110,7 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B2: the champion settings (joining, nickname) and the top 100.</summary>
+	/// <summary>The champion settings (joining, nickname) and the top 100.</summary>
 	[Fact]
 	public void ChampionSettingsAreSavedAndTheTop100Opens()
 	{
@@ -134,7 +134,7 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B5: a boss of a champion run is beaten by the player's shots; its score is in the
+	/// <summary>A boss of a champion run is beaten by the player's shots; its score is in the
 	/// finish packet.</summary>
 	[Fact]
 	public void BossBeatenInARunCountsInTheFinish()
@@ -173,7 +173,7 @@ public class RunTests
 		"goChampionReady(Clone)", "btnStartWrInShop(Clone)",
 	};
 
-	/// <summary>B6: a new account (the shipped newplayer.json) plays the tutorial from the welcome
+	/// <summary>A new account (the shipped newplayer.json) plays the tutorial from the welcome
 	/// popup, then the whole menu guide: its first run, a card bought, levelled and composed, a pet
 	/// summoned, fed, evolved and chosen, a ride bought and chosen, and the run that ends it.</summary>
 	[Fact]
@@ -204,7 +204,7 @@ public class RunTests
 						game.Wait(0.5f);
 						game.Tap("touchBtn");
 					}
-					Assert.Equal(1, (int)PlayerInfo.GetInstance().tutorialStep);
+					Assert.Equal(1, PlayerInfo.GetInstance().tutorialStep);
 					Assert.DoesNotContain("ToS_PLAYGAME", game.Commands());
 					game.Wait(4);
 					guide = UISystemPopup.GetInstance().popupTutorialGuide;
@@ -238,7 +238,7 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B7: a ride trial, its finish, and the day's last trial offering the ride.</summary>
+	/// <summary>A ride trial, its finish, and the day's last trial offering the ride.</summary>
 	[Fact]
 	public void RideTrialRunEndsWithTheRideOffered()
 	{
@@ -269,7 +269,7 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B8: INIT's try offer (TRYPLAY) opens on arriving at the menu; the try rides the
+	/// <summary>INIT's try offer (TRYPLAY) opens on arriving at the menu; the try rides the
 	/// offered ride at level 25 and shows its result with no finish sent; it is not offered again.</summary>
 	[Fact]
 	public void TryOfferRunsItsRideAtLevel25AndShowsTheResultWithoutAFinish()
@@ -295,7 +295,7 @@ public class RunTests
 		});
 	}
 
-	/// <summary>B9: pause and resume, the time-out alarm, going to the menu.</summary>
+	/// <summary>Pause and resume, the time-out alarm, going to the menu.</summary>
 	[Fact]
 	public void PauseResumesAndGoesBackToTheMenuAndTheTimeOutAlarmPausesTheRun()
 	{

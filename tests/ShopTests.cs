@@ -120,7 +120,7 @@ public class ShopTests
 		});
 	}
 
-	/// <summary>C14: with a product on offer and no events, the special button opens the sale
+	/// <summary>With a product on offer and no events, the special button opens the sale
 	/// market, whose gold-priced product is bought from the server.</summary>
 	[Fact]
 	public void SaleMarketBuysTheOfferedMoneyForItsRubies()

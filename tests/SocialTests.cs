@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 
 /// <summary>The menu's social jobs: missions, achievements, reward boxes, mailbox, friends, invites,
-/// rankings (JOBS.md C5-C10), tapped through the start.</summary>
+/// rankings, tapped through the start.</summary>
 public class SocialTests
 {
 	static bool OnScreen(GameRun game, string text)
@@ -78,7 +78,7 @@ public class SocialTests
 		});
 	}
 
-	/// <summary>C6 and C8: a run's result offers its reward box and, past a friend's week score,
+	/// <summary>A run's result offers its reward box and, past a friend's week score,
 	/// the rank-up boast, which waits behind the box.</summary>
 	[Fact]
 	public void ARunsRewardBoxOpensAndTheRankUpBoastGoesToTheFriendPassed()
@@ -232,7 +232,7 @@ public class SocialTests
 		});
 	}
 
-	/// <summary>C9: five friends who do not play (the sign-in's friends from the file
+	/// <summary>Five friends who do not play (the sign-in's friends from the file
 	/// KAKAO_FRIENDS_DATA names) and the invite event: the menu offers to invite five at once.</summary>
 	[Fact]
 	public void FiveFriendsAreInvitedAtOnce()

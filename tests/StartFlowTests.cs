@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>From launch to the main menu (JOBS.md A1-A9), as a player runs it through the start.</summary>
+/// <summary>From launch to the main menu, as a player runs it through the start.</summary>
 public class StartFlowTests
 {
 	/// <summary>Launch with consent given; the test may change the server's data, then signs in.</summary>
@@ -98,7 +98,7 @@ public class StartFlowTests
 				game.Wait(3);
 				Assert.Equal(1, PlayerPrefs.GetInt("GUEST_PLAY_NUM"));
 				Assert.True(NetworkManager.isGuest);
-				Assert.Equal(2, Application.loadedLevel);
+				Assert.Equal(GameStart.Scenes.PLAY, Application.loadedLevel);
 				Assert.DoesNotContain("ToS_AUTH", game.Commands());
 			}
 		});
@@ -138,7 +138,7 @@ public class StartFlowTests
 			{
 				game.Wait(10);
 				game.Tap("btnLogin");
-				// With the map and tips loaded the title offers to skip the rest (A6's skip button).
+				// With the map and tips loaded the title offers to skip the rest (its skip button, btnSkipPreDownload).
 				bool skipped = false;
 				for (int frame = 0; frame < 300 && !skipped; frame++)
 				{
