@@ -81,7 +81,7 @@ namespace GameStart
 
 		// Lengths the scene saved where the code bounds an array only by its own Length (class.field):
 		// the adventure ready panel's rank rows are the TOP50 row and the six grades (TextDatas.SHOES_GRADE),
-		// one per reward tier (always seven, LormevexOrgServer.6.cs).
+		// one per reward tier (always seven, LormevexOrgServer.Stage.cs).
 		static Dictionary<string, int> savedLengths = new Dictionary<string, int>
 		{
 			{ "UIAdventureReadyPanel.lblRankName", 7 },
