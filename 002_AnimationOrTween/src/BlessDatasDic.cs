@@ -67,16 +67,16 @@ public class BlessDatasDic
         this.AddBlessType("B07", "보스전 전용 방어막 1개 생성", "개", 1f, 1f, 1f);
     }
 
-    private void AddBlessType(string type, string txt, string degree, float num1, float num2, float num3)
+    private void AddBlessType(string type, string txt, string degree, float valueC, float valueB, float valueA)
     {
         this.blessText[type] = txt;
         this.blessLevel[type] = new float[3] {
-            num1,
-            num2,
-            num3
+            valueC,
+            valueB,
+            valueA
         };
         // Range text spans lowest to highest level, e.g. B01 gives "[10-40%]".
-        this.blessRangeText[type] = "[" + num1 + "-" + num3 + degree + "]";
+        this.blessRangeText[type] = "[" + valueC + "-" + valueA + degree + "]";
     }
 
     public virtual string getBlessText(string index, bool range = false)
@@ -86,13 +86,13 @@ public class BlessDatasDic
         // Entries look like "B02-A": type id, then grade letter; an unknown grade uses the C
         // value, and a string with no '-' throws.
         string[] strArray = index.Split('-');
-        int index1 = this.blessLevels.IndexOf(strArray[1]);
-        if (index1 < 0)
-            index1 = 0;
+        int gradeIndex = this.blessLevels.IndexOf(strArray[1]);
+        if (gradeIndex < 0)
+            gradeIndex = 0;
         if (!this.blessText.ContainsKey(strArray[0]))
             return "지금은 없는 축복 옵션입니다";
         // e.g. "B01-B" formats 20 into the boss score text.
-        string str = string.Format(this.blessText[strArray[0]], (object)this.blessLevel[strArray[0]][index1]);
+        string str = string.Format(this.blessText[strArray[0]], this.blessLevel[strArray[0]][gradeIndex]);
         // The bracketed hex code colours the appended range in the UI text.
         if (range)
             str += "[058349]" + this.blessRangeText[strArray[0]];

@@ -81,29 +81,29 @@ public class BonusParticle : MonoBehaviour
 		if (_isBonusEffectModeReturn)
 		{
 			// Converts radians to degrees, since _bonusAngle is kept in degrees.
-			float num = Mathf.Atan2(_bonusEffectTargetVector.y - _bonusEffectVector.y, _bonusEffectTargetVector.x - _bonusEffectVector.x) * 57.29578f;
-			float num2 = num - _bonusAngle;
+			float targetAngle = Mathf.Atan2(_bonusEffectTargetVector.y - _bonusEffectVector.y, _bonusEffectTargetVector.x - _bonusEffectVector.x) * 57.29578f;
+			float angleDiff = targetAngle - _bonusAngle;
 			// Shifts the target angle by 360 so the turn takes the short way round, e.g. a current
 			// 170 and a target -170 become 170 and 190.
-			if (Mathf.Abs(num2) >= 180f)
+			if (Mathf.Abs(angleDiff) >= 180f)
 			{
-				if (num2 < 0f)
+				if (angleDiff < 0f)
 				{
-					num += 360f;
+					targetAngle += 360f;
 				}
-				else if (num2 > 0f)
+				else if (angleDiff > 0f)
 				{
-					num -= 360f;
+					targetAngle -= 360f;
 				}
 			}
 			// Eases 30% of the remaining angle each frame, giving a curve rather than a snap.
-			_bonusAngle += (num - _bonusAngle) * 0.3f;
+			_bonusAngle += (targetAngle - _bonusAngle) * 0.3f;
 		}
 		// The angle is truncated to whole degrees before the lookup.
-		float num3 = MathDatas.Cos((int)_bonusAngle) * _bonusSpeed;
-		float num4 = MathDatas.Sin((int)_bonusAngle) * _bonusSpeed;
-		_bonusEffectVector.x += num3 * Time.deltaTime;
-		_bonusEffectVector.y += num4 * Time.deltaTime;
+		float velocityX = MathDatas.Cos((int)_bonusAngle) * _bonusSpeed;
+		float velocityY = MathDatas.Sin((int)_bonusAngle) * _bonusSpeed;
+		_bonusEffectVector.x += velocityX * Time.deltaTime;
+		_bonusEffectVector.y += velocityY * Time.deltaTime;
 		base.gameObject.transform.localPosition = _bonusEffectVector;
 		// Speed grows by 100 every frame, not per second, so acceleration depends on frame rate.
 		_bonusSpeed += 100f;

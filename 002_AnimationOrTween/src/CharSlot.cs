@@ -301,21 +301,21 @@ public class CharSlot : MonoBehaviour
 		}
 		else
 		{
-			float num = CharacterAbillityDatasDic.Instance.scoreBonus[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.scoreBonus[charData.grade][charData.level];
-			float num2 = CharacterAbillityDatasDic.Instance.goldBonus[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.goldBonus[charData.grade][charData.level];
-			float num3 = CharacterAbillityDatasDic.Instance.startDash[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.startDash[charData.grade][charData.level];
-			float num4 = CharacterAbillityDatasDic.Instance.attacks[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.attacks[charData.grade][charData.level];
+			float scoreBonusGain = CharacterAbillityDatasDic.Instance.scoreBonus[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.scoreBonus[charData.grade][charData.level];
+			float goldBonusGain = CharacterAbillityDatasDic.Instance.goldBonus[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.goldBonus[charData.grade][charData.level];
+			float startDashGain = CharacterAbillityDatasDic.Instance.startDash[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.startDash[charData.grade][charData.level];
+			float attackGain = CharacterAbillityDatasDic.Instance.attacks[charData.grade][iLevel] - CharacterAbillityDatasDic.Instance.attacks[charData.grade][charData.level];
 			if (charData.bonusScorePercent > 0)
 			{
-				text = text + "점수 / 골드 보너스 " + Mathf.Round((float)charData.bonusScorePercent * 100f) + "%[FF0000](+" + Mathf.Round(num * 100f) + "%)[-]\n";
+				text = text + "점수 / 골드 보너스 " + Mathf.Round((float)charData.bonusScorePercent * 100f) + "%[FF0000](+" + Mathf.Round(scoreBonusGain * 100f) + "%)[-]\n";
 			}
 			if (charData.charAbillity_startdashDistance > 0)
 			{
-				text = text + "스타트 대시 " + Mathf.Round((float)charData.charAbillity_startdashDistance / 10f) + "m[FF0000](+" + Mathf.Round(num3 / 10f) + "미터)[-]\n";
+				text = text + "스타트 대시 " + Mathf.Round((float)charData.charAbillity_startdashDistance / 10f) + "m[FF0000](+" + Mathf.Round(startDashGain / 10f) + "미터)[-]\n";
 			}
 			if (charData.attack > 0)
 			{
-				text = text + "공격력 " + Mathf.RoundToInt((float)charData.attack) + "[FF0000](+" + Mathf.Round(num4) + ")[-]\n";
+				text = text + "공격력 " + Mathf.RoundToInt((float)charData.attack) + "[FF0000](+" + Mathf.Round(attackGain) + ")[-]\n";
 			}
 		}
 		// The colour tag switches every line after the base stats to gold.

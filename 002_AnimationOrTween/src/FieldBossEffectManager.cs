@@ -134,11 +134,11 @@ public class FieldBossEffectManager : MonoBehaviour {
 			RemoveUsingObject(i);
 		}
 		
-		BossParticleEffect feil;
+		BossParticleEffect fo;
 		for (i=listReadyFieldObjects.Count-1; i>=0; i--)
 		{
-			feil = listReadyFieldObjects[i];
-			Destroy(feil.gameObject);
+			fo = listReadyFieldObjects[i];
+			Destroy(fo.gameObject);
 			listReadyFieldObjects.RemoveAt(i);
 			_listFieldObjectsCount = listFieldObjects.Count;
 		}

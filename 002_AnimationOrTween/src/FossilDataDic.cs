@@ -98,12 +98,12 @@ public class FossilDataDic
                     case "FOSSIL_001":
                         if (GAME_DATA.localUser.rideData != null)
                         {
-                            foreach (string current2 in GAME_DATA.localUser.rideData.Keys)
+                            foreach (string rideCode in GAME_DATA.localUser.rideData.Keys)
                             {
                                 // Only mounts whose grade is none of B, C, D, A or S count; each
                                 // such mount adds one multiplier-times-level step. A mount missing
                                 // from gradeDic throws.
-                                if (PlayerInfo.GetInstance().gradeDic[current2] != "B" && PlayerInfo.GetInstance().gradeDic[current2] != "C" && PlayerInfo.GetInstance().gradeDic[current2] != "D" && PlayerInfo.GetInstance().gradeDic[current2] != "A" && PlayerInfo.GetInstance().gradeDic[current2] != "S")
+                                if (PlayerInfo.GetInstance().gradeDic[rideCode] != "B" && PlayerInfo.GetInstance().gradeDic[rideCode] != "C" && PlayerInfo.GetInstance().gradeDic[rideCode] != "D" && PlayerInfo.GetInstance().gradeDic[rideCode] != "A" && PlayerInfo.GetInstance().gradeDic[rideCode] != "S")
                                 {
                                     this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
                                 }
@@ -116,14 +116,14 @@ public class FossilDataDic
                         this.dicCheck.Clear();
                         if (GAME_DATA.petDatas != null)
                         {
-                            foreach (string current3 in GAME_DATA.petDatas.Keys)
+                            foreach (string petId in GAME_DATA.petDatas.Keys)
                             {
                                 // Duplicate pets with the same code add the bonus once, e.g. two
                                 // tier "U" copies of one pet still add 0.2 × level.
-                                if (GAME_DATA.petDatas[current3].tier == "U" && !this.dicCheck.ContainsKey(GAME_DATA.petDatas[current3].code))
+                                if (GAME_DATA.petDatas[petId].tier == "U" && !this.dicCheck.ContainsKey(GAME_DATA.petDatas[petId].code))
                                 {
                                     this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
-                                    this.dicCheck.Add(GAME_DATA.petDatas[current3].code, true);
+                                    this.dicCheck.Add(GAME_DATA.petDatas[petId].code, true);
                                 }
                             }
                         }
@@ -138,13 +138,13 @@ public class FossilDataDic
                         this.dicCheck.Clear();
                         if (GAME_DATA.ancientDatas != null)
                         {
-                            foreach (string current4 in GAME_DATA.ancientDatas.Keys)
+                            foreach (string ancientId in GAME_DATA.ancientDatas.Keys)
                             {
                                 // Counts grade "A" relics once per type, not once per relic owned.
-                                if (GAME_DATA.ancientDatas[current4].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.ancientDatas[current4].type))
+                                if (GAME_DATA.ancientDatas[ancientId].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.ancientDatas[ancientId].type))
                                 {
                                     this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
-                                    this.dicCheck.Add(GAME_DATA.ancientDatas[current4].type, true);
+                                    this.dicCheck.Add(GAME_DATA.ancientDatas[ancientId].type, true);
                                 }
                             }
                         }
@@ -173,12 +173,12 @@ public class FossilDataDic
                 this.dicCheck.Clear();
                 if (GAME_DATA.ancientDatas != null)
                 {
-                    foreach (string current2 in GAME_DATA.ancientDatas.Keys)
+                    foreach (string ancientId in GAME_DATA.ancientDatas.Keys)
                     {
-                        if (GAME_DATA.ancientDatas[current2].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.ancientDatas[current2].type))
+                        if (GAME_DATA.ancientDatas[ancientId].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.ancientDatas[ancientId].type))
                         {
                             this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
-                            this.dicCheck.Add(GAME_DATA.ancientDatas[current2].type, true);
+                            this.dicCheck.Add(GAME_DATA.ancientDatas[ancientId].type, true);
                         }
                     }
                 }
@@ -202,12 +202,12 @@ public class FossilDataDic
                 this.dicCheck.Clear();
                 if (GAME_DATA.ancientDatas != null)
                 {
-                    foreach (string current2 in GAME_DATA.ancientDatas.Keys)
+                    foreach (string ancientId in GAME_DATA.ancientDatas.Keys)
                     {
-                        if (GAME_DATA.ancientDatas[current2].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.ancientDatas[current2].type))
+                        if (GAME_DATA.ancientDatas[ancientId].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.ancientDatas[ancientId].type))
                         {
                             this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
-                            this.dicCheck.Add(GAME_DATA.ancientDatas[current2].type, true);
+                            this.dicCheck.Add(GAME_DATA.ancientDatas[ancientId].type, true);
                         }
                     }
                 }
@@ -261,12 +261,12 @@ public class FossilDataDic
                 this.dicCheck.Clear();
                 if (GAME_DATA.magicDatas != null)
                 {
-                    foreach (string current2 in GAME_DATA.magicDatas.Keys)
+                    foreach (string magicId in GAME_DATA.magicDatas.Keys)
                     {
-                        if (GAME_DATA.magicDatas[current2].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.magicDatas[current2].type))
+                        if (GAME_DATA.magicDatas[magicId].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.magicDatas[magicId].type))
                         {
                             this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
-                            this.dicCheck.Add(GAME_DATA.magicDatas[current2].type, true);
+                            this.dicCheck.Add(GAME_DATA.magicDatas[magicId].type, true);
                         }
                     }
                 }
@@ -291,12 +291,12 @@ public class FossilDataDic
                 this.dicCheck.Clear();
                 if (GAME_DATA.magicDatas != null)
                 {
-                    foreach (string current2 in GAME_DATA.magicDatas.Keys)
+                    foreach (string magicId in GAME_DATA.magicDatas.Keys)
                     {
-                        if (GAME_DATA.magicDatas[current2].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.magicDatas[current2].type))
+                        if (GAME_DATA.magicDatas[magicId].grade == "A" && !this.dicCheck.ContainsKey(GAME_DATA.magicDatas[magicId].type))
                         {
                             this.fvalue += (float)this.abillity[this.GetIndex(current)] * GAME_DATA.fossilDatas[current].level;
-                            this.dicCheck.Add(GAME_DATA.magicDatas[current2].type, true);
+                            this.dicCheck.Add(GAME_DATA.magicDatas[magicId].type, true);
                         }
                     }
                 }
