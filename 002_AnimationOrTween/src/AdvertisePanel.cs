@@ -96,7 +96,7 @@ public class AdvertisePanel : FieldObject
 	// Update is called once per frame
 	void Update ()
 	{
-		if(isStart && (main.playStatus == 20))
+		if(isStart && (main.playStatus == Main.STATUS_PLAY))
 		{
 			nowDistance_p = (float)main.distance;
 			if(x - main.player.x < 1300) 

@@ -43,8 +43,7 @@ public class AncientWeapon : MonoBehaviour
 	
 	public void ChangeAnimation(string code)
 	{
-		ResourceManager	rm = ResourceManager.GetInstance();
-		rm.GetAncientSprite(code, ani, "run");
+		ResourceManager.GetInstance().GetAncientSprite(code, ani, "run");
 	}
 	
 	public void MoveAndUpdate()
@@ -58,7 +57,7 @@ public class AncientWeapon : MonoBehaviour
 		if(gameObject.activeSelf == false)
 			return;
 		
-		if(Main.GetInstance().playStatus == 30)
+		if(Main.GetInstance().playStatus == Main.STATUS_GAMEOVER)
 			return;
 		
 		if(Main.GetInstance().player.isBig)
@@ -86,7 +85,7 @@ public class AncientWeapon : MonoBehaviour
 			if(nextTime < Time.time)
 				slider.sliderValue = 1;
 			else
-				slider.sliderValue = (10 - (nextTime - Time.time)) / DELAY_TIME;
+				slider.sliderValue = (DELAY_TIME - (nextTime - Time.time)) / DELAY_TIME;
 		}
 		if(Main.GetInstance().bossManager.GetCurrentType() == FieldBossManager.TYPE.PLAY)
 		{

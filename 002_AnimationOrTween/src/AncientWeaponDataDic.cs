@@ -73,7 +73,7 @@ public class AncientWeaponDataDic : MagicDataDic
         base.setMagicAbillity(magic);
         // Codes are zero-padded to two digits, e.g. code 7 looks up "ANCIENT_07"; with no entry
         // the base name stays.
-        string key = string.Format("ANCIENT_{0:00}", (object)magic.code);
+        string key = string.Format("ANCIENT_{0:00}", magic.code);
         if (!TextDatas.GetInstance().ANCIENT_NAMES.ContainsKey(key))
             return;
         magic.m_name = TextDatas.GetInstance().ANCIENT_NAMES[key];

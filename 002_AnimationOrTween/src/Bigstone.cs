@@ -100,13 +100,13 @@ public class Bigstone : FieldObject
 			}
 			else if(currentLandRate > 39.5f)
 			{
-				footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex + 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ((currentLandRate - 39.5f) / 79) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
-				landY = (main.lands[currentLandIndex + 1].y - main.lands[currentLandIndex].y) * ((currentLandRate - 39.5f) / 79) + main.lands[currentLandIndex].y;
+				footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex + 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ((currentLandRate - 39.5f) / Main._tileWidth) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
+				landY = (main.lands[currentLandIndex + 1].y - main.lands[currentLandIndex].y) * ((currentLandRate - 39.5f) / Main._tileWidth) + main.lands[currentLandIndex].y;
 			}
 			else
 			{
-				footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex - 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ((39.5f - currentLandRate) / 79) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
-				landY = (main.lands[currentLandIndex - 1].y - main.lands[currentLandIndex].y) * ((39.5f - currentLandRate) / 79) + main.lands[currentLandIndex].y;
+				footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex - 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ((39.5f - currentLandRate) / Main._tileWidth) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
+				landY = (main.lands[currentLandIndex - 1].y - main.lands[currentLandIndex].y) * ((39.5f - currentLandRate) / Main._tileWidth) + main.lands[currentLandIndex].y;
 			}
 			
 			nextLandY = main.lands[currentLandIndex - 1].y;

@@ -180,7 +180,7 @@ public class BossChamp : FieldObject
 
 	#region for
 	protected int		num;
-	protected int		num2;
+	protected int		itemLane;
 
 	protected Vector3	loopPos;
 	protected Vector3	vec3 = Vector3.zero;
@@ -880,7 +880,7 @@ public class BossChamp : FieldObject
 				x -= degreeX * Time.smoothDeltaTime;
 		}
 
-		if(isMaster() == true && (int)c_dir == (int)FieldBossManager.DIR.LEFT && y < 250)
+		if(isMaster() == true && c_dir == FieldBossManager.DIR.LEFT && y < 250)
 		{
 			// On the LEFT master dash, tile pairs keep dropping from LANDLENGTH-4 while rising and
 			// for the first 14 frames below 250.
@@ -1081,7 +1081,7 @@ public class BossChamp : FieldObject
 		else
 			loopCnt = GetAbilityTime("2");
 		
-		if((int)c_dir == (int)FieldBossManager.DIR.LEFT)
+		if(c_dir == FieldBossManager.DIR.LEFT)
 			loopCnt = GetAbilityTime("3");
 	}
 
@@ -1137,7 +1137,7 @@ public class BossChamp : FieldObject
 
 				// On the LEFT side the slam goes into the stone/item loop in NextLand instead of
 				// the icevolt or drop follow-up.
-				if((int)c_dir == (int)FieldBossManager.DIR.LEFT)
+				if(c_dir == FieldBossManager.DIR.LEFT)
 				{
 					stateSub = -1;
 					NextLand();
@@ -1152,7 +1152,7 @@ public class BossChamp : FieldObject
 			}
 			else
 			{
-				if((int)c_dir == (int)FieldBossManager.DIR.LEFT)
+				if(c_dir == FieldBossManager.DIR.LEFT)
 				{
 					degreeY		= 0;
 					if(step >= loopCnt)
@@ -1244,7 +1244,7 @@ public class BossChamp : FieldObject
 
 	protected virtual void NextLand()
 	{
-		if((int)c_dir == (int)FieldBossManager.DIR.LEFT)
+		if(c_dir == FieldBossManager.DIR.LEFT)
 		{
 			if(step >= loopCnt)
 			{
@@ -1484,7 +1484,7 @@ public class BossChamp : FieldObject
 			CreateFireball(-350, y + editY, 410);
 		
 		if(rand == 0 && UnityEngine.Random.Range(0, 2) == 0)
-			CreateFireball(0, (int)c_dir == (int)FieldBossManager.DIR.LEFT ? y + editY - 60 : y + editY, 410);
+			CreateFireball(0, c_dir == FieldBossManager.DIR.LEFT ? y + editY - 60 : y + editY, 410);
 		else
 			CreateItem (0, y + editY - 20, 410);
 	}
@@ -1498,8 +1498,8 @@ public class BossChamp : FieldObject
 		}
 		else if(checkStep > 100)
 		{
-			if(checkStep >= 120) CreateFireball(0, (int)c_dir == (int)FieldBossManager.DIR.LEFT ? y + editY - 60 : y + editY - 20, 410);
-			else if(checkStep >= 110)CreateFireball(-350, (int)c_dir == (int)FieldBossManager.DIR.LEFT ? y + editY - 20 : y + editY, 410);
+			if(checkStep >= 120) CreateFireball(0, c_dir == FieldBossManager.DIR.LEFT ? y + editY - 60 : y + editY - 20, 410);
+			else if(checkStep >= 110)CreateFireball(-350, c_dir == FieldBossManager.DIR.LEFT ? y + editY - 20 : y + editY, 410);
 		}
 	}
 	#endregion
@@ -1635,7 +1635,7 @@ public class BossChamp : FieldObject
 			}
 			// The wind pushes the player sideways, by 8 per frame in the direction opposite to the
 			// previous side. Movement only proceeds while MovePlayeRight reports true.
-			if(mgr.MovePlayeRight(true, false, true, ((int)before_dir == (int)FieldBossManager.DIR.LEFT ? -8 : 8)) == true)
+			if(mgr.MovePlayeRight(true, false, true, (before_dir == FieldBossManager.DIR.LEFT ? -8 : 8)) == true)
 			{
 				if((degreeY < 0 && y < dy) || (degreeY > 0 && y > dy))
 				{
@@ -1670,7 +1670,7 @@ public class BossChamp : FieldObject
 
 		nextTime = Time.time + GetAbility(startani);
 		createDropLand = -1;
-		if((int)c_dir == (int)FieldBossManager.DIR.LEFT)
+		if(c_dir == FieldBossManager.DIR.LEFT)
 		{
 			loopCnt = GetAbilityTime("2");
 			dy = 600f;
@@ -1710,7 +1710,7 @@ public class BossChamp : FieldObject
 	
 	protected void NextMiniboss()
 	{
-		if((int)c_dir == (int)FieldBossManager.DIR.LEFT)
+		if(c_dir == FieldBossManager.DIR.LEFT)
 			LeftMiniBoss();
 		else
 			RightMiniBoss();

@@ -50,8 +50,7 @@ public class BossClans:BossChamp
 		// boss kind, indexed by the clan type.
 		if(abilitys.ContainsKey(BossClans.CLAN + _state.ToString() + strSub + abilityValue))
 		{
-            float value = abilitys[BossClans.CLAN + _state.ToString() + strSub + abilityValue][(int)mgr.ui.GetClanType()];
-            return value;
+            return abilitys[BossClans.CLAN + _state.ToString() + strSub + abilityValue][(int)mgr.ui.GetClanType()];
 		}
 		else
 		{

@@ -81,13 +81,13 @@ public class BossClansAnimation : BossClansAtkNext
 			base.SetAniPlayBody(str);
 			break;
 		case UIBoss.CLANTYPE.LEVIATHAN:
-			// When the Leviathan is not facing direction 0, idle and damage are swapped for their
+			// When the Leviathan is not facing LEFT, idle and damage are swapped for their
 			// front-facing clips.
-			if (str == ANI_IDLE && c_dir != 0)
+			if (str == ANI_IDLE && c_dir != FieldBossManager.DIR.LEFT)
 			{
 				str = ANI_FRONT_IDLE;
 			}
-			if (str == ANI_DMG && c_dir != 0)
+			if (str == ANI_DMG && c_dir != FieldBossManager.DIR.LEFT)
 			{
 				str = ANI_DMG_FRONT;
 			}
@@ -119,11 +119,11 @@ public class BossClansAnimation : BossClansAtkNext
 			}
 			break;
 		case UIBoss.CLANTYPE.LEVIATHAN:
-			if (str == ANI_IDLE && c_dir != 0)
+			if (str == ANI_IDLE && c_dir != FieldBossManager.DIR.LEFT)
 			{
 				str = ANI_FRONT_IDLE;
 			}
-			if (str == ANI_DMG && c_dir != 0)
+			if (str == ANI_DMG && c_dir != FieldBossManager.DIR.LEFT)
 			{
 				str = ANI_DMG_FRONT;
 			}

@@ -151,8 +151,8 @@ public class BossClansAtk1Dash : BossClansNewObject
 					
 					dr = 20;
 					
-					// c_dir value 0 mirrors the swing to the other side: dr 20 becomes -20.
-					if((int)c_dir == 0)
+					// c_dir LEFT mirrors the swing to the other side: dr 20 becomes -20.
+					if(c_dir == FieldBossManager.DIR.LEFT)
 					{
 						dr *= -1;
 					}
@@ -539,7 +539,7 @@ public class BossClansAtk1Dash : BossClansNewObject
 	protected void DoReturnDashShot()
 	{
 		if(mgr.MovePlayeRight(true, false, true,
-		                      (int)before_dir == 0 ? -8 : 8))
+		                      before_dir == FieldBossManager.DIR.LEFT ? -8 : 8))
 		{
 			SetState(STATE.ATK_DASH);
 			SetStateSet();

@@ -206,7 +206,7 @@ public class BossClansAtk2Fire : BossClansAtk1Dash
 				if(tmp == 0 && Random.Range(0, 2) == 0)
 				{
 					CreateFireball(0, 
-					               (int)c_dir == 0 ? y + editY - 60f : y + editY);
+					               c_dir == FieldBossManager.DIR.LEFT ? y + editY - 60f : y + editY);
 				}
 				else
 				{
@@ -273,12 +273,12 @@ public class BossClansAtk2Fire : BossClansAtk1Dash
 			case UIBoss.CLANTYPE.PRAU:
 				if(checkStep > 200)
 				{
-					CreateFireball(0, (int)c_dir == 0 ? y + editY - 60f : y + editY - 20f);
+					CreateFireball(0, c_dir == FieldBossManager.DIR.LEFT ? y + editY - 60f : y + editY - 20f);
 					CreateItem(-420, y + editY, 460);
 				}
 				else if(checkStep > 100)
 				{
-					CreateFireball(-350, (int)c_dir == 0 ? y + editY - 20f : y + editY);
+					CreateFireball(-350, c_dir == FieldBossManager.DIR.LEFT ? y + editY - 20f : y + editY);
 					CreateItem(0, y + editY - 40f, 460);
 				}
 				break;
@@ -286,12 +286,12 @@ public class BossClansAtk2Fire : BossClansAtk1Dash
 			case UIBoss.CLANTYPE.BAHAMUT:
 				if(checkStep > 200)
 				{
-					CreateFireball(0, (int)c_dir == 0 ? y + editY - 60f : y + editY - 20f);
+					CreateFireball(0, c_dir == FieldBossManager.DIR.LEFT ? y + editY - 60f : y + editY - 20f);
 					CreateItem(-420, y + editY, 460);
 				}
 				else if(checkStep > 100)
 				{
-					CreateFireball(-340, (int)c_dir == 0 ? y + editY + 20f : y + editY);
+					CreateFireball(-340, c_dir == FieldBossManager.DIR.LEFT ? y + editY + 20f : y + editY);
 					CreateItem(0, y + editY - 40f, 460);
 				}
 				break;

@@ -52,8 +52,7 @@ public class BossClansAtk5Wind : BossClansAtk4Mini
 
                     int random = Random.Range(0, 3);
                     tmpDir = FieldBossManager.DIR.RIGHT;
-                    int tmpInt2 = 1;
-                    int tmpInt3 = mgr.GetBasePos(tmpDir) + (1000 * tmpInt2);
+                    int tmpInt3 = mgr.GetBasePos(tmpDir) + 1000;
 
                     // Each of the three lanes is an item or a rock; lane 1 is forced to an item
                     // when random is 2, so at least one item always spawns.

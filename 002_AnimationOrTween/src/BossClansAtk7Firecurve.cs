@@ -133,13 +133,13 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 		{
 			if (clanType == UIBoss.CLANTYPE.LEVIATHAN)
 			{
-				// num2 picks one lane that always drops an item. Lane 1 is also forced to an item
-				// when num2 is 2, so each volley has at least one item. With num2 = 0, lanes 1 and
-				// 2 each get an item or a hazard on a coin flip.
-				this.num2 = UnityEngine.Random.Range(0, 3);
+				// itemLane picks one lane that always drops an item. Lane 1 is also forced to an
+				// item when itemLane is 2, so each volley has at least one item. With itemLane = 0,
+				// lanes 1 and 2 each get an item or a hazard on a coin flip.
+				this.itemLane = UnityEngine.Random.Range(0, 3);
 				for (this.num = 0; this.num < 3; this.num++)
 				{
-					if (UnityEngine.Random.Range(0, 2) == 0 || this.num2 == this.num || (this.num == 1 && this.num2 == 2))
+					if (UnityEngine.Random.Range(0, 2) == 0 || this.itemLane == this.num || (this.num == 1 && this.itemLane == 2))
 					{
 						int num = this.num;
 						if (num != 0)
@@ -192,10 +192,10 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 		}
 		else
 		{
-			this.num2 = UnityEngine.Random.Range(0, 3);
+			this.itemLane = UnityEngine.Random.Range(0, 3);
 			for (this.num = 0; this.num < 3; this.num++)
 			{
-				if (UnityEngine.Random.Range(0, 2) == 0 || this.num2 == this.num || (this.num == 1 && this.num2 == 2))
+				if (UnityEngine.Random.Range(0, 2) == 0 || this.itemLane == this.num || (this.num == 1 && this.itemLane == 2))
 				{
 					int num = this.num;
 					if (num != 0)
@@ -319,7 +319,7 @@ public class BossClansAtk7Firecurve : BossClansAtk6Minicurve
 				this._tempItem.y = this.y - 120f;
 				this._tempItem.z = 100f;
 				this._tempItem.RenderPosition();
-				this._tempItem.rotation = (float)this.num * (50f / (float)this.GetAbility(objcnt, "2"));
+				this._tempItem.rotation = (float)this.num * (50f / this.GetAbility(objcnt, "2"));
 				this._tempItem.RenderRotation();
 				this._tempItem.gravity = -30f;
 				this._tempItem.gameObject.SetActive(true);

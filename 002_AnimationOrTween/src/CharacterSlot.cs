@@ -246,7 +246,7 @@ public class CharacterSlot : MonoBehaviour {
 
 			pnlBack.gameObject.SetActive(true);
 			// D, C and B share one card background and A and S another; any other grade hides it.
-			switch((string)p.gradeDic[code]) {
+			switch(p.gradeDic[code]) {
 				case "D":
 				case "C":
 				case "B":
@@ -261,7 +261,7 @@ public class CharacterSlot : MonoBehaviour {
 					break;
 			}
 			
-			pnlGrade.spriteName = "bg_class_" + (string)p.gradeDic[code];
+			pnlGrade.spriteName = "bg_class_" + p.gradeDic[code];
 			pnlGrade.MakePixelPerfect();
 			
 			pnlBack.MakePixelPerfect();			

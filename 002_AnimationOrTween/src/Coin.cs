@@ -2369,7 +2369,7 @@ public class Coin : FieldObject
 					{
 						GameData.AddScore
 							(
-								Mathf.RoundToInt((float) Mathf.RoundToInt( _baseCoinScore ))
+								Mathf.RoundToInt(Mathf.RoundToInt( _baseCoinScore ))
 							);
 
 						main.CreateFieldLabel("+" + Mathf.RoundToInt(_baseCoinScore), body_center_x, body_center_y, null);

@@ -62,7 +62,7 @@ public class Devil : FieldObject
 	{
 		// While paused in play status 20 nothing is scanned, so bubbles keep their expiry times
 		// until play resumes.
-		if(Time.timeScale == 0 && main.playStatus == 20)
+		if(Time.timeScale == 0 && main.playStatus == Main.STATUS_PLAY)
 			return;
 		if(isStart && main.player != null)
 		{
@@ -190,7 +190,7 @@ public class Devil : FieldObject
 								// qualifies for the character whose bloodType matches.
 								if(multiHurdleVal[index][0] == 401 || multiHurdleVal[index][0] == 403 && (PlayerInfo.GetInstance().GetCharacterAbillity_playing().bloodType == "CHAR2".Substring(4)))
 								{
-									if(multiHurdleVal[index][1] > -1 && main.playStatus == 20 && !main.itemStatusManager.isHurdleLockOn)
+									if(multiHurdleVal[index][1] > -1 && main.playStatus == Main.STATUS_PLAY && !main.itemStatusManager.isHurdleLockOn)
 									{
 										// While a boss is on (any type but NONE) the whole
 										// scan stops without advancing nextStartIndex, so these

@@ -214,7 +214,7 @@ public class DistanceBonusPanel : FieldObject
             }
 
             // In play status 5 the sign parks at -1000 without respawning.
-            if (main.playStatus == 5)
+            if (main.playStatus == Main.STATUS_TUTORIAL)
             {
                 isStart = false;
                 x = -1000;

@@ -866,8 +866,8 @@ public class FieldBossManager : MonoBehaviour
     float hideTime;
     /// <summary>
     /// Main frame update. It first returns early in the listed cases: adventure runs, the
-    /// unfinished tutorial for non-guests, playStatus other than 20, all five levels completed, a
-    /// paused game, fever, or a booster active while no boss is shown.
+    /// unfinished tutorial for non-guests, playStatus other than STATUS_PLAY, all five levels
+    /// completed, a paused game, fever, or a booster active while no boss is shown.
     /// </summary>
     public void MoveAndUpdate()
     {
@@ -877,7 +877,7 @@ public class FieldBossManager : MonoBehaviour
             return;
         }
 
-        if (Main.GetInstance().playStatus != 20)
+        if (Main.GetInstance().playStatus != Main.STATUS_PLAY)
             return;
         
         // Levels 0 to 4 have been played once lv passes 4, so no further boss starts.

@@ -819,12 +819,12 @@ public class Hurdle : FieldObject
 						// Linear blend between this land and the next: currentLandRate runs 0..79
 						// across a land 79 wide, so rate 59.25 gives weight (59.25 - 39.5) / 79 =
 						// 0.25 toward the next land's y.
-						landY = (main.lands[currentLandIndex + 1].y - main.lands[currentLandIndex].y) * ( (currentLandRate - 39.5f) / 79f ) + main.lands[currentLandIndex].y;
+						landY = (main.lands[currentLandIndex + 1].y - main.lands[currentLandIndex].y) * ( (currentLandRate - 39.5f) / Main._tileWidth ) + main.lands[currentLandIndex].y;
 						// A foothold is blended toward the neighbour only when the neighbour's
 						// flag column is 1; otherwise the current foothold height is kept.
 						if(main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex + 1][0] == 1)
 						{
-							footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex + 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ( (currentLandRate - 39.5f) / 79f ) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
+							footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex + 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ( (currentLandRate - 39.5f) / Main._tileWidth ) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
 						}
 						else
 						{
@@ -843,10 +843,10 @@ public class Hurdle : FieldObject
 					{
 						// Mirror of the blend toward the previous land: rate 19.75 gives weight
 						// (39.5 - 19.75) / 79 = 0.25 toward lands[currentLandIndex - 1].
-						landY = (main.lands[currentLandIndex - 1].y - main.lands[currentLandIndex].y) * ( (39.5f - currentLandRate) / 79f ) + main.lands[currentLandIndex].y;
+						landY = (main.lands[currentLandIndex - 1].y - main.lands[currentLandIndex].y) * ( (39.5f - currentLandRate) / Main._tileWidth ) + main.lands[currentLandIndex].y;
 						if(main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex - 1][0] == 1)
 						{
-							footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex - 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ( (39.5f - currentLandRate) / 79f ) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
+							footY = (main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex - 1][1] - main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1]) * ( (39.5f - currentLandRate) / Main._tileWidth ) + main.curvedMapFootHoldData[(int)main.mapStartIndex + currentLandIndex][1];
 						}
 						else
 						{

@@ -61,7 +61,7 @@ public class IngamePanelScore : MonoBehaviour {
     }
     public void ScoreUpdate(long score) {
         // Status 5 stops all updates.
-        if (Main.GetInstance().playStatus == 5) {
+        if (Main.GetInstance().playStatus == Main.STATUS_TUTORIAL) {
             return;
         }
         backupScore = score;
@@ -95,7 +95,7 @@ public class IngamePanelScore : MonoBehaviour {
         }
     }
     void UpdatePanel(long score) {
-        if (Main.GetInstance().playStatus == 5) {
+        if (Main.GetInstance().playStatus == Main.STATUS_TUTORIAL) {
             panel.gameObject.SetActive(false);
             return;
         }

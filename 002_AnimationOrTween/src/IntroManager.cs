@@ -274,7 +274,7 @@ public class IntroManager : MonoBehaviour {
     private void TrainFallowPlayer() {
         Main instance = Main.GetInstance();
         // Half the clip length, kept at least 1 so the modulo below never divides by zero.
-        int animFrame = (int)instance.player.ani.CurrentClip.frames.Length / 2;
+        int animFrame = instance.player.ani.CurrentClip.frames.Length / 2;
         if (animFrame == 0) {
             animFrame = 1;
         }
@@ -294,7 +294,6 @@ public class IntroManager : MonoBehaviour {
 
     }
     private void TrainFallowDevil() {
-        Main instance = Main.GetInstance();
-        instance.devil.GrapTrain();
+        Main.GetInstance().devil.GrapTrain();
     }
 }

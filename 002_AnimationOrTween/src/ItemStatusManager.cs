@@ -846,8 +846,7 @@ public class ItemStatusManager : MonoBehaviour
 			// One second of slack; isBombAndUpdate flags the run if the player is still big after
 			// this.
 			bombEndTimeLimit = bombEndTime + 1f;
-			Main mainObject = Main.GetInstance();
-			mainObject.player.goBig();
+			Main.GetInstance().player.goBig();
 			SoundManager.GetInstance().bomb.PlaySound();
 			if (Options.staticPerformanceLevel == 3) {
 				EffectManager.GetInstance().StartParticle(effBomb.particle);
@@ -906,14 +905,14 @@ public class ItemStatusManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The all-kill is skipped on game over (playStatus 5), during the last big mode, or when
+	/// The all-kill is skipped in the tutorial, during the last big mode, or when
 	/// called with false. The flag and effect are cleared even when the item was not on.
 	/// </summary>
 	public void StopBombItem(bool isAllkill_p)
 	{
 		if (isBombOn == true) {
 			if (isAllkill_p && 
-				_main.playStatus != 5 &&	// gameOver일 때는 StartAllKill 하지 않음.
+				_main.playStatus != Main.STATUS_TUTORIAL &&	// gameOver일 때는 StartAllKill 하지 않음.
 				_main.player.isLastBig == false) {
 				StartAllKill();
 			}
