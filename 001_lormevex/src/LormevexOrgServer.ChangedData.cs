@@ -199,9 +199,8 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		lormevex.GAME_DATA.invitePopupText = response.invitePopupText;
 		lormevex.GAME_DATA.inviteRewardType = response.inviteRewardType;
 		
-		string url_p = response.arg;
-		string MSG =  response.msgText;
-		PandoraManager.instance.kakaoSendLinkMessage( url_p, string.Empty, response.msgTemplateId.ToString(), GetSenderName(), "invite");
+		string friendId = response.arg;
+		PandoraManager.instance.kakaoSendLinkMessage( friendId, string.Empty, response.msgTemplateId.ToString(), GetSenderName(), "invite");
 
 		serverComplete(cmd);
 	}
@@ -235,22 +234,22 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		string MSG =  response.msgText;
 
-		string invite_url = response.arg;
+		string friendId = response.arg;
 
 		// The link message is sent only when the message text is not empty.
 		if (MSG != string.Empty) {
-			PandoraManager.instance.kakaoSendLinkMessage( invite_url, string.Empty, response.msgTemplateId.ToString(), GetSenderName(), string.Empty);
+			PandoraManager.instance.kakaoSendLinkMessage( friendId, string.Empty, response.msgTemplateId.ToString(), GetSenderName(), string.Empty);
 		}
 
 		// The friend dictionary is looked up by response.arg, the same value passed as the link
-		// URL.
-		if (!lormevex.GAME_DATA.appFriendDic.ContainsKey(invite_url)) {
-			lormevex.GUIDebug.LogError("Unkown Friend  : " + invite_url);
+		// userID.
+		if (!lormevex.GAME_DATA.appFriendDic.ContainsKey(friendId)) {
+			lormevex.GUIDebug.LogError("Unkown Friend  : " + friendId);
 		} else {
 			// nextSendLifeTime is stored together with the time it arrived, so it can be treated
 			// as relative to nextMessageDate.
-			lormevex.GAME_DATA.appFriendDic[invite_url].nextMessage = response.nextSendLifeTime;
-			lormevex.GAME_DATA.appFriendDic[invite_url].nextMessageDate = DateTime.Now;
+			lormevex.GAME_DATA.appFriendDic[friendId].nextMessage = response.nextSendLifeTime;
+			lormevex.GAME_DATA.appFriendDic[friendId].nextMessageDate = DateTime.Now;
 		}
 		//---------------- no score friend event list ----------------//
 		if (response.noScoreEventFriendList != null) {
@@ -609,9 +608,9 @@ public partial class LormevexOrgServer : MonoBehaviour {
 			// skipped when the local set is empty, so the first load does not mark everything as
 			// new. The whole dictionary is then replaced.
 			if ( lormevex.GAME_DATA.runeStoneDatas != null && lormevex.GAME_DATA.runeStoneDatas.Count > 0) {
-				foreach ( string failedToSerialize  in response.C_RuneStoneDatas.Keys ){
-					if ( !lormevex.GAME_DATA.runeStoneDatas.ContainsKey ( failedToSerialize) ){
-						lormevex.GAME_DATA.relicNewList.Add(failedToSerialize);
+				foreach ( string key  in response.C_RuneStoneDatas.Keys ){
+					if ( !lormevex.GAME_DATA.runeStoneDatas.ContainsKey ( key) ){
+						lormevex.GAME_DATA.relicNewList.Add(key);
 					}
 				}
 			}
@@ -633,9 +632,9 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		if ( response.C_AccessoryDatas != null ) {
 			if ( lormevex.GAME_DATA.accessoryDatas != null && lormevex.GAME_DATA.accessoryDatas.Count > 0) {
-				foreach ( string failedToSerialize  in response.C_AccessoryDatas.Keys ){
-					if ( !lormevex.GAME_DATA.accessoryDatas.ContainsKey ( failedToSerialize) ){
-						lormevex.GAME_DATA.relicNewList.Add(failedToSerialize);
+				foreach ( string key  in response.C_AccessoryDatas.Keys ){
+					if ( !lormevex.GAME_DATA.accessoryDatas.ContainsKey ( key) ){
+						lormevex.GAME_DATA.relicNewList.Add(key);
 					}
 				}
 			}
@@ -652,9 +651,9 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		if ( response.C_FossilDatas != null ) {
 			if ( lormevex.GAME_DATA.fossilDatas != null && lormevex.GAME_DATA.fossilDatas.Count > 0) {
-				foreach ( string failedToSerialize  in response.C_FossilDatas.Keys ){
-					if ( !lormevex.GAME_DATA.fossilDatas.ContainsKey ( failedToSerialize) ){
-						lormevex.GAME_DATA.relicNewList.Add(failedToSerialize);
+				foreach ( string key  in response.C_FossilDatas.Keys ){
+					if ( !lormevex.GAME_DATA.fossilDatas.ContainsKey ( key) ){
+						lormevex.GAME_DATA.relicNewList.Add(key);
 					}
 				}
 			}
@@ -667,9 +666,9 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		if ( response.C_WeaponDatas != null ) {
 			if ( lormevex.GAME_DATA.magicDatas != null && lormevex.GAME_DATA.magicDatas.Count > 0) {
-				foreach ( string failedToSerialize  in response.C_WeaponDatas.Keys ){
-					if ( !lormevex.GAME_DATA.magicDatas.ContainsKey ( failedToSerialize) ){
-						lormevex.GAME_DATA.relicNewList.Add(failedToSerialize);
+				foreach ( string key  in response.C_WeaponDatas.Keys ){
+					if ( !lormevex.GAME_DATA.magicDatas.ContainsKey ( key) ){
+						lormevex.GAME_DATA.relicNewList.Add(key);
 					}
 				}
 			}
@@ -686,9 +685,9 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		if ( response.C_AncientGearDatas != null ) {
 			if ( lormevex.GAME_DATA.ancientDatas != null && lormevex.GAME_DATA.ancientDatas.Count > 0) {
-				foreach ( string failedToSerialize  in response.C_AncientGearDatas.Keys ){
-					if ( !lormevex.GAME_DATA.ancientDatas.ContainsKey ( failedToSerialize) ){
-						lormevex.GAME_DATA.relicNewList.Add(failedToSerialize);
+				foreach ( string key  in response.C_AncientGearDatas.Keys ){
+					if ( !lormevex.GAME_DATA.ancientDatas.ContainsKey ( key) ){
+						lormevex.GAME_DATA.relicNewList.Add(key);
 					}
 				}
 			}
@@ -927,13 +926,13 @@ public partial class LormevexOrgServer : MonoBehaviour {
 	void setData_CP(string str){
 		string[] sel = str.Split(',');
 		foreach(string data in sel){
-			string[] moneyData = data.Split(':');
-			switch(moneyData[0]){
+			string[] cpData = data.Split(':');
+			switch(cpData[0]){
 			case "CHANGED":
-				lormevex.GAME_DATA.changed_CP = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.changed_CP = int.Parse( cpData[1] );
 				break;
 			case "CP":
-				lormevex.GAME_DATA.worldPoint = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.worldPoint = int.Parse( cpData[1] );
 				break;
 			}
 		}
@@ -942,10 +941,10 @@ public partial class LormevexOrgServer : MonoBehaviour {
 	void setData_MagicPowder(string str){
 		string[] sel = str.Split(',');
 		foreach(string data in sel){
-			string[] moneyData = data.Split(':');
-			switch(moneyData[0]){
+			string[] powderData = data.Split(':');
+			switch(powderData[0]){
 			case "POWDER":
-				lormevex.GAME_DATA.magicPowder = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.magicPowder = int.Parse( powderData[1] );
 				break;
 			}
 		}
@@ -954,13 +953,13 @@ public partial class LormevexOrgServer : MonoBehaviour {
 	void setData_StagePoint(string str){
 		string[] sel = str.Split(',');
 		foreach(string data in sel){
-			string[] moneyData = data.Split(':');
-			switch(moneyData[0]){
+			string[] stagePointData = data.Split(':');
+			switch(stagePointData[0]){
 			case "CHANGED":
-				lormevex.GAME_DATA.changed_SP = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.changed_SP = int.Parse( stagePointData[1] );
 				break;
 			case "SP":
-				lormevex.GAME_DATA.stagePoint = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.stagePoint = int.Parse( stagePointData[1] );
 				break;
 			}
 		}
@@ -969,13 +968,13 @@ public partial class LormevexOrgServer : MonoBehaviour {
 	void setData_ClansTicket(string str){
 		string[] sel = str.Split(',');
 		foreach(string data in sel){
-			string[] moneyData = data.Split(':');
-			switch(moneyData[0]){
+			string[] ticketData = data.Split(':');
+			switch(ticketData[0]){
 			case "FREETBKEY":
-				lormevex.GAME_DATA.clansFreeTicket = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.clansFreeTicket = int.Parse( ticketData[1] );
 				break;
 			case "PAIDTBKEY":
-				lormevex.GAME_DATA.clansPaidTicket = int.Parse( moneyData[1] );
+				lormevex.GAME_DATA.clansPaidTicket = int.Parse( ticketData[1] );
 				break;
 			}
 		}

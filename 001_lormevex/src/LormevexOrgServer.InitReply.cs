@@ -39,12 +39,12 @@ public partial class LormevexOrgServer : MonoBehaviour {
 
 		// Profile fields come from the platform login user, not from the server response. Both the
 		// normal and the world-ranking records get the same identity.
-		KakaoUser mm = PandoraManager.instance.localUser;
-		lormevex.GAME_DATA.localUser.image_url = mm.image_url;
-		lormevex.GAME_DATA.localUser.nickname = ConvertAosName(mm.nickname);
-		lormevex.GAME_DATA.localUser.f_Nick = ConvertAosName(mm.nickname);
-		lormevex.GAME_DATA.localUser.userID = mm.userID;
-		lormevex.GAME_DATA.localUser.isKakaoBlock = mm.messageBlock;
+		KakaoUser kakaoUser = PandoraManager.instance.localUser;
+		lormevex.GAME_DATA.localUser.image_url = kakaoUser.image_url;
+		lormevex.GAME_DATA.localUser.nickname = ConvertAosName(kakaoUser.nickname);
+		lormevex.GAME_DATA.localUser.f_Nick = ConvertAosName(kakaoUser.nickname);
+		lormevex.GAME_DATA.localUser.userID = kakaoUser.userID;
+		lormevex.GAME_DATA.localUser.isKakaoBlock = kakaoUser.messageBlock;
 
 		lormevex.GAME_DATA.localUser.isBlockMessage = m.msgBlock == "Y" ? true : false;
 
@@ -64,10 +64,10 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		lormevex.GAME_DATA.localUserWr.myLastWeekScore = m.wrMyLastWeekScore;
 		lormevex.GAME_DATA.localUserWr.weekOptions = m.wrWeekOpts;
 		lormevex.GAME_DATA.localUserWr.myLastWeekOpts = m.wrMyLastWeekOpts;
-		lormevex.GAME_DATA.localUserWr.image_url = mm.image_url;
-		lormevex.GAME_DATA.localUserWr.nickname = ConvertAosName(mm.nickname);
-		lormevex.GAME_DATA.localUserWr.f_Nick = ConvertAosName(mm.nickname);
-		lormevex.GAME_DATA.localUserWr.userID = mm.userID;
+		lormevex.GAME_DATA.localUserWr.image_url = kakaoUser.image_url;
+		lormevex.GAME_DATA.localUserWr.nickname = ConvertAosName(kakaoUser.nickname);
+		lormevex.GAME_DATA.localUserWr.f_Nick = ConvertAosName(kakaoUser.nickname);
+		lormevex.GAME_DATA.localUserWr.userID = kakaoUser.userID;
 		
 		lormevex.GAME_DATA.msgCount = m.messageCount;
 
@@ -95,7 +95,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		lormevex.GAME_DATA.lastOptions = m.lastOptions;
 		
-		lormevex.GAME_DATA.totalPetSlot = (Sint)m.totalPetSlot;
+		lormevex.GAME_DATA.totalPetSlot = m.totalPetSlot;
 		lormevex.GAME_DATA.eventButton = m.eventButton;
 		
 		lormevex.GAME_DATA.worldPoint = m.wrPoint;
@@ -825,14 +825,14 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		serverComplete(cmd);
 	}
 
-	public void sendSellRuneStone(string acceessoryId_p)
+	public void sendSellRuneStone(string runeStoneIds_p)
 	{
 		string sendCMD = "SELLACCESSORY";
 		ToS_SELL_RUNESTONE msg = new ToS_SELL_RUNESTONE();
 		msg.cmd = msg.GetType().Name;
 		msg.userId = userID;
 		msg.accessToken = accesstoken;
-		msg.targetRunestoneIds = acceessoryId_p;
+		msg.targetRunestoneIds = runeStoneIds_p;
 		
 		connecter.request(sendCMD, gameServerURL, msg, new RequestComplete(sendSellRuneStoneComplete));
 	}
@@ -948,7 +948,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		ToC_ADDPETSLOT msg = (ToC_ADDPETSLOT)data;
 		
 		// The slot count is taken directly from the response before the generic change check runs.
-		lormevex.GAME_DATA.totalPetSlot = (Sint)msg.totalPetSlot;
+		lormevex.GAME_DATA.totalPetSlot = msg.totalPetSlot;
 		
 		checkChangedData(cmd, msg);
 		serverComplete(cmd);

@@ -580,7 +580,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		checkChangedData(cmd, dObj);
 		serverComplete(cmd);
 	}
-	public void sendSelectBlessCandidate(string magicID, int ordinal, int redo, int price, bool isChangeByRuby, COMM.BLESSTYPE itemType)
+	public void sendGetBlessCandidate(string magicID, int ordinal, int redo, int price, bool isChangeByRuby, COMM.BLESSTYPE itemType)
 	{
 		string cmd = "GETMAGICBLESSCANDIDATE";
 

@@ -236,14 +236,13 @@ public partial class LormevexOrgServer : MonoBehaviour
 
 	private void ServerError(string cmd, int errCode, string _msg) {
 
-		string _retMsg = _msg;
 		int lv = 0;
 		// Keeps the server's message but takes the level from the table; an unknown code gets
 		// level 0.
 		if(lormevex.ErrorMsgString.msgDic.ContainsKey(errCode)) { 
 			lv = lormevex.ErrorMsgString.msgDic[errCode].errlevel;
 		}
-		ServerError(cmd, _retMsg, errCode, lv);
+		ServerError(cmd, _msg, errCode, lv);
 	}
 	private void ServerError(string cmd, int errCode) {
 		string _retMsg = string.Empty;

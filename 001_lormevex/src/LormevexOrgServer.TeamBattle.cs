@@ -243,7 +243,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		sendData.friendIds = uid;
 
 		
-		// This is the only request that passes an extra argument (the friend uid) to the
+		// This is one of three requests that pass an extra argument (the friend uid) to the
 		// connecter.
 		connecter.request(cmd, gameServerURL, sendData, sendMultiInviteComplete, uid);
 	}
@@ -308,9 +308,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		
 		ToC_INVITEDLIST ret = (ToC_INVITEDLIST)data;
 		
-		string[] invitedIds = ret.invitedList;
-	
-		updateInvitedFriendList(invitedIds);
+		updateInvitedFriendList(ret.invitedList);
 		
 		serverComplete(cmd);
 	}
@@ -499,7 +497,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		serverComplete(cmd);		
 	}
 	
-	public void sendClansChoose(string clansIdx){
+	public void sendClansChoose(string teamId){
 		
 		string cmd = "CLANS_CHOOSE";
 		
@@ -507,7 +505,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 		sendData.cmd = sendData.GetType().Name;
 		sendData.userId = userID;		
 		sendData.accessToken = accesstoken;
-		sendData.teamId = clansIdx;
+		sendData.teamId = teamId;
 		
 		connecter.request(cmd, gameServerURL, sendData, sendClansChooseComplete);
 	}
@@ -637,7 +635,7 @@ public partial class LormevexOrgServer : MonoBehaviour {
 			return;
 		foreach(string uid in gData.Keys)
 		{	
-			P_TBGroupData data = gData[uid] as P_TBGroupData;
+			P_TBGroupData data = gData[uid];
 			// Teams with no damage dealt are left out of the list.
 			if(data.tbTotalDamage <= 0)
 				continue;

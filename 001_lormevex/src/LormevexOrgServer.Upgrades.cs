@@ -19,7 +19,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendRideEvolution(string rideCode)
     {
-        string url = "BUYEVOLUTION";
+        string cmd = "BUYEVOLUTION";
 
         ToS_RIDEEVOLUTION sender = new ToS_RIDEEVOLUTION();
         // Every request names its command after its own message type, so renaming a ToS_ class
@@ -29,7 +29,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.accessToken = accesstoken;
         sender.rideCode = rideCode;
 
-        connecter.request(url, gameServerURL, sender, sendRideEvolutionComplete);
+        connecter.request(cmd, gameServerURL, sender, sendRideEvolutionComplete);
     }
 
     private void sendRideEvolutionComplete(String cmd, object data)
@@ -45,14 +45,14 @@ public partial class LormevexOrgServer : MonoBehaviour
     #region SYSTEM_ALERT
     public void SendSystemAlert(string id)
     {
-        String url = "SYSTEMALERT";
+        String cmd = "SYSTEMALERT";
         ToS_SYSTEMALERT sender = new ToS_SYSTEMALERT();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
         sender.systemAlertCode = id;
 
-        connecter.request(url, gameServerURL, sender, SendSystemAlertComplete);
+        connecter.request(cmd, gameServerURL, sender, SendSystemAlertComplete);
     }
 
     private void SendSystemAlertComplete(string cmd, object data)
@@ -72,7 +72,7 @@ public partial class LormevexOrgServer : MonoBehaviour
     #region EXPLORE
     public void SendStartExplore(string zoneCode_p,string[] rides)
     {
-        string url = "RUNESTONE_EXPLORE";
+        string cmd = "RUNESTONE_EXPLORE";
 
         ToS_STARTEXPLOREZONE sender = new ToS_STARTEXPLOREZONE();
         sender.cmd = sender.GetType().Name;
@@ -81,7 +81,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.zoneCode = zoneCode_p;
         sender.rides = rides;
 
-        connecter.request(url, gameServerURL, sender, SendStartExploreComplete);
+        connecter.request(cmd, gameServerURL, sender, SendStartExploreComplete);
     }
 
     private void SendStartExploreComplete(string cmd, object data)
@@ -95,7 +95,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void SendFinishExplore(string zoneCode_p)
     {
-        string url = "RUNESTONE_EXPLORE_FINISH";
+        string cmd = "RUNESTONE_EXPLORE_FINISH";
 
         ToS_FINISHEXPLOREZONE sender = new ToS_FINISHEXPLOREZONE();
         sender.cmd = sender.GetType().Name;
@@ -103,7 +103,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.accessToken = accesstoken;
         sender.zoneCode = zoneCode_p;
 
-        connecter.request(url, gameServerURL, sender, SendFinishExploreComplete);
+        connecter.request(cmd, gameServerURL, sender, SendFinishExploreComplete);
     }
 
     private void SendFinishExploreComplete(string cmd, object data)
@@ -127,7 +127,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void SendInstantCompleteExplore(string zoneCode_p, int price_p)
     {
-        string url = "RUNESTONE_EXPLORE_INSTANTCOMPLETE";
+        string cmd = "RUNESTONE_EXPLORE_INSTANTCOMPLETE";
 
         ToS_INSTANTCOMPLETEZONE sender = new ToS_INSTANTCOMPLETEZONE();
         sender.cmd = sender.GetType().Name;
@@ -136,7 +136,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.zoneCode = zoneCode_p;
         sender.useGold = price_p;
 
-        connecter.request(url, gameServerURL, sender, SendInstantCompleteExploreComplete);
+        connecter.request(cmd, gameServerURL, sender, SendInstantCompleteExploreComplete);
     }
 
     private void SendInstantCompleteExploreComplete(string cmd, object data)
@@ -150,14 +150,14 @@ public partial class LormevexOrgServer : MonoBehaviour
     #region RUNESTONE
     public void SendBuyRuneStoneZone(string zoneCode_p)
     {
-        string url = "RUNESTONE_UNLOCK";
+        string cmd = "RUNESTONE_UNLOCK";
         ToS_UNLOCKSTONEZONE sender = new ToS_UNLOCKSTONEZONE();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
         sender.zoneCode = zoneCode_p;
 
-        connecter.request(url, gameServerURL, sender, SendBuyRuneStoneZoneComplete);
+        connecter.request(cmd, gameServerURL, sender, SendBuyRuneStoneZoneComplete);
     }
 
     private void SendBuyRuneStoneZoneComplete(string cmd, object data)
@@ -170,7 +170,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void SendBuyRuneStone(string type_p,int gold_p=0,int ruby_p=0)
     {
-        string url = "RUNESTONE_BUY";
+        string cmd = "RUNESTONE_BUY";
 
         ToS_BUYRELIC sender = new ToS_BUYRELIC();
         sender.cmd = sender.GetType().Name;
@@ -189,7 +189,7 @@ public partial class LormevexOrgServer : MonoBehaviour
             sender.price = ruby_p;
         }
 
-        connecter.request(url, gameServerURL, sender, SendBuyRuneStoneComplete);
+        connecter.request(cmd, gameServerURL, sender, SendBuyRuneStoneComplete);
     }
 
     private void SendBuyRuneStoneComplete(string cmd, object data)
@@ -205,7 +205,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void SendEquipRuneStone(string charType,string runeStoneCode_p)
     {
-        string url = "RUNESTONE_EQUIP";
+        string cmd = "RUNESTONE_EQUIP";
 
         ToS_EQUIPRUNESTONE sender = new ToS_EQUIPRUNESTONE();
         sender.cmd = sender.GetType().Name;
@@ -214,7 +214,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.characterType = charType;
         sender.runeStoneId = runeStoneCode_p;
 
-        connecter.request(url, gameServerURL, sender, SendEquipRuneStoneComplete);
+        connecter.request(cmd, gameServerURL, sender, SendEquipRuneStoneComplete);
     }
 
     private void SendEquipRuneStoneComplete(string cmd, object data)
@@ -227,7 +227,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void SendRuneStoneLevelUp(string targetId_p, string materialIds_p)
     {
-        string url = "RUNESTONE_LEVEL";
+        string cmd = "RUNESTONE_LEVEL";
 
         ToS_RUNESTONELEVELUP sender = new ToS_RUNESTONELEVELUP();
         sender.cmd = sender.GetType().Name;
@@ -236,7 +236,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.targetRunestoneId = targetId_p;
         sender.materialRunestoneIds = materialIds_p;
 
-        connecter.request(url, gameServerURL, sender, SendRuneStoneLevelUpComplete);
+        connecter.request(cmd, gameServerURL, sender, SendRuneStoneLevelUpComplete);
     }
 
     private void SendRuneStoneLevelUpComplete(string cmd, object data)
@@ -249,7 +249,7 @@ public partial class LormevexOrgServer : MonoBehaviour
     #region PERK
     public void sendAddPerk(string petID, int ordinal)
     {
-        string url = "ADDPERK";
+        string cmd = "ADDPERK";
 
         ToS_ADDPETPERK sender = new ToS_ADDPETPERK();
         sender.cmd = sender.GetType().Name;
@@ -258,7 +258,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.petId = petID;
         sender.ordinal = ordinal;
 
-        connecter.request(url, gameServerURL, sender, sendAddPerkComplete);
+        connecter.request(cmd, gameServerURL, sender, sendAddPerkComplete);
     }
 
     private void sendAddPerkComplete(string cmd, object data)
@@ -268,9 +268,9 @@ public partial class LormevexOrgServer : MonoBehaviour
         serverComplete(cmd);
     }
 
-    public void sendSelectPerkCandidate(string petID, int ordinal, int redo, int price, bool isChangeByRuby)
+    public void sendGetPerkCandidate(string petID, int ordinal, int redo, int price, bool isChangeByRuby)
     {
-        string url = "GETPETPERKCANDIDATE";
+        string cmd = "GETPETPERKCANDIDATE";
 
         ToS_GETPETPERKCANDIDATE sender = new ToS_GETPETPERKCANDIDATE();
         sender.cmd = sender.GetType().Name;
@@ -282,7 +282,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.price = price;
         sender.type = isChangeByRuby ? "G":"P";
 
-        connecter.request(url, gameServerURL, sender, sendGetPerkCandidateComplete);
+        connecter.request(cmd, gameServerURL, sender, sendGetPerkCandidateComplete);
     }
 
     private void sendGetPerkCandidateComplete(string cmd, object data)
@@ -297,7 +297,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendSelectedPerkCandidate(string petID, int ordinal, int selectedIndex)
     {
-        string url = "SELECTPETPERKCANDIDATE";
+        string cmd = "SELECTPETPERKCANDIDATE";
 
         ToS_SELECTPETPERKCANDIDATE sender = new ToS_SELECTPETPERKCANDIDATE();
         sender.cmd = sender.GetType().Name;
@@ -307,7 +307,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.ordinal = ordinal;
         sender.selectedIndex = selectedIndex;
 
-        connecter.request(url, gameServerURL, sender, sendSelectedPerkCandidateComplete);
+        connecter.request(cmd, gameServerURL, sender, sendSelectedPerkCandidateComplete);
     }
 
     private void sendSelectedPerkCandidateComplete(string cmd, object data)
@@ -320,7 +320,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendComposeCharacter(string charID, string charID2)
     {
-        string url = "COMPOSE_CHARACTER";
+        string cmd = "COMPOSE_CHARACTER";
 
         ToS_COMBINECHARACTER sender = new ToS_COMBINECHARACTER();
         sender.cmd = sender.GetType().Name;
@@ -329,7 +329,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.characterIdx1 = charID;
         sender.characterIdx2 = charID2;
 
-        connecter.request(url, gameServerURL, sender, sendComposeCharacterComplete);
+        connecter.request(cmd, gameServerURL, sender, sendComposeCharacterComplete);
     }
 
     private void sendComposeCharacterComplete(string cmd, object data)
@@ -345,7 +345,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendEnchantCharacter(string charID, List<string>  list)
     {
-        string url = "ENCHANT_CHARACTER";
+        string cmd = "ENCHANT_CHARACTER";
 
         ToS_ENCHANTCHARACTER sender = new ToS_ENCHANTCHARACTER();
         sender.cmd = sender.GetType().Name;
@@ -358,7 +358,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.materialCharacterIdx = list.ToArray();
 
 
-        connecter.request(url, gameServerURL, sender, sendEnchantCharacterComplete);
+        connecter.request(cmd, gameServerURL, sender, sendEnchantCharacterComplete);
     }
 
     private void sendEnchantCharacterComplete(string cmd, object data)
@@ -371,7 +371,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendPetCombine(string petID, List<string> list)
     {
-        string url = "COMBINEPET";
+        string cmd = "COMBINEPET";
 
         ToS_ENHANCEPET sender = new ToS_ENHANCEPET();
         sender.cmd = sender.GetType().Name;
@@ -380,7 +380,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.targetPetId = petID;
         sender.materialPetIds = list.ToArray();
 
-        connecter.request(url, gameServerURL, sender, sendPetCombineComplete);
+        connecter.request(cmd, gameServerURL, sender, sendPetCombineComplete);
     }
 
     private void sendPetCombineComplete(string cmd, object data)
@@ -393,7 +393,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendPetUnseal(string petID, List<string> list)
     {
-        string url = "UNSEALPET";
+        string cmd = "UNSEALPET";
 
         ToS_UNLOCK_FAIRY_STONE sender = new ToS_UNLOCK_FAIRY_STONE();
         sender.cmd = sender.GetType().Name;
@@ -402,7 +402,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.targetPetId = petID;
         sender.materialPetIds = list.ToArray();
 
-        connecter.request(url, gameServerURL, sender, sendPetUnsealComplete);
+        connecter.request(cmd, gameServerURL, sender, sendPetUnsealComplete);
     }
 
     private void sendPetUnsealComplete(string cmd, object data)
@@ -419,7 +419,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendRideUnlock(string rideCode, int gold = 0, int ruby = 0)
     {
-        string url = "UNLOCK_RIDE";
+        string cmd = "UNLOCK_RIDE";
 
         ToS_RIDEUNLOCK sender = new ToS_RIDEUNLOCK();
         sender.cmd = sender.GetType().Name;
@@ -440,7 +440,7 @@ public partial class LormevexOrgServer : MonoBehaviour
             sender.price = ruby;
         }
 
-        connecter.request(url, gameServerURL, sender, sendRideUnlockComplete);
+        connecter.request(cmd, gameServerURL, sender, sendRideUnlockComplete);
     }
 
     private void sendRideUnlockComplete(string cmd, object data)
@@ -453,7 +453,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendEvolve(string petID)
     {
-        string url = "PET_EVOLVE";
+        string cmd = "PET_EVOLVE";
 
         ToS_EVOLVEPET sender = new ToS_EVOLVEPET();
         sender.cmd = sender.GetType().Name;
@@ -461,7 +461,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.accessToken = accesstoken;
         sender.petId = petID;
 
-        connecter.request(url, gameServerURL, sender, sendEvolveComplete);
+        connecter.request(cmd, gameServerURL, sender, sendEvolveComplete);
     }
 
     private void sendEvolveComplete(string cmd, object data)
@@ -477,14 +477,14 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendPetList()
     {
-        string url = "PETCATALOGUE";
+        string cmd = "PETCATALOGUE";
 
         ToS_PETCATALOGUE sender = new ToS_PETCATALOGUE();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
 
-        connecter.request(url, gameServerURL, sender, sendPetListComplete);
+        connecter.request(cmd, gameServerURL, sender, sendPetListComplete);
     }
 
     private void sendPetListComplete(string cmd, object data)
@@ -498,7 +498,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendCharUnlockTicket(string type, string characterCode = "")
     {
-        string url = "UNLOCK_CHAR_TICKET";
+        string cmd = "UNLOCK_CHAR_TICKET";
 
         ToS_PICKCHARWITHTICKET sender = new ToS_PICKCHARWITHTICKET();
         sender.cmd = sender.GetType().Name;
@@ -507,7 +507,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.ticketCode = type;
         sender.characterCode = characterCode;
 
-        connecter.request(url, gameServerURL, sender, sendCharUnlockTicketComplete);
+        connecter.request(cmd, gameServerURL, sender, sendCharUnlockTicketComplete);
     }
 
     private void sendCharUnlockTicketComplete(string cmd, object data)
@@ -523,7 +523,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendPetUnlockTicket(string type)
     {
-        string url = "UNLOCK_PET_TICKET";
+        string cmd = "UNLOCK_PET_TICKET";
 
         ToS_SUMMONPETWITHTICKET sender = new ToS_SUMMONPETWITHTICKET();
         sender.cmd = sender.GetType().Name;
@@ -531,7 +531,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.accessToken = accesstoken;
         sender.ticketCode = type;
 
-        connecter.request(url, gameServerURL, sender, sendPetUnlockTicketComplete);
+        connecter.request(cmd, gameServerURL, sender, sendPetUnlockTicketComplete);
     }
 
     private void sendPetUnlockTicketComplete(string cmd, object data)
@@ -546,7 +546,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendSellCharacter(string id)
     {
-        string url = "SELL_CHARACTER";
+        string cmd = "SELL_CHARACTER";
 
         ToS_SELL_CHARACTER sender = new ToS_SELL_CHARACTER();
         sender.cmd = sender.GetType().Name;
@@ -554,7 +554,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.accessToken = accesstoken;
         sender.characterIdx = id;
 
-        connecter.request(url, gameServerURL, sender, sendSellCharacterComplete);
+        connecter.request(cmd, gameServerURL, sender, sendSellCharacterComplete);
     }
 
     private void sendSellCharacterComplete(string cmd, object data)
@@ -567,7 +567,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendEquapData(string type, string relay, string ride, string pet1, string pet2)
     {
-        string url = "EQUAP_DATA";
+        string cmd = "EQUAP_DATA";
 
         ToS_EQUIPCHARACTER sender = new ToS_EQUIPCHARACTER();
         sender.cmd = sender.GetType().Name;
@@ -586,7 +586,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         else
             lormevex.GAME_DATA.lastOptions.Add("RELAY", relay);
 
-        connecter.request(url, gameServerURL, sender, sendEquapDataComplete);
+        connecter.request(cmd, gameServerURL, sender, sendEquapDataComplete);
     }
 
     private void sendEquapDataComplete(string cmd, object data)
@@ -599,7 +599,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendPetUnlock(string type, int gold = 0, int ruby = 0)
     {
-        string url = "UNLOCK_PET";
+        string cmd = "UNLOCK_PET";
 
         ToS_SUMMONPET sender = new ToS_SUMMONPET();
         sender.cmd = sender.GetType().Name;
@@ -620,7 +620,7 @@ public partial class LormevexOrgServer : MonoBehaviour
             sender.price = ruby;
         }
 
-        connecter.request(url, gameServerURL, sender, sendPetUnlockComplete);
+        connecter.request(cmd, gameServerURL, sender, sendPetUnlockComplete);
     }
 
     private void sendPetUnlockComplete(string cmd, object data)
@@ -634,14 +634,14 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendAgree()
     {
-        string url = "AGREE";
+        string cmd = "AGREE";
 
         ToS_AGREE sender = new ToS_AGREE();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
 
-        connecter.request(url, gameServerURL, sender, sendAgreeComplete);
+        connecter.request(cmd, gameServerURL, sender, sendAgreeComplete);
     }
 
     private void sendAgreeComplete(string cmd, object data)
@@ -670,13 +670,13 @@ public partial class LormevexOrgServer : MonoBehaviour
     }
     public void sendWrPointBoxInfo()
     {
-        string url = "WRPOINTBOX_INFO";
+        string cmd = "WRPOINTBOX_INFO";
         ToS_WRPOINTBOXINFO sender = new ToS_WRPOINTBOXINFO();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
 
-        connecter.request(url, gameServerURL, sender, sendWrPointBoxInfoComplete);
+        connecter.request(cmd, gameServerURL, sender, sendWrPointBoxInfoComplete);
     }
 
     private void sendWrPointBoxInfoComplete(string cmd, object data)
@@ -692,14 +692,14 @@ public partial class LormevexOrgServer : MonoBehaviour
     }
     public void sendWrPointBoxOpen(int openIndex)
     {
-        string url = "WRPOINTBOX_OPEN";
+        string cmd = "WRPOINTBOX_OPEN";
         ToS_OPENWRPOINTBOX sender = new ToS_OPENWRPOINTBOX();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
         sender.openBox = openIndex;
 
-        connecter.request(url, gameServerURL, sender, sendWrPointBoxOpenComplete);
+        connecter.request(cmd, gameServerURL, sender, sendWrPointBoxOpenComplete);
     }
     private void sendWrPointBoxOpenComplete(string cmd, object data)
     {
@@ -719,14 +719,14 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void getInvitedList()
     {
-        string url = "INVITEDLIST";
+        string cmd = "INVITEDLIST";
 
         ToS_INVITEDLIST sender = new ToS_INVITEDLIST();
         sender.cmd = sender.GetType().Name;
         sender.userId = userID;
         sender.accessToken = accesstoken;
 
-        connecter.request(url, gameServerURL, sender, getInvitedListComplete);
+        connecter.request(cmd, gameServerURL, sender, getInvitedListComplete);
     }
 
     private void getInvitedListComplete(string cmd, object data)
@@ -735,9 +735,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
         checkChangedData(cmd, json_data);
 
-        string[] list = json_data.invitedList;
-
-        updateInvitedFriendList(list);
+        updateInvitedFriendList(json_data.invitedList);
 
         lormevex.GAME_DATA.invitedCount = json_data.invitedCount;
 
@@ -756,7 +754,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         // earlier game shows if this start fails.
         lormevex.PlayResult.clearData();
 
-        string url = "START";
+        string cmd = "START";
 
         ToS_PLAYGAME sender = new ToS_PLAYGAME();
         sender.cmd = sender.GetType().Name;
@@ -773,7 +771,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.relayPetId = relayPet;
         sender.relayPetId2 = relayPet2;
 
-        connecter.request(url, gameServerURL, sender, sendStartComplete);
+        connecter.request(cmd, gameServerURL, sender, sendStartComplete);
     }
 
     private void sendStartComplete(string cmd, object data)
@@ -817,7 +815,7 @@ public partial class LormevexOrgServer : MonoBehaviour
     //
     public void sendFinish(long score, int distance, int getMoney, long optionScore, string missionProgress, int beatCount, string relayChar, Dictionary<string, string> ext,string playData)
     {
-        string url = "FINISH";
+        string cmd = "FINISH";
 
         ToS_FINISHGAME sender = new ToS_FINISHGAME();
         sender.cmd = sender.GetType().Name;
@@ -851,7 +849,7 @@ public partial class LormevexOrgServer : MonoBehaviour
             }
         }
 
-        connecter.request(url, gameServerURL, sender, sendFinishComplete);
+        connecter.request(cmd, gameServerURL, sender, sendFinishComplete);
     }
 
     private void sendFinishComplete(string cmd, object data)
@@ -941,12 +939,12 @@ public partial class LormevexOrgServer : MonoBehaviour
     //
     public void sendOpenRewardBox(string type)
     {
-        string url = "OPENREWARDBOX";
+        string cmd = "OPENREWARDBOX";
 
         // Social boxes use their own endpoint but share the message type and completion handler.
         if (type == "SOCIAL")
         {
-            url = "OPENREWARDBOX_SOCIAL";
+            cmd = "OPENREWARDBOX_SOCIAL";
         }
 
         ToS_OPENREWARDBOX sender = new ToS_OPENREWARDBOX();
@@ -954,7 +952,7 @@ public partial class LormevexOrgServer : MonoBehaviour
         sender.userId = userID;
         sender.accessToken = accesstoken;
 
-        connecter.request(url, gameServerURL, sender, sendOpenRewardBoxComplete);
+        connecter.request(cmd, gameServerURL, sender, sendOpenRewardBoxComplete);
     }
 
     public void sendOpenRewardBoxComplete(string cmd, object data)
@@ -976,7 +974,7 @@ public partial class LormevexOrgServer : MonoBehaviour
 
     public void sendOpenRewardBox_Mission(string missionID)
     {
-        string url = "OPENREWARDBOX_MISSION";
+        string cmd = "OPENREWARDBOX_MISSION";
 
         ToS_MISSION_REWARD sender = new ToS_MISSION_REWARD();
         sender.cmd = sender.GetType().Name;
@@ -992,6 +990,6 @@ public partial class LormevexOrgServer : MonoBehaviour
             strMissionReward = mission.reward;
         }
 
-        connecter.request(url, gameServerURL, sender, sendOpenRewardBoxComplete_Mission);
+        connecter.request(cmd, gameServerURL, sender, sendOpenRewardBoxComplete_Mission);
     }
 }

@@ -233,11 +233,8 @@ public partial class LormevexOrgServer : MonoBehaviour
 		
 		outText = string.Empty;
 		
-		char c;
-		foreach ( char transliteratedChar in tmpName)
+		foreach ( char c in tmpName)
 		{
-		    c = transliteratedChar;
-		    
 		    if( c >= 'a' && c <= 'z' ) {
 		    	outText += c;
 		    } else if( c >= 'A' && c <= 'Z' ) {

@@ -104,8 +104,8 @@ public class PandoraManager : MonoBehaviour {
             case Store.AppStore:
                 string[] contextValue = SystemInfo.operatingSystem.Split(' ');
                 string[] version =contextValue[contextValue.Length - 1].Split('.');
-                int big =int.Parse(version[0]);
-                if (big < 7) {
+                int majorVersion =int.Parse(version[0]);
+                if (majorVersion < 7) {
                     url = "https://itunes.apple.com/kr/app/id" + appReviewID + "?mt=8";
                 }
                 else {
@@ -156,8 +156,8 @@ public class PandoraManager : MonoBehaviour {
             case Store.AppStore:
                 string[] contextValue = SystemInfo.operatingSystem.Split(' ');
                 string[] version = contextValue[contextValue.Length - 1].Split('.');
-                int big = int.Parse(version[0]);
-                if (big < 7) {
+                int majorVersion = int.Parse(version[0]);
+                if (majorVersion < 7) {
                     url = "itms-apps://ax.itunes.apple.com/WebObjects/MZStore.woa/wa/viewContentsUserReviews?type=Purple+Software&id=" + appReviewID;
                 }
                 else {

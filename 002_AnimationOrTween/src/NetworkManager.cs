@@ -719,7 +719,7 @@ public class NetworkManager : MonoBehaviour
 		if (s == null)
 			return;
 		pendingPetId = petId;
-		s.sendSelectPerkCandidate(petId, ordinal, redo, price, byRuby);
+		s.sendGetPerkCandidate(petId, ordinal, redo, price, byRuby);
 	}
 
 	/// <summary>Keeps candidate selectedIndex (-1 keeps the old perk).</summary>
@@ -962,7 +962,7 @@ public class NetworkManager : MonoBehaviour
 	{
 		LormevexOrgServer s = Request(true);
 		if (s != null)
-			s.sendSelectBlessCandidate(relicId, ordinal, redo, price, byRuby, type);
+			s.sendGetBlessCandidate(relicId, ordinal, redo, price, byRuby, type);
 	}
 
 	/// <summary>Keeps candidate selectedIndex (-1 keeps the old blessing).</summary>

@@ -50,8 +50,7 @@ namespace lormevex
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			string[] array = dataStr.Split(',');
-			string[] array2 = array;
-			foreach (string text in array2)
+			foreach (string text in array)
 			{
 				string[] array3 = text.Split(':');
 				dictionary.Add(array3[0], array3[1]);

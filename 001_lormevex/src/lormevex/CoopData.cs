@@ -27,8 +27,7 @@ namespace lormevex
 		{
 			if (coGameDataList.Count <= 0)
 			{
-				List<CoGameData> list = new List<CoGameData>();
-				return list;
+				return new List<CoGameData>();
 			}
 			List<CoGameData> ranking = coGameDataList.Values.ToList();
 			ranking.Sort(delegate(CoGameData d0, CoGameData d1)

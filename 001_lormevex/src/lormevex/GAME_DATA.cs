@@ -226,7 +226,7 @@ namespace lormevex
 		/// <summary>
 		/// Pet slot count starts at 1 rather than 0, so a fresh state offers one slot.
 		/// </summary>
-		public static Sint totalPetSlot = (Sint)1;
+		public static Sint totalPetSlot = 1;
 
 		public static List<string> sendedGiftIdList = new List<string>();
 
@@ -852,8 +852,7 @@ namespace lormevex
 		{
 			if (appFriendDic.Count <= 0)
 			{
-				List<GameUser> list = new List<GameUser>();
-				return list;
+				return new List<GameUser>();
 			}
 			List<GameUser> ranking = appFriendDic.Values.ToList();
 			ranking.Sort(delegate(GameUser g0, GameUser g1)
@@ -869,8 +868,7 @@ namespace lormevex
 		/// </summary>
 		public static List<GameUser> getFriendDistanceRankingWithoutMe()
 		{
-			List<GameUser> list = new List<GameUser>();
-			List<GameUser> ranking = list = appFriendDic.Values.ToList();
+			List<GameUser> ranking = appFriendDic.Values.ToList();
 			ranking.Sort(delegate(GameUser g0, GameUser g1)
 			{
 				return g1.weekDistance.CompareTo(g0.weekDistance);
