@@ -582,7 +582,7 @@ public class Main : MonoBehaviour
 
 			// Stage distance is in displayed units. The multiplier 10 converts it to internal
 			// distance, which is compared after × 0.1.
-			goalDistance = lormevex.GAME_DATA.stageLevelInfo[m_difficult].distance * STATUS_INTRO;
+			goalDistance = lormevex.GAME_DATA.stageLevelInfo[m_difficult].distance * 10;
 			flagStart.Init(0);
 			flagGoal.Init(goalDistance);
 
@@ -1013,11 +1013,11 @@ public class Main : MonoBehaviour
 
         _airCoinCount = new int[4];
 
-        coinGroupNums = new int[STATUS_GAMEOVER];
-        coinGroupGets = new int[STATUS_GAMEOVER];
-        coinGroupGetScores = new int[STATUS_GAMEOVER];
-		coinGroupLastTime = new float[STATUS_GAMEOVER];
-		coinGroupFails = new bool[STATUS_GAMEOVER];
+        coinGroupNums = new int[30];
+        coinGroupGets = new int[30];
+        coinGroupGetScores = new int[30];
+		coinGroupLastTime = new float[30];
+		coinGroupFails = new bool[30];
 		coinGroupNumIndex = 0;
 
 		_playerLastStandingLevel = 0;
@@ -1556,7 +1556,7 @@ public class Main : MonoBehaviour
 			}
 
 		isIntro = false;
-		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(701, 0.1f);
+		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_RIDE_ITEM, 0.1f);
 	}
 
 	void Update()
@@ -2200,7 +2200,7 @@ public class Main : MonoBehaviour
 					player.EndDescent();
 				}
 			}
-			else if (playStatus == 5)
+			else if (playStatus == STATUS_TUTORIAL)
 			{
 				tutorialManager.OnTouch(false);
 			}
@@ -2635,7 +2635,7 @@ public class Main : MonoBehaviour
 
 		for (j = 0; j < mapMultiHurdleData[checkLandIndex].Count; j++)
 		{
-			if (mapMultiHurdleData[checkLandIndex][j][0] == 6 && landData0 < mapMultiHurdleData[checkLandIndex][j][1] + BIGSTONE_HEIGHT)
+			if (mapMultiHurdleData[checkLandIndex][j][0] == HURDLE_BOX_STONE && landData0 < mapMultiHurdleData[checkLandIndex][j][1] + BIGSTONE_HEIGHT)
 			{
 				landData0 = mapMultiHurdleData[checkLandIndex][j][1] + BIGSTONE_HEIGHT;
 			}
@@ -2647,7 +2647,7 @@ public class Main : MonoBehaviour
 		{
 			for (j = 0; j < mapMultiHurdleData[checkLandIndex + 1].Count; j++)
 			{
-				if (mapMultiHurdleData[checkLandIndex + 1][j][0] == 6 && landData0 < mapMultiHurdleData[checkLandIndex + 1][j][1] + BIGSTONE_HEIGHT)
+				if (mapMultiHurdleData[checkLandIndex + 1][j][0] == HURDLE_BOX_STONE && landData0 < mapMultiHurdleData[checkLandIndex + 1][j][1] + BIGSTONE_HEIGHT)
 				{
 					landData0 = mapMultiHurdleData[checkLandIndex + 1][j][1] + BIGSTONE_HEIGHT;
 				}
@@ -2655,7 +2655,7 @@ public class Main : MonoBehaviour
 
 			for (j = 0; j < mapMultiHurdleData[checkLandIndex_spare + 1].Count; j++)
 			{
-				if (mapMultiHurdleData[checkLandIndex_spare + 1][j][0] == 6 && landData1 < mapMultiHurdleData[checkLandIndex_spare + 1][j][1] + BIGSTONE_HEIGHT)
+				if (mapMultiHurdleData[checkLandIndex_spare + 1][j][0] == HURDLE_BOX_STONE && landData1 < mapMultiHurdleData[checkLandIndex_spare + 1][j][1] + BIGSTONE_HEIGHT)
 				{
 					landData1 = mapMultiHurdleData[checkLandIndex_spare + 1][j][1] + BIGSTONE_HEIGHT;
 				}
@@ -2667,7 +2667,7 @@ public class Main : MonoBehaviour
 			{
 				for (j = 0; j < mapMultiHurdleData[checkLandIndex - 1].Count; j++)
 				{
-					if (mapMultiHurdleData[checkLandIndex - 1][j][0] == 6 && landData0 < mapMultiHurdleData[checkLandIndex - 1][j][1] + BIGSTONE_HEIGHT)
+					if (mapMultiHurdleData[checkLandIndex - 1][j][0] == HURDLE_BOX_STONE && landData0 < mapMultiHurdleData[checkLandIndex - 1][j][1] + BIGSTONE_HEIGHT)
 					{
 						landData0 = mapMultiHurdleData[checkLandIndex - 1][j][1] + BIGSTONE_HEIGHT;
 					}
@@ -2675,7 +2675,7 @@ public class Main : MonoBehaviour
 
 				for (j = 0; j < mapMultiHurdleData[checkLandIndex_spare - 1].Count; j++)
 				{
-					if (mapMultiHurdleData[checkLandIndex_spare - 1][j][0] == 6 && landData1 < mapMultiHurdleData[checkLandIndex_spare - 1][j][1] + BIGSTONE_HEIGHT)
+					if (mapMultiHurdleData[checkLandIndex_spare - 1][j][0] == HURDLE_BOX_STONE && landData1 < mapMultiHurdleData[checkLandIndex_spare - 1][j][1] + BIGSTONE_HEIGHT)
 					{
 						landData1 = mapMultiHurdleData[checkLandIndex_spare - 1][j][1] + BIGSTONE_HEIGHT;
 					}
@@ -3162,7 +3162,7 @@ public class Main : MonoBehaviour
 
 		// From here on, the land pet stands on lands[12], a fixed screen slot. checkLandIndex is
 		// reused only as that slot number.
-		checkLandIndex = HURDLE_MON_RIGHT;
+		checkLandIndex = 12;
 		checkLandIndex_spare = 14;
 
 		if (playStatus == STATUS_INTRO)
@@ -3943,7 +3943,7 @@ public class Main : MonoBehaviour
 								tmp_Hurdle.InitScore(50);
 								tmp_Hurdle.y = multiHurdleVal[1] + 240;
 							}
-							else if (multiHurdleVal[0] == 6)
+							else if (multiHurdleVal[0] == HURDLE_BOX_STONE)
 							{
 								tmp_Hurdle.Init(lands[laneIndex_p].x, (float) distance, BLOCKSTONE, false);
 								tmp_Hurdle.y = multiHurdleVal[1] - 30;
@@ -4129,7 +4129,7 @@ public class Main : MonoBehaviour
 						}
 						else if (multiHurdleVal[0] < 500)
 						{
-							if (multiHurdleVal[0] == 402)
+							if (multiHurdleVal[0] == HURDLE_TORNADO)
 							{
 								tmp_Hurdle = tornadoFieldManager.GetNewObject();
 								tmp_Hurdle.Init(lands[laneIndex_p].x, (float) distance, TORNADO, false);
@@ -4137,7 +4137,7 @@ public class Main : MonoBehaviour
 								tmp_Hurdle.y = multiHurdleVal[1] + 240;
 								tmp_Hurdle.SetTornadoMoving();
 							}
-							else if (multiHurdleVal[0] == 403)
+							else if (multiHurdleVal[0] == HURDLE_BIG_FIRE)
 							{
 								// Big fire entries spawn only for bloodType 2, and otherwise skip
 								// the rest of the tile.
@@ -4160,7 +4160,7 @@ public class Main : MonoBehaviour
 						}
 						else if (multiHurdleVal[0] < 600)
 						{
-							if (multiHurdleVal[0] == 501)
+							if (multiHurdleVal[0] == HURDLE_SPRING)
 							{
 								tmp_Hurdle = hurdle1fFieldManager.GetNewObject();
 								tmp_Hurdle.Init(lands[laneIndex_p].x, (float) distance, SPRING, false);
@@ -4170,13 +4170,13 @@ public class Main : MonoBehaviour
 							// Super and down springs appear only for bloodType 6.
 							if("CHAR"+PlayerInfo.GetInstance().GetCharacterAbillity_playing().bloodType == "CHAR6")
 							{
-								if(multiHurdleVal[0] == 510)
+								if(multiHurdleVal[0] == HURDLE_SPRING_SUP)
 								{
 									tmp_Hurdle = hurdle1fFieldManager.GetNewObject();
 									tmp_Hurdle.Init(lands[laneIndex_p].x, (float) distance, S_SPRING, false);
 									tmp_Hurdle.y = multiHurdleVal[1] + 240;
 								}
-								if(multiHurdleVal[0] == 520)
+								if(multiHurdleVal[0] == HURDLE_SPRING_SDOWN)
 								{
 									tmp_Hurdle = hurdle1fFieldManager.GetNewObject();
 									tmp_Hurdle.Init(lands[laneIndex_p].x, (float) distance, SD_SPRING, false);

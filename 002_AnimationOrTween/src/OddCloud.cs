@@ -48,8 +48,8 @@ public class OddCloud : FieldObject
 	
 	public void MoveAndUpdate(float nowDistance_p)
 	{
-		// Play status 30 stops the cloud's own drift so it only scrolls.
-		if (main.playStatus == 30) {
+		// STATUS_GAMEOVER stops the cloud's own drift so it only scrolls.
+		if (main.playStatus == Main.STATUS_GAMEOVER) {
 			dx = 0;
 		}
 		else {
@@ -234,16 +234,16 @@ public class OddCloud : FieldObject
 		int tmpscore = 50;
 
 		GameData.AddScore(tmpscore);
-		GameData.AddScoreRuneStoneBonus((int)tmpscore, "RSTA3");
+		GameData.AddScoreRuneStoneBonus(tmpscore, "RSTA3");
 		
 		float tmpFloat = PlayerInfo.GetInstance().GetBonusMonsterScoreScale();
 
 		if (tmpFloat > 1) {
 			// Bonus is the scale minus 1 times the score, as in Iceball.
-			GameData.AddBonus( (int)((tmpFloat - 1) * (int) tmpscore) );
+			GameData.AddBonus( (int)((tmpFloat - 1) * tmpscore) );
 			
 			main.CreateFieldLabel("+" + tmpscore, x - 200f, y - 50f, "*" + tmpFloat);
-			GameData.AddScoreRuneStoneBonus((int)((tmpFloat - 1) * (int) tmpscore), "RSTA3");
+			GameData.AddScoreRuneStoneBonus((int)((tmpFloat - 1) * tmpscore), "RSTA3");
 		} else {
 			main.CreateFieldLabel("+" + tmpscore, x - 200f, y - 50f);
 		}

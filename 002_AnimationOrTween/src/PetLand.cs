@@ -106,7 +106,7 @@ public class PetLand : PetBase
 		
 		x = baseX ;
 		
-		if ( main.playStatus == 10 ) {
+		if ( main.playStatus == Main.STATUS_INTRO ) {
 			y = 230f;
 		} else if ( y == 1200f && isAir == false ) {
 			Jump(true);

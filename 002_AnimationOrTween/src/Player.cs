@@ -1694,8 +1694,8 @@ public class Player : FieldObject {
 					EndDescent();
 				}
 			}else if(isDash == true){
-				// playStatus 10 is exempt from the baseX clamp during a dash.
-				if(x < baseX && main.playStatus != 10){
+				// STATUS_INTRO is exempt from the baseX clamp during a dash.
+				if(x < baseX && main.playStatus != Main.STATUS_INTRO){
 					x = baseX;
 				}
 				float boosterLeftTime = main.itemStatusManager.GetBoosterLeftTime();

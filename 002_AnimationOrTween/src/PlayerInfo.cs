@@ -501,7 +501,7 @@ public class PlayerInfo : MonoBehaviour
 
     void Update()
     {
-        if (Main.GetInstance() != null && Main.GetInstance().playStatus != 20 && isServerDataReceived)
+        if (Main.GetInstance() != null && Main.GetInstance().playStatus != Main.STATUS_PLAY && isServerDataReceived)
         {
             leftLifeTime = lormevex.GAME_DATA.getLifeTick();
             // Of the three conditions, only the expired timer and the unlocked check matter;
@@ -1656,11 +1656,11 @@ public class PlayerInfo : MonoBehaviour
 
     public CharacterData GetCharacterData(string charID)
     {
-        // Unknown codes resolve to the guest character only when playStatus is 5; otherwise the
+        // Unknown codes resolve to the guest character only in STATUS_TUTORIAL; otherwise the
         // result is null, and callers that dereference it directly need a known code.
         if (CharacterAbillityDatasDic.Instance.list.ContainsKey(charID))
             return CharacterAbillityDatasDic.Instance.list[charID];
-        else if (Main.GetInstance().playStatus == 5)
+        else if (Main.GetInstance().playStatus == Main.STATUS_TUTORIAL)
             return CharacterAbillityDatasDic.Instance.GetGuest();
         return null;
     }

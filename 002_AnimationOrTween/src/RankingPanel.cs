@@ -923,8 +923,7 @@ public class RankingPanel : MonoBehaviour
 			}
 			else
 			{
-				string url3 = string.Empty;
-				face.down(url3);
+				face.down(string.Empty);
 			}
 		}
 		else
@@ -1010,18 +1009,18 @@ public class RankingPanel : MonoBehaviour
 		if (type == "RANKINGWR")
 		{
 			vec3.y = -161f;
-			UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "CHAMPIONSHIP", adm: false);
+			UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "CHAMPIONSHIP", isAdventure: false);
 		}
 		else if (type == "TOP100")
 		{
 			vec3.y = -161f;
 			if (UIManager.GetInstance().ClansReady.gameObject.activeSelf)
 			{
-				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "CLANS", adm: false);
+				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "CLANS", isAdventure: false);
 			}
 			else
 			{
-				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "TOP100", adm: false);
+				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "TOP100", isAdventure: false);
 			}
 		}
 		else
@@ -1033,19 +1032,19 @@ public class RankingPanel : MonoBehaviour
 			}
 			if (isAdventure && UIManager.GetInstance().rankingTitle.isAdvTab1)
 			{
-				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.stageOptionsList, _keepedData.userID, "STAGE", adm: false);
+				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.stageOptionsList, _keepedData.userID, "STAGE", isAdventure: false);
 			}
 			else if (isAdventure && !UIManager.GetInstance().rankingTitle.isAdvTab1)
 			{
-				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.stageDow8OptionsList, _keepedData.userID, "STAGE", adm: false);
+				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.stageDow8OptionsList, _keepedData.userID, "STAGE", isAdventure: false);
 			}
 			else if (isClans)
 			{
-				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.clansOptionsList, _keepedData.userID, "CLANS", adm: false);
+				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.clansOptionsList, _keepedData.userID, "CLANS", isAdventure: false);
 			}
 			else
 			{
-				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "FRIEND", adm: false);
+				UIManager.GetInstance().previewPanel.Open(_keepedData.nickname, _keepedData.weekOptionsList, _keepedData.userID, "FRIEND", isAdventure: false);
 			}
 		}
 		UIManager.GetInstance().previewPanel.transform.localPosition = vec3;

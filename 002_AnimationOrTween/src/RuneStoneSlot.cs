@@ -240,8 +240,7 @@ public class RuneStoneSlot : MonoBehaviour
                 }
                 else if (result == UIPopupRuneStoneEnchant.eResultCheckEnchant.EXCEED_MAX_COUNT)
                 {
-                    // The max-count message is formatted with the literal 10.
-                    string textMaxNum = string.Format(TextDatas.POPUP_RUNESTONE_ENCHANT_MAX_NUM, 10);
+                    string textMaxNum = string.Format(TextDatas.POPUP_RUNESTONE_ENCHANT_MAX_NUM, UIPopupRuneStoneEnchant.MAX_NUM_MATERIAL);
                     UISystemPopup.OpenPopup("", textMaxNum, "ok");
                 }
             }
@@ -1282,7 +1281,7 @@ public class RuneStoneSlot : MonoBehaviour
                 case UIPopupRelicBag.TYPE_LIST_SELL_RUNESTONE:
                     // The cap of 20 counts all items in popupSellRelic, and the check runs before
                     // the equipped check, so a full list blocks the tap without an equip alert.
-                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= 20)
+                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= UIPopupSellRelic.MAXSELL)
                     {
                         UISystemPopup.OpenPopup("", string.Format("판매 룬스톤은 {0}개 까지만 선택이 가능합니다.", 20), "ok");
                         return true;
@@ -1296,7 +1295,7 @@ public class RuneStoneSlot : MonoBehaviour
                     }
                     break;
                 case UIPopupRelicBag.TYPE_LIST_SELL_MAGIC:
-                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= 20)
+                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= UIPopupSellRelic.MAXSELL)
                     {
                         UISystemPopup.OpenPopup("", string.Format("판매 마법무기는 {0}개 까지만 선택이 가능합니다.", 20), "ok");
                         return true;
@@ -1314,7 +1313,7 @@ public class RuneStoneSlot : MonoBehaviour
 
                     break;
                 case UIPopupRelicBag.TYPE_LIST_SELL_ACC:
-                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= 20)
+                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= UIPopupSellRelic.MAXSELL)
                     {
                         // The accessory page breaks items down rather than selling them, so its
                         // alert uses DECOMPOSE.
@@ -1333,7 +1332,7 @@ public class RuneStoneSlot : MonoBehaviour
                     }
                     break;
                 case UIPopupRelicBag.TYPE_LIST_SELL_ANCIENT:
-                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= 20)
+                    if (UIManager.GetInstance().popupRelicBag.popupSellRelic.CountSell() >= UIPopupSellRelic.MAXSELL)
                     {
                         UISystemPopup.OpenPopup("", string.Format("판매 고대병기는 {0}개 까지만 선택이 가능합니다.", 20), "ok");
                         return true;

@@ -544,9 +544,9 @@ public class SceneManager : MonoBehaviour
 			this.CheckAutoLandScape();
 			break;
 		case SceneManager.STATUS_GAME_PLAY:
-			// playStatus 30 is the value GoMenuFirst sets; in that state only the orientation is
+			// STATUS_GAMEOVER is the value GoMenuFirst sets; in that state only the orientation is
 			// followed and the back key is ignored.
-			if (Main.GetInstance().playStatus == 30)
+			if (Main.GetInstance().playStatus == Main.STATUS_GAMEOVER)
 			{
 				this.CheckAutoLandScape();
 			}
@@ -770,7 +770,7 @@ public class SceneManager : MonoBehaviour
 			// this instance must not rely on it.
 			UnityEngine.Object.DestroyImmediate(this.title.gameObject);
 		}
-		Main.GetInstance().playStatus = 30;
+		Main.GetInstance().playStatus = Main.STATUS_GAMEOVER;
 		this.GoMenu();
 		this.OpenMultiInvite();
 		UISystemPopup.OpenTutorial(UIManager.GetInstance().popupEventsViewer.gameObject.activeSelf);
@@ -871,12 +871,12 @@ public class SceneManager : MonoBehaviour
 	{
 		if (SceneManager.GetInstance().viewStaterpack && Shop.startProductURL != string.Empty)
 		{
-			bool flag = Shop.startProduct1.code != string.Empty;
+			bool hasStartProduct = Shop.startProduct1.code != string.Empty;
 			bool notice = Shop.startProduct1.notice;
-			bool flag2 = SceneManager.GetInstance().stateAtten == 0;
-			bool flag3 = PlayerInfo.GetInstance().IsPlayVehicleExperience();
-			bool flag4 = UISystemPopup.GetInstance().popupTutorialGuide.GetStep() == 2;
-			if (flag && notice && flag2 && !flag3 && !flag4)
+			bool noAttendancePopup = SceneManager.GetInstance().stateAtten == 0;
+			bool isVehicleTrial = PlayerInfo.GetInstance().IsPlayVehicleExperience();
+			bool isGuideStep2 = UISystemPopup.GetInstance().popupTutorialGuide.GetStep() == 2;
+			if (hasStartProduct && notice && noAttendancePopup && !isVehicleTrial && !isGuideStep2)
 			{
 				long value = 0L;
 				if (Shop.gameGuideImgInfo != null && Shop.gameGuideImgInfo.ContainsKey("LASTPLAYTIME"))
@@ -981,7 +981,7 @@ public class SceneManager : MonoBehaviour
 			if (GAME_DATA.eventDatas != null && GAME_DATA.eventDatas.ContainsKey("EVT_NEWBATTENDANCE"))
 			{
 				UIManager.GetInstance().popupEventsViewer.CheckBellTab();
-				UIManager.GetInstance().popupEventsViewer.Open("EVT_NEWBATTENDANCE", 2);
+				UIManager.GetInstance().popupEventsViewer.Open("EVT_NEWBATTENDANCE", UIPopupEventsViewer.VIEW_NEW_ATTENDANCE);
 				if (GAME_DATA.eventDatas["EVT_NEWBATTENDANCE"]["ATTCNT"] == "1")
 				{
 					this.stateAtten = 1;
@@ -989,7 +989,7 @@ public class SceneManager : MonoBehaviour
 			}
 			else if (GAME_DATA.eventDatas != null && GAME_DATA.eventDatas.ContainsKey("EVT_RETURNATTENDANCE"))
 			{
-				UIManager.GetInstance().popupEventsViewer.Open("EVT_RETURNATTENDANCE", 3);
+				UIManager.GetInstance().popupEventsViewer.Open("EVT_RETURNATTENDANCE", UIPopupEventsViewer.VIEW_RETURN_ATTENDANCE);
 				if (GAME_DATA.eventDatas["EVT_RETURNATTENDANCE"]["ATTCNT"] == "1")
 				{
 					this.stateAtten = 3;
@@ -998,7 +998,7 @@ public class SceneManager : MonoBehaviour
 			else if (GAME_DATA.eventDatas != null && GAME_DATA.eventDatas.ContainsKey("EVT_ATTENDANCE"))
 			{
 				UIManager.GetInstance().popupEventsViewer.CheckBellTab();
-				UIManager.GetInstance().popupEventsViewer.Open("EVT_ATTENDANCE", 0);
+				UIManager.GetInstance().popupEventsViewer.Open("EVT_ATTENDANCE", UIPopupEventsViewer.VIEW_ATTENDANCE);
 			}
 			GAME_DATA.isNewday = false;
 		}

@@ -136,7 +136,7 @@ public class UIAdventureListPanel : MonoBehaviour
         CreateReward();
 
         //튜토리얼
-        UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(101, 0.4f);
+        UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_ADVENTURE, 0.4f);
     }
 
     /// <summary>

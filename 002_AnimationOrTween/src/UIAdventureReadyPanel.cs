@@ -225,7 +225,7 @@ public class UIAdventureReadyPanel : MonoBehaviour {
 		Refresh();
 		
 		// 튜토리얼 스탑.
-		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep( 102, 0.4f );
+		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep( UIPopupTutorialGuide.TYPE_ADVENTURE2, 0.4f );
 		
 	}
 	

@@ -230,7 +230,7 @@ public class UIBoss : MonoBehaviour
 	{
 		// The logs join each per-boss array into one '|'-separated string. An array {3,0,1} is
 		// written as "3|0|1".
-		PlayerInfo.GetInstance().WriteLogFront("BOSS_BOX", (long)(int)GameData.number_boss_box);
+		PlayerInfo.GetInstance().WriteLogFront("BOSS_BOX", (int)GameData.number_boss_box);
 
 		string tmpStr = string.Empty;
 		int tmpi = 0;
@@ -338,7 +338,7 @@ public class UIBoss : MonoBehaviour
 		}
 
 		//보물 상자 획득은 한번만 진행 될 수 있도록
-		else if ((int)GameData.number_boss_box < (int)2)
+		else if ((int)GameData.number_boss_box < 2)
 		{
 			int rate = 10;
 			// The server rate overrides the default 10 only when it parses. An unparsable value
@@ -1075,9 +1075,8 @@ public class UIBoss : MonoBehaviour
 
 	private void SetSeaActive()
 	{
-		bool b = true;
 		// Sea fog is shown only on clan stage 9 with sinking land, and never for Leviathan.
-		pnlSea.SetActive(Main.GetInstance().m_runType == Main.RUNTYPE.CLANS && Main.GetInstance().GetStageNum() == 9 && downland == b);
+		pnlSea.SetActive(Main.GetInstance().m_runType == Main.RUNTYPE.CLANS && Main.GetInstance().GetStageNum() == 9 && downland);
 		//레비아탄에서는 해무를 끄도록
 		if (Main.GetInstance().m_runType == Main.RUNTYPE.CLANS && clan_type == CLANTYPE.LEVIATHAN)
 			pnlSea.SetActive(false);
@@ -1155,8 +1154,8 @@ public class UIBoss : MonoBehaviour
 
 	public void UpdateEnv()
 	{
-		// Scrolls only when the play status is 20 and the game is not paused.
-		if (Main.GetInstance().playStatus != 20)
+		// Scrolls only when the play status is STATUS_PLAY and the game is not paused.
+		if (Main.GetInstance().playStatus != Main.STATUS_PLAY)
 			return;
 
 		if (Time.timeScale == 0)

@@ -968,18 +968,18 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Opens the pause popup only while time is running and playStatus is 20. With playStatus 5 and
+	/// Opens the pause popup only while time is running and playStatus is STATUS_PLAY. With STATUS_TUTORIAL and
 	/// no tutorial lock, it offers to cancel the tutorial instead.
 	/// </summary>
 	public void Pause()
 	{
-		if(Time.timeScale > 0 && _main.playStatus == 20)
+		if(Time.timeScale > 0 && _main.playStatus == Main.STATUS_PLAY)
 		{
 			Main.GetInstance().PlayBGMPause();
 			GameData.number_Pause ++;
 			PlayerInfo.GetInstance().WriteLog("PAUSE", GameData.GetDistance());
 			popupPaused.Open();
-		}else if(_main.playStatus == 5 && !Main.GetInstance().tutorialManager.isTutorialLock)
+		}else if(_main.playStatus == Main.STATUS_TUTORIAL && !Main.GetInstance().tutorialManager.isTutorialLock)
 		{
 			// This avoids stacking a second tutorial-cancel popup while the same one is still
 			// open.
@@ -1154,7 +1154,7 @@ public class UIManager : MonoBehaviour {
 			}
 			break;
 		default:
-			popupEventsViewer.Open(specialBtnType, 0);
+			popupEventsViewer.Open(specialBtnType, UIPopupEventsViewer.VIEW_ATTENDANCE);
 			break;
 		}
 	}
@@ -1394,13 +1394,13 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plays once per ready cycle and only while playStatus is 20. The flag is reset when an item
+	/// Plays once per ready cycle and only while playStatus is STATUS_PLAY. The flag is reset when an item
 	/// is used or the UI is initialised.
 	/// </summary>
 	public void PlayRudolphItemReadyEffect()
 	{
 		if(_isRudolphItemEffected == false 
-			&& _main.playStatus == 20)
+			&& _main.playStatus == Main.STATUS_PLAY)
 		{
 			_isRudolphItemEffected = true;
 			

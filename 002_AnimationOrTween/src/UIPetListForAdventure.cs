@@ -122,8 +122,8 @@ public class UIPetListForAdventure : MonoBehaviour {
 			{
 				petSlots[i].gameObject.SetActive( true );
 
-				petSlots[i].gameObject.transform.localPosition = new Vector3( _position_x + ( (i%4) * _width ),
-				                                                              _position_Sky_y + ( (i/4) * _height ),
+				petSlots[i].gameObject.transform.localPosition = new Vector3( _position_x + ( (i%maxSlotX) * _width ),
+				                                                              _position_Sky_y + ( (i/maxSlotX) * _height ),
 				                                                              0 );
 
 				petSlots[i].SetSlotData( listSky[dataIndex] );
@@ -157,8 +157,8 @@ public class UIPetListForAdventure : MonoBehaviour {
 
 				petSlots[i + 4].gameObject.SetActive( true );
 
-				petSlots[i + 4].gameObject.transform.localPosition = new Vector3( _position_x + ( (i%4) * _width ),
-				                                                              _position_Earth_y + ( (i/4) * _height ),
+				petSlots[i + 4].gameObject.transform.localPosition = new Vector3( _position_x + ( (i%maxSlotX) * _width ),
+				                                                              _position_Earth_y + ( (i/maxSlotX) * _height ),
 				                                                              0 );
 				
 				petSlots[i + 4].SetSlotData( listEarth[dataIndex] );

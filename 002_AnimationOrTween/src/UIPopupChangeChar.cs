@@ -432,7 +432,7 @@ public class UIPopupChangeChar : UIPopupBase
         viewerGold.RefreshValues();
 
         OpenCardList();
-        UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(601, 0.1f);
+        UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_RETURN_CHARACTER, 0.1f);
     }
 
     public void RefreshMyMoneyAndGold()

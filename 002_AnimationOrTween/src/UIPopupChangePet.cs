@@ -405,7 +405,7 @@ public class UIPopupChangePet : UIPopupBase
 		RefreshPopupPets();
 		popupDetail.showRefreshPerk();
 		
-		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(301, 0.1f);
+		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_PET_MAGIC1, 0.1f);
 	}
 	
 	private void OnBtnHelp(GameObject go)

@@ -343,8 +343,7 @@ public class UIPopupCharInfo : MonoBehaviour
 			runeStoneSlot0.gameObject.SetActive(true);
 			runeStoneSlot1.gameObject.SetActive(false);
 			
-			string test =  listRuneStoneCode[0] + "3";
-			spRuneStoneSlotArr[0].spriteName = test;
+			spRuneStoneSlotArr[0].spriteName = listRuneStoneCode[0] + "3";
 			accSlot0.transform.localPosition = new Vector3(43, 0, 0);
 			accSlot1.transform.localPosition = new Vector3(86, 0, 0);
 			magicSlot.transform.localPosition = new Vector3(129, 0, 0);

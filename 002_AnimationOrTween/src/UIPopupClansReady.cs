@@ -291,7 +291,7 @@ public class UIPopupClansReady : MonoBehaviour
 
 	private void CheckTutorial()
 	{
-		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(803, 0.1f);
+		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_CLAN_REWARD1, 0.1f);
 	}
 
 	public void RefreshPlayBtnBg()

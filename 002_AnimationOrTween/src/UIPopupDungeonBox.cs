@@ -353,7 +353,7 @@ public class UIPopupDungeonBox : MonoBehaviour
         // Integer division gives the number of whole boxes the current points can pay for, e.g.
         // 2500 points with a box price of 1000 gives 2. A box type missing from stageWeekBoxPoint
         // throws here, and a price of zero throws a divide-by-zero.
-        countOpenBox = (int)lormevex.GAME_DATA.stagePoint / (int)lormevex.GAME_DATA.stageWeekBoxPoint[dungeonBoxType];
+        countOpenBox = lormevex.GAME_DATA.stagePoint / lormevex.GAME_DATA.stageWeekBoxPoint[dungeonBoxType];
 
         lblCanOpenNumber.text = "[ffff00]" + countOpenBox + "[-][f5891c]번 가능[-]";
         lblCanOpenNumber.pivot = UIWidget.Pivot.Left;
@@ -381,7 +381,7 @@ public class UIPopupDungeonBox : MonoBehaviour
 		// so a later close of another guide does not trigger it again.
 		if(curNotitype == noticePopupType.EXPLAIN_CLANS_INFO)
 		{
-			UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(804, 0.1f);
+			UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_CLAN_REWARD2, 0.1f);
 		}
 		curNotitype = noticePopupType.NONE;
 	}
@@ -397,7 +397,7 @@ public class UIPopupDungeonBox : MonoBehaviour
         if (countOpenBox == 0) return;
         // The box price is sent with the request and read from the same table that was used for
         // the count.
-        NetworkManager.GetInstance().SendOpenStageBox(m_dungeonBoxType, (int)lormevex.GAME_DATA.stageWeekBoxPoint[m_dungeonBoxType]);
+        NetworkManager.GetInstance().SendOpenStageBox(m_dungeonBoxType, lormevex.GAME_DATA.stageWeekBoxPoint[m_dungeonBoxType]);
         gameObject.SetActive(false);
     }
 }

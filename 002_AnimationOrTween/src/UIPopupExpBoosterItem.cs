@@ -77,8 +77,7 @@ public class UIPopupExpBoosterItem : MonoBehaviour
 		{
 			this.lblTime.text = string.Format(TextDatas.TIME_SEC, this._tmpSec.ToString());
 		}
-		UILabel lblTime = this.lblTime;
-		lblTime.text += TextDatas.EXPBOOST_FREE;
+		this.lblTime.text += TextDatas.EXPBOOST_FREE;
 		this.lblInfo.text = data.info;
 		this.lblCost.text = data.price.ToString();
 		// Cost icon defaults to half scale; only the "CP" type resets its parent to full scale.

@@ -69,7 +69,7 @@ public class UIPopupFindRuneStone : UIPopupBase
 		this.totalCount = lormevex.GAME_DATA.runeStoneZones.Count;
 		this.lblEventTitle.text = lormevex.GAME_DATA.titleTextRuneStone;
 		this.RefreshAll();
-		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(501, 0.1f);
+		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_RELIC_ADVENTURE, 0.1f);
 	}
 
 	private void OnGoGoldShop(GameObject go)
@@ -103,27 +103,27 @@ public class UIPopupFindRuneStone : UIPopupBase
 		{
 			return;
 		}
-		int num = -1;
+		int zoneIndex = -1;
 		// Starting at the last slot index means no slot is hidden if the loop never assigns one.
-		int num2 = this.runeStoneFieldSlots.Length - 1;
+		int slotIndex = this.runeStoneFieldSlots.Length - 1;
 		foreach (string current in lormevex.GAME_DATA.runeStoneZones.Keys)
 		{
-			num++;
-			if (num >= this.startIndex)
+			zoneIndex++;
+			if (zoneIndex >= this.startIndex)
 			{
 				// Slot index is the key's position relative to startIndex; the loop stops once
 				// every slot is filled.
-				num2 = num - this.startIndex;
-				if (num2 >= this.runeStoneFieldSlots.Length)
+				slotIndex = zoneIndex - this.startIndex;
+				if (slotIndex >= this.runeStoneFieldSlots.Length)
 				{
 					break;
 				}
-				this.runeStoneFieldSlots[num2].SetData(current);
+				this.runeStoneFieldSlots[slotIndex].SetData(current);
 			}
 		}
 		// Slots after the last filled one are turned off; with fewer zones than slots the rest
 		// stay hidden.
-		for (int i = num2 + 1; i < this.runeStoneFieldSlots.Length; i++)
+		for (int i = slotIndex + 1; i < this.runeStoneFieldSlots.Length; i++)
 		{
 			this.runeStoneFieldSlots[i].gameObject.SetActive(false);
 		}

@@ -10,8 +10,7 @@ using UnityEngine;
 public class UIPopupFindRuneStone_Result : MonoBehaviour
 {
 	/// <summary>
-	/// Every slot array and loop below uses a literal 2 rather than this constant, so changing it
-	/// alone resizes nothing.
+	/// Number of reward slots; InitAdventure gives only slots 0 and 1 a rune slot.
 	/// </summary>
 	private const int REWARD_MAX = 2;
 	public UIButton btnClose;
@@ -203,13 +202,13 @@ public class UIPopupFindRuneStone_Result : MonoBehaviour
 		InitAdventure();
 		int i = 0;
 		// Hides the rune, character and pet slots left visible from a previous opening.
-		for (i = 0; i < 2; i++)
+		for (i = 0; i < REWARD_MAX; i++)
 		{
 			atRuneSlot[i].gameObject.SetActive(false);
 			atCharSlot[i].gameObject.SetActive(false);
 			atPetSlot[i].gameObject.SetActive(false);
 		}
-		for (i = 0; i < 2; i++)
+		for (i = 0; i < REWARD_MAX; i++)
 		{
 			EffectManager.GetInstance().StopParticle(atRewardSlot[i].particle_mod);
 			// Slots past the number of results are hidden, so one result leaves slot 1 inactive.
@@ -274,11 +273,11 @@ public class UIPopupFindRuneStone_Result : MonoBehaviour
 			return;
 		}
 		// Slot 0 reuses the scene's runeSlot and slot 1 is a clone of it, so both share its setup.
-		atRuneSlot = new RuneStoneSlot[2];
-		atCharSlot = new CharSlot[2];
-		atPetSlot = new PetSlot[2];
-		atRewardSlot = new RewardSlot[2];
-		for (int i = 0; i < 2; i++)
+		atRuneSlot = new RuneStoneSlot[REWARD_MAX];
+		atCharSlot = new CharSlot[REWARD_MAX];
+		atPetSlot = new PetSlot[REWARD_MAX];
+		atRewardSlot = new RewardSlot[REWARD_MAX];
+		for (int i = 0; i < REWARD_MAX; i++)
 		{
 			if (i == 0)
 			{

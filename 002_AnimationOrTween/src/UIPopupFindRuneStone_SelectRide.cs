@@ -202,7 +202,7 @@ public class UIPopupFindRuneStone_SelectRide : MonoBehaviour {
         int[] cCnt = new int[4];//카운트
         int ccCnt = 0;
         int tidx = 0;
-        int cacaCnt = 0;
+        int column = 0;
         for (int i = 0; i < list.Count; i++) {
             // Any grade outside L/S/A/B/C/D keeps the row chosen for the previous ride.
             switch (PlayerInfo.GetInstance().gradeDic[list[i]]) {
@@ -244,18 +244,18 @@ public class UIPopupFindRuneStone_SelectRide : MonoBehaviour {
             // Only the L and S rows page. The column is shifted left by 9 per page. The A and
             // lower rows never page.
             if (tidx == 0) {
-                cacaCnt = cCnt[tidx] - spage * 9;
+                column = cCnt[tidx] - spage * 9;
             }
             else if (tidx == 1) {
-                cacaCnt = cCnt[tidx] - apage * 9;
+                column = cCnt[tidx] - apage * 9;
             }
             else {
-                cacaCnt = cCnt[tidx];
+                column = cCnt[tidx];
             }
 
             // Column step is 77 and row step is 99, one row per grade group. The third S ride on
             // page 0 sits at (-56, 37). z differs slightly per ride to keep draw order stable.
-            tmpSlot.transform.localPosition = new Vector3(-210 + 77 * cacaCnt, 136 - 99 * tidx, -30f + 0.01f * i);
+            tmpSlot.transform.localPosition = new Vector3(-210 + 77 * column, 136 - 99 * tidx, -30f + 0.01f * i);
             if (rideIngs.ContainsKey(list[i])) {
                 tmpSlot.SetIng(true);
             }

@@ -647,7 +647,7 @@ public class UIPopupPetDetailSummon : MonoBehaviour {
 		if(isNew_p)
 		{
 			StartSummon();
-			if (isMagicAdd) UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(302, 1.5f);
+			if (isMagicAdd) UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_PET_MAGIC2, 1.5f);
 
 			UIManager.GetInstance().uiShopPanel.RefreshMyLevel();
 		}

@@ -299,7 +299,7 @@ public class UIPopupRelicBag : UIPopupBase
         
 		OnBtnCheck(pageType);
 
-		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(401, 0.1f);
+		UISystemPopup.GetInstance().popupTutorialGuide.SetStopStep(UIPopupTutorialGuide.TYPE_RELIC, 0.1f);
     }
 
 	/// <summary>

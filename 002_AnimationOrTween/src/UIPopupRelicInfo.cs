@@ -453,7 +453,7 @@ public class UIPopupRelicInfo : MonoBehaviour {
 		
 		// In preview mode (NONE) _targetMagicData comes from the Open(MagicData) overload, so it
 		// must have been set before this point.
-		if ( _targetMagicData.lv < 5 ) 		// 만렙이 아니면 강화 버튼 보이기
+		if ( _targetMagicData.lv < MagicDataDic.MAXLEVEL ) 		// 만렙이 아니면 강화 버튼 보이기
 		{
 			btnEnchantRunestone.gameObject.SetActive( true );
 		}
@@ -542,7 +542,7 @@ public class UIPopupRelicInfo : MonoBehaviour {
 			if (runeStone.spAdventureSetting != null) runeStone.spAdventureSetting.gameObject.SetActive(false);
 		}
 		
-		if ( _targetMagicData.lv < 5 ) 		// 만렙이 아니면 강화 버튼 보이기
+		if ( _targetMagicData.lv < MagicDataDic.ANCIENTMAXLEVEL ) 		// 만렙이 아니면 강화 버튼 보이기
 		{
 			btnEnchantRunestone.gameObject.SetActive( true );
 		}
@@ -720,7 +720,7 @@ public class UIPopupRelicInfo : MonoBehaviour {
 			if ( _targetMagicData.m_grade == MagicData.GRADE.A )
 			{
 				objMagic[0].transform.localPosition = btnMagic[0].transform.localPosition = new Vector3(btnMagic[0].transform.localPosition.x, -274, btnMagic[0].transform.localPosition.z);
-				// Bless rows unlock at levels 1, 3 and 5, matching the lv < 5 max-level check used
+				// Bless rows unlock at levels 1, 3 and 5, matching the MAXLEVEL check used
 				// for the enchant button.
 				setBlessButton(0, _targetMagicData.lv >= 1, _targetMagicData.bless[0]);
 				setBlessButton(1, _targetMagicData.lv >= 3, _targetMagicData.bless[1]);
@@ -1157,7 +1157,7 @@ public class UIPopupRelicInfo : MonoBehaviour {
 			}
 			
 			// 만렙이면 2번 안되게 처리
-			if ( _targetMagicData.lv >= 5 )
+			if ( _targetMagicData.lv >= MagicDataDic.MAXLEVEL )
 				return;
 
 			UIManager.GetInstance().popupRelicBag.OpenEnchantMagic( _targetCode );
@@ -1169,7 +1169,7 @@ public class UIPopupRelicInfo : MonoBehaviour {
 			}
 			
 			// 만렙이면 2번 안되게 처리
-			if ( _targetMagicData.lv >= 5 )
+			if ( _targetMagicData.lv >= MagicDataDic.ANCIENTMAXLEVEL )
 				return;
 			
 			UIManager.GetInstance().popupRelicBag.OpenEnchantAncient( _targetCode );

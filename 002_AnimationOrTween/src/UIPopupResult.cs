@@ -393,7 +393,7 @@ public class UIPopupResult : MonoBehaviour
                     {
                         // Near long.MaxValue, _nowPoint + 10 below would overflow, so the value
                         // jumps straight to the target.
-                        if (((long) _nowPoint) > long.MaxValue - 20)
+                        if (_nowPoint > long.MaxValue - 20)
                         {
                             _nowPoint = _targetPoint;
                             _step = -1;
@@ -422,7 +422,7 @@ public class UIPopupResult : MonoBehaviour
                     break;
                 case -1:
                     {
-                        if (((long)_nowPoint2) > long.MaxValue - 20)
+                        if (_nowPoint2 > long.MaxValue - 20)
                         {
                             _nowPoint2 = _targetPoint2;
                             _step = 2;
@@ -645,9 +645,9 @@ public class UIPopupResult : MonoBehaviour
         // panel, best score, rank-up, sale. Only when none is open does it leave for the ranking.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape is handled only in play status 30, and is checked even while this popup is
+            // Escape is handled only in STATUS_GAMEOVER, and is checked even while this popup is
             // closed.
-            if (Main.GetInstance().playStatus == 30)
+            if (Main.GetInstance().playStatus == Main.STATUS_GAMEOVER)
             {
                 if (UISystemPopup.IsClosed() == false)
                 {

@@ -373,8 +373,7 @@ public class UIPopupResult2 : MonoBehaviour
 						}
 						else
 						{
-							Vector3 localPosition = this.goBonusIcon.transform.localPosition;
-							this.vec3.x = localPosition.x;
+							this.vec3.x = this.goBonusIcon.transform.localPosition.x;
 						}
 						this.goFossilIcon.transform.localPosition = this.vec3;
 				}
@@ -463,8 +462,7 @@ public class UIPopupResult2 : MonoBehaviour
 						}
 						else
 						{
-							Vector3 localPosition = this.goBonusIcon.transform.localPosition;
-							this.vec3.x = localPosition.x;
+							this.vec3.x = this.goBonusIcon.transform.localPosition.x;
 						}
 						this.goFossilIcon.transform.localPosition = this.vec3;
 				}
@@ -684,7 +682,7 @@ public class UIPopupResult2 : MonoBehaviour
 		{
 			// Escape closes only the topmost layer per press, checked in this order. When nothing
 			// remains open, it acts as Retry, which is still subject to CheckPopup.
-			if (Main.GetInstance().playStatus == 30)
+			if (Main.GetInstance().playStatus == Main.STATUS_GAMEOVER)
 			{
 				if (!UISystemPopup.IsClosed())
 				{

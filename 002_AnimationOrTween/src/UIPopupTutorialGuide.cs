@@ -350,12 +350,12 @@ public class UIPopupTutorialGuide : MonoBehaviour
 		{
 		case 1:
 		case 37:
-		case 201:
+		case TYPE_RETURN:
 			SetButton( UIManager.GetInstance().goChampionReady.gameObject, 453f, -245f, 81f, 0f );
 			break;
 		case 2:
 		case 38:
-		case 202:
+		case TYPE_RETURN2:
 			SetButton( UIManager.GetInstance().btnStartWrInShop.gameObject, 435f, -243f, 0f, 0f );
 			break;
 		case 3:
@@ -562,18 +562,18 @@ public class UIPopupTutorialGuide : MonoBehaviour
 			sprLockPlane.alpha = 0f;
 			SetButton( UIManager.GetInstance().popupChangeVehicle.btnCloseSubmit.gameObject, 440f, 261f, 30f, 0f );
 			break;
-		case 101:
+		case TYPE_ADVENTURE:
 			SetObj( UIManager.GetInstance().AdventureListPanel.BtnHelp.gameObject, -95f, -278f );
 			break;
-		case 102:
+		case TYPE_ADVENTURE2:
 			SetObj( UIManager.GetInstance().AdventureReadyPanel.BtnAdventureSetting.gameObject, 250f, -240f );
 			break;
-		case 601:
+		case TYPE_RETURN_CHARACTER:
 			SetObj( UIManager.GetInstance().btnGuideCHARACTER.gameObject, 414f, -243f );
 			break;
-		case 301:
+		case TYPE_PET_MAGIC1:
 			break;
-		case 302:
+		case TYPE_PET_MAGIC2:
 			TranMove( tranPopup.gameObject, -100f, -0.032158f );
 			// Highlights only the first filled perk slot; the inner break leaves the loop after
 			// one match.
@@ -607,14 +607,14 @@ public class UIPopupTutorialGuide : MonoBehaviour
 				copyObj[0].transform.localPosition = vec3;
 			}
 			break;
-		case 401:
+		case TYPE_RELIC:
 			SetObj( UIManager.GetInstance().btnGuideRELIC.gameObject, 453f, -252f );
 			break;
-		case 501:
+		case TYPE_RELIC_ADVENTURE:
 			TranMove( tranPopup.gameObject, 0f, -50f );
 			SetObj( UIManager.GetInstance().btnGuideFIND.gameObject, -10f, 200f );
 			break;
-		case 701:
+		case TYPE_RIDE_ITEM:
 			// Stops the popup animation and sets full scale so the popup is still visible while
 			// the game is paused.
 			popupAni.GetComponent<Animation>().enabled = false;
@@ -631,13 +631,13 @@ public class UIPopupTutorialGuide : MonoBehaviour
 				SetObj( UIManager.GetInstance().pnlUseItemAbillity.gameObject, -480f, -233f );
 			}
 			break;
-		case 803:
+		case TYPE_CLAN_REWARD1:
 			SetButton( UIManager.GetInstance().ClansReady.btnInfo.gameObject, -161f, -273f, 0f, 0f );
 			break;
-		case 804:
+		case TYPE_CLAN_REWARD2:
 			SetObj( UIManager.GetInstance().ClansReady.btnInfoReward.gameObject, -35f, -273f );
 			break;
-		case 805:
+		case TYPE_CLAN_REWARD3:
 			SetButton( UIManager.GetInstance().ClansReady.btnTabGrades.gameObject, -506f, -144f, 10f, -50f );
 			break;
 		}
@@ -646,19 +646,19 @@ public class UIPopupTutorialGuide : MonoBehaviour
 		// again. 803 and 805 have no close button and end only by tapping the clone.
 		switch( step )
 		{
-		case 803:
-		case 805:
+		case TYPE_CLAN_REWARD1:
+		case TYPE_CLAN_REWARD3:
 			NetworkManager.GetInstance().SendNotanymore( PREFABKEY + step, 1 );
 			break;
-		case 804:
-		case 101:
-		case 102:
-		case 301:
-		case 302:
-		case 401:
-		case 501:
-		case 601:
-		case 701:
+		case TYPE_CLAN_REWARD2:
+		case TYPE_ADVENTURE:
+		case TYPE_ADVENTURE2:
+		case TYPE_PET_MAGIC1:
+		case TYPE_PET_MAGIC2:
+		case TYPE_RELIC:
+		case TYPE_RELIC_ADVENTURE:
+		case TYPE_RETURN_CHARACTER:
+		case TYPE_RIDE_ITEM:
 			btnClose.gameObject.SetActive( true );
 			NetworkManager.GetInstance().SendNotanymore( PREFABKEY + step, 1 );
 			break;
@@ -697,21 +697,21 @@ public class UIPopupTutorialGuide : MonoBehaviour
 		case 29:
 		case 32:
 		case 34:
-		case 803:
-		case 804:
-		case 805:
-		case 101:
-		case 102:
-		case 301:
-		case 302:
+		case TYPE_CLAN_REWARD1:
+		case TYPE_CLAN_REWARD2:
+		case TYPE_CLAN_REWARD3:
+		case TYPE_ADVENTURE:
+		case TYPE_ADVENTURE2:
+		case TYPE_PET_MAGIC1:
+		case TYPE_PET_MAGIC2:
 		case 2:
 		case 12:
 		case 17:
 		case 38:
-		case 202:
-		case 401:
-		case 501:
-		case 601:
+		case TYPE_RETURN2:
+		case TYPE_RELIC:
+		case TYPE_RELIC_ADVENTURE:
+		case TYPE_RETURN_CHARACTER:
 			Close();
 			return;
 		default:
@@ -720,7 +720,7 @@ public class UIPopupTutorialGuide : MonoBehaviour
 			{
 			case 1:
 			case 37:
-			case 201:
+			case TYPE_RETURN:
 				delay = 0.4f;
 				break;
 			case 6:

@@ -131,7 +131,7 @@ public class UIPreviewPanel : MonoBehaviour
 	/// options_p must hold at least 30 entries, because indices up to 29 are read here and in the
 	/// detail popups.
 	/// </summary>
-	public void Open(string name_p, List<string> options_p, string id_p, string type_p, bool adm = false)
+	public void Open(string name_p, List<string> options_p, string id_p, string type_p, bool isAdventure = false)
 	{
 		// The char info popup is cloned once from the change-char popup and reused on later opens.
 		if(popupCharInfo == null)
@@ -153,7 +153,7 @@ public class UIPreviewPanel : MonoBehaviour
 		targetName = name_p;
 		targetId = id_p;
 		type = type_p;
-		m_isAdventure = adm;
+		m_isAdventure = isAdventure;
 
 		// options is a fresh list of the same length as options_p, so the caller changing its own
 		// list later does not reach this panel.

@@ -179,8 +179,8 @@ public class UIRuneStoneListForAdventure : MonoBehaviour
 
 			if(j<listRuneStone.Count){//데이타가 있는경우
 				runeStoneSlots[i].gameObject.SetActive (true);
-				// i%4 gives the column and i/4 the row.
-				runeStoneSlots[i].transform.localPosition = new Vector3(_position_x + (i%4) * _width, _position_y + (i/4) * _height, 0f);
+				// i%maxSlotX gives the column and i/maxSlotX the row.
+				runeStoneSlots[i].transform.localPosition = new Vector3(_position_x + (i%maxSlotX) * _width, _position_y + (i/maxSlotX) * _height, 0f);
 				runeStoneSlots[i].SetData (listRuneStone[j].id, typeSoundareaTank);
 
 				runeStoneSlots[i].spBlock.gameObject.SetActive (false);

@@ -438,7 +438,7 @@ public class UISystemPopup : MonoBehaviour
                         break;
                     case 3:
                         SceneManager.GetInstance().stateAtten = 0;
-                        _instance.popupTutorialGuide.SetStep(201, 1.0f);
+                        _instance.popupTutorialGuide.SetStep(UIPopupTutorialGuide.TYPE_RETURN, 1.0f);
                         break;
                     default:
                         _instance.popupTutorialGuide.InitStep(1.0f);

@@ -2,8 +2,7 @@ internal class myReverserClass : System.Collections.Generic.IComparer<PetData> {
     public myReverserClass() {
     }
     /// <summary>
-    /// Orders by class rank ascending, then by experience descending; the experience values are
-    /// cast to int, so pets whose experience differs only in the fraction compare equal.
+    /// Orders by class rank ascending, then by experience descending.
     /// </summary>
     public int Compare(PetData a, PetData b) {
         if (a.type != b.type) {
