@@ -1,5 +1,5 @@
 // Stand-in for the Android runtime-permission plug-in (AndroidPermission with the
-// CheckEventArgs/ErrorEventArgs/ResultEventArgs of 001_lormevex/src): every permission counts as
+// CheckEventArgs/ErrorEventArgs/ResultEventArgs of Game/): every permission counts as
 // granted, and each check or request answers through its callback as the plug-in does. It is
 // compiled into the game's assembly, since its callbacks carry those game-side argument types.
 using System;
