@@ -214,8 +214,8 @@ public class UICharAbilityDisplayer : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// show2Panel receives the raw factor and show2 prints its own copy, so the 100x scaling is
-	/// applied here without doubling.
+	/// show2 prints multiScore as given: its caller passes the factor already multiplied by 100
+	/// (a factor of 3 shows as "*300%").
 	/// </summary>
 	public void show2(BONUS_KIND kind, float multiScore, float showDuration_p)
 	{

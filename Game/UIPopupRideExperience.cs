@@ -42,8 +42,8 @@ public class UIPopupRideExperience : UIPopupBase
         UIEventListener.Get(btnTry.gameObject).onClick -= OnClickBuy;
         UIEventListener.Get(btnTry.gameObject).onClick += OnClickBuy;
 
-        // This handler is added on every Open with no matching removal, so each later close runs
-        // CloseEvent once per earlier Open.
+        // Close runs the handlers once and clears them, so each Open adds one CloseEvent, paired
+        // with the push of the popup cover below.
         OnCloseEvent += CloseEvent;
 
         lblTitle.text = "레벨30 " + TextDatas.GetInstance().CHAR_NAMES[rideCode];

@@ -23,8 +23,7 @@ class Resources
 		string name = path.Substring(path.LastIndexOf('/') + 1);
 
 		// versions_650.txt: one "KEY:version" per line. ResourceManager splits the list at '\r'
-		// (after turning "\r\n" into '\r') and reads every piece, so the lines are joined by "\r\n"
-		// and no empty line may be left (not even after the last).
+		// (after turning "\r\n" into '\r') and skips empty pieces; the lines are joined by "\r\n".
 		if (name.StartsWith("versions_") && name.EndsWith(".txt"))
 			return Encoding.UTF8.GetBytes(string.Join("\r\n", Lines(GameServer.ReadShipped("res.versions.txt"))));
 
