@@ -75,9 +75,11 @@ public class UIRuneStoneListForAdventure : MonoBehaviour
 
 	public void Refresh() {
 		setRuneStoneListInHave();
-		int lastPage = (int)(Mathf.Ceil ((float)listRuneStone.Count / 8) - 1f);
-		if (_page > lastPage)
-			_page = Mathf.Max (lastPage, 0);
+		// Last page index: 9 items give ceil(9/8)-1 = 1; 8 items give 0; an empty list gives -1,
+		// which hides both buttons.
+		_page_max = (int)(Mathf.Ceil ((float)listRuneStone.Count / 8) - 1f);
+		if (_page > _page_max)
+			_page = Mathf.Max (_page_max, 0);
 		drawRuneStoneList();
 	}
 
@@ -240,10 +242,6 @@ public class UIRuneStoneListForAdventure : MonoBehaviour
 				runeStoneSlots[i].gameObject.SetActive (false);
 			}
 		}
-
-		// Last page index: 9 items give ceil(9/8)-1 = 1; 8 items give 0; an empty list gives -1,
-		// which hides both buttons.
-		_page_max = (int)(Mathf.Ceil ((float)listRuneStone.Count / 8) - 1f);
 
 		if (_page_max <= 0) {
 			btnPrev.gameObject.SetActive (false);
