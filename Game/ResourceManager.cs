@@ -8,7 +8,7 @@ using System.Text;
 public class ResourceManager : MonoBehaviour
 {
     private const string UNITY_VERSION = "_4_5_3_tk1.91";
-    private const int NUM_TOTAL_PETS = 110;
+    private const int NUM_TOTAL_PETS = NUM_TOTAL_PETS_N + NUM_TOTAL_PETS_R + NUM_TOTAL_PETS_S + NUM_TOTAL_PETS_X + NUM_TOTAL_PETS_L + NUM_TOTAL_PETS_P + NUM_TOTAL_PETS_M + NUM_TOTAL_PETS_U + NUM_TOTAL_BOSS + NUM_TOTAL_MINIBOSS + NUM_TOTAL_ANCIENT;
     private const int NUM_TOTAL_PETS_N = 26;
     private const int NUM_TOTAL_PETS_R = 15;
     private const int NUM_TOTAL_PETS_S = 10;
@@ -299,80 +299,81 @@ public class ResourceManager : MonoBehaviour
                             }
                         }
 
+                        int pcount = 0;
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_N; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_N_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_R; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_R_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_S; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_S_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_X; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_X_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_L; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_L_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_P; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_P_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_M; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_M_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_PETS_U; tmpi++)
                         {
                             string tmpCharName = string.Format("PET_U_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_BOSS; tmpi++)
                         {
                             string tmpCharName = string.Format("BOSS_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_MINIBOSS; tmpi++)
                         {
                             string tmpCharName = string.Format("MINIBOSS_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
                         for (int tmpi = 0; tmpi < NUM_TOTAL_ANCIENT; tmpi++)
                         {
                             string tmpCharName = string.Format("ANCIENT_{0:d3}", tmpi + 1);
-                            resVersions.Add(tmpCharName, int.Parse(vers[tmpi]));
+                            resVersions.Add(tmpCharName, int.Parse(vers[pcount++]));
                             this.loadStepTotal++;
                             AddPetUrl(tmpCharName);
                         }
