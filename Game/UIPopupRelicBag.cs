@@ -683,7 +683,7 @@ public class UIPopupRelicBag : UIPopupBase
 		if (pageType == TYPE_LIST_ALL_MAGIC || pageType == TYPE_LIST_ENCHANT_MAGIC || pageType == TYPE_LIST_SELL_MAGIC)
 		{
 			int magicCount = 0;
-			if (GAME_DATA.fossilDatas != null)
+			if (PlayerInfo.GetInstance().magicDataDic != null && PlayerInfo.GetInstance().magicDataDic.dic != null)
 			{
 				foreach (string key in PlayerInfo.GetInstance().magicDataDic.dic.Keys)
 				{
@@ -715,7 +715,7 @@ public class UIPopupRelicBag : UIPopupBase
 		if (pageType == TYPE_LIST_ALL_ANCIENT || pageType == TYPE_LIST_ENCHANT_ANCIENT || pageType == TYPE_LIST_SELL_ANCIENT)
         {
 			int ancientCount = 0;
-			if (GAME_DATA.fossilDatas != null)
+			if (PlayerInfo.GetInstance().ancientDataDic != null && PlayerInfo.GetInstance().ancientDataDic.dic != null)
 			{
 				foreach (string key in PlayerInfo.GetInstance().ancientDataDic.dic.Keys)
 				{
