@@ -206,14 +206,14 @@ public class UIPopupSellRelic : MonoBehaviour
 						label.text = label.text + "*" + PlayerInfo.GetInstance().magicDataDic.getBlessText(data.bless[2], false) + "\n";
 					}
 				}
-				foreach (string current in this.sellItems)
+			}
+			foreach (string current in this.sellItems)
+			{
+				if (PlayerInfo.GetInstance().magicDataDic.dic.ContainsKey(current))
 				{
-					if (PlayerInfo.GetInstance().magicDataDic.dic.ContainsKey(current))
-					{
-						// Price table is looked up by grade, then level, both as strings; a grade
-						// or level missing from the table throws.
-						this.price += Shop.magicweaponSellPrice[PlayerInfo.GetInstance().magicDataDic.dic[current].m_grade.ToString()][PlayerInfo.GetInstance().magicDataDic.dic[current].lv.ToString()];
-					}
+					// Price table is looked up by grade, then level, both as strings; a grade
+					// or level missing from the table throws.
+					this.price += Shop.magicweaponSellPrice[PlayerInfo.GetInstance().magicDataDic.dic[current].m_grade.ToString()][PlayerInfo.GetInstance().magicDataDic.dic[current].lv.ToString()];
 				}
 			}
 			break;
@@ -279,12 +279,12 @@ public class UIPopupSellRelic : MonoBehaviour
 						label.text = label.text + "*" + PlayerInfo.GetInstance().ancientDataDic.getBlessText(data3.bless[2], false) + "\n";
 					}
 				}
-				foreach (string current in this.sellItems)
+			}
+			foreach (string current in this.sellItems)
+			{
+				if (PlayerInfo.GetInstance().ancientDataDic.dic.ContainsKey(current))
 				{
-					if (PlayerInfo.GetInstance().ancientDataDic.dic.ContainsKey(current))
-					{
-						this.price += Shop.magicweaponSellPrice[PlayerInfo.GetInstance().ancientDataDic.dic[current].m_grade.ToString()][PlayerInfo.GetInstance().ancientDataDic.dic[current].lv.ToString()];
-					}
+					this.price += Shop.magicweaponSellPrice[PlayerInfo.GetInstance().ancientDataDic.dic[current].m_grade.ToString()][PlayerInfo.GetInstance().ancientDataDic.dic[current].lv.ToString()];
 				}
 			}
 			break;
