@@ -66,8 +66,9 @@ public class FaceDownLoadTexture : MonoBehaviour
     }
     
     public void ready() {
-		if (ut.material != null) {
-			// Destroys the texture on the current material before a cached one is swapped in.
+		if (ut.material != null && !PhotoPool.instance.hasTexture(ut.material.mainTexture)) {
+			// Destroys the texture on the current material before a cached one is swapped in,
+			// unless the pool keeps it for other instances.
 			DestroyImmediate(ut.material.mainTexture);
         }
 

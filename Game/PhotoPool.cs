@@ -51,6 +51,14 @@ public class PhotoPool
 		return tex;
 	}
 
+	/// <summary>
+	/// Whether tex is a picture the pool keeps, and so may be shown by other instances too.
+	/// </summary>
+	public bool hasTexture(Texture tex)
+	{
+		return _textures.ContainsValue(tex as Texture2D);
+	}
+
 	public void setTexture(string url, Texture2D tex)
 	{
 		if (string.IsNullOrEmpty(url) || tex == null)
